@@ -1,0 +1,42 @@
+using System;
+using ProtoBuf;
+
+namespace VELROVIK.ShareDataFormat
+{
+	[ProtoContract]
+	public class UserFriendSearchList
+	{
+		[ProtoMember(1)]
+		public long FriendUserKey; // 인연유저의 키.
+		[ProtoMember(2)]
+		public int UserLevel; // 인연요청자 레벨
+		[ProtoMember(3)]
+		public string NickName; // 인연요청자 닉네임
+		[ProtoMember(4)]
+		public string Comment; // 인연요청자 코멘트
+		[ProtoMember(5)]
+		public string TownName; // 인연요청자의 마을이름
+		[ProtoMember(6)]
+		public TimeSpan LastConnectionTime; // 인연요청자의 마지막 접속시간
+		[ProtoMember(7)]
+		public int Gender; // 인연요청자의 성별
+		[ProtoMember(8)]
+		public int Personality; // 인연요청자의 성격
+		[ProtoMember(9)]
+		public int AvataHair; // 인연요청자의 머리 아바타
+		[ProtoMember(10)]
+		public int AvataFace; // 인연요청자의 얼굴 아바타
+		[ProtoMember(11)]
+		public int AvataDress; // 인연요청자의 옷 아바타
+		[ProtoMember(12)]
+		public int UserTownLevel; // 유저의 타운레벨
+		[ProtoMember(13)]
+		public int AvataHat; // 인연요청자의 모자 아바타
+		[ProtoMember(14)]
+		public int AvataGear; // 인연요청자의 기어 아바타
+		[ProtoMember(15)]
+		public int AvataAccessory; // 인연요청자의 악세서리 아바타
+        [ProtoMember(16)]
+        public int AchievementChoice;
+    }
+}

@@ -1,0 +1,20 @@
+namespace VELROVIK
+{
+    public enum BuildingTypes
+    {
+        /// <summary>
+        /// none.
+        /// </summary>
+        NONE,
+
+        TOWN_HALL,
+
+        MANDRAKE_HOUSE,
+
+        FACTORY,
+
+        DECO,
+
+        TILE,
+    }
+}

@@ -1,0 +1,8 @@
+namespace VELROVIK
+{
+    public enum CharacterGender
+    {
+        FEMALE = 1,
+        MALE   = 2,
+    }
+}

@@ -1,0 +1,13 @@
+namespace VELROVIK
+{
+    public enum CollaborationAchievementTypes
+    {
+        /// <summary>
+        /// none.
+        /// </summary>
+        NONE,
+
+        LEVEL_UP,
+    }
+
+}

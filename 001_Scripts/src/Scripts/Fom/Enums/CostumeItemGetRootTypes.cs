@@ -1,0 +1,11 @@
+namespace VELROVIK
+{
+    public enum CostumeItemGetRootTypes
+    {
+        NONE,
+
+        NO_CHARGE,
+
+        CHARGE,
+    }
+}

@@ -1,0 +1,14 @@
+namespace VELROVIK
+{
+    public enum CurrencyTypes
+    {
+        /// <summary>
+        /// none.
+        /// </summary>
+        NONE,
+
+        COIN,
+
+        CASH,
+    }
+}

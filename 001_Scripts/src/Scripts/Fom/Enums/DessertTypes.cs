@@ -1,0 +1,14 @@
+namespace VELROVIK
+{
+    public enum DessertTypes
+    {
+        /// <summary>
+        /// none.
+        /// </summary>
+        NONE,
+
+        NORMAL,
+
+        RARE,
+    }
+}

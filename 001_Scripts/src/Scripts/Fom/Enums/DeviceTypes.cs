@@ -1,0 +1,9 @@
+namespace VELROVIK
+{
+    public enum DeviceTypes
+    {
+        NONE,
+        IOS,
+        ANDROID,
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SceneManager_Character : MonoBehaviour
+{
+	// Use this for initialization
+	void Start()
+	{
+	}
+}

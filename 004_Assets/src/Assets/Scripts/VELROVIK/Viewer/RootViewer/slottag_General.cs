@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class slottag_General : MonoBehaviour
+{
+	public int Value;
+}

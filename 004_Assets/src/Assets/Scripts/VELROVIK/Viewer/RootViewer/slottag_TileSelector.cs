@@ -1,0 +1,7 @@
+using UnityEngine;
+using VELROVIK;
+
+public class slottag_TileSelector : slottag_General
+{
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+public class view_CostumeDisplayer : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

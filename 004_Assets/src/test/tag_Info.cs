@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class tag_Info : MonoBehaviour
+{
+	public int m_UID;
+}
