@@ -294,7 +294,7 @@ namespace VELROVIK
 
         public static string ConvertEnumToSignString(SignTypes type)
         {
-            if (IsValidEnum(type) == false)
+            if (IsValidEnum(type) == false || SignStringList.Count < (int)type)
             {
                 return "";
             }

@@ -323,7 +323,7 @@ namespace SyleRen.Network.Http
                         try
                         {
                             if (null != responseState &&
-                                (responseState ?? 0) == HttpRequesterBase.ResponseState.SUCCESS)
+                                (responseState ?? 0) == HttpRequesterBase.ResponseState.Success)
                             {
                                 HEADER_TYPE serverHeader = default(HEADER_TYPE);
                                 RESPONSE_PACKET packet = httpResponseSerializer.Deserializer<RESPONSE_PACKET>(responseValue, out serverHeader);

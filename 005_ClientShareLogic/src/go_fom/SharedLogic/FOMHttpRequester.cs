@@ -160,14 +160,14 @@ namespace ShareLogic
             where ResponsePacket : IToClientWithHttp, new()
         {
             RequestItem outRequestItem;
-            new FOMHttpRequestTask.AccessResponse<RequestPacket, ResponsePacket>(new FOMHttpRequestTask(UserKey, UserToken, RequestModel, ResponseModel, requestEncripter, responseDecripter).SendRequest<RequestPacket, ResponsePacket>)
-                .BeginInvoke(FullUri(pageName), requestData, new ResponsePacket(), (ResponsePacket returnResponsePacket) =>
+            BeginRequest(new FOMHttpRequestTask.AccessResponse<RequestPacket, ResponsePacket>(new FOMHttpRequestTask(UserKey, UserToken, RequestModel, ResponseModel, requestEncripter, responseDecripter).SendRequest<RequestPacket, ResponsePacket>)
+                , FullUri(pageName), requestData, new ResponsePacket(), (ResponsePacket returnResponsePacket) =>
                 {
                     lock (lockAddObj)
                     {
                         // 요청 아이템 생성
                         RequestItem requestItem = null;
-                        requestItem = new RequestItem((((ClientServerPacket.FOMPacketBase)((object)returnResponsePacket)).PacketId), completeResponse, returnResponsePacket);
+                        requestItem = new RequestItem(returnResponsePacket.packet_id, completeResponse, returnResponsePacket);
 
                         this.actionList.AddLast(() =>
                        {

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using SyleRen.CustomCollections;
+using System.Collections.ObjectModel;
+using System.IO;
 
 
 namespace VELROVIK
@@ -176,9 +177,9 @@ namespace VELROVIK
                     { RewardTypes.CURRENCY, (strList) => {
 
                         if (0 == string.Compare("Coin", strList[0], true))
-                            return CreateObject(RewardTypes.CURRENCY, (int)CurrencyType.GOLD, int.Parse(strList[1]));
+                            return CreateObject(RewardTypes.CURRENCY, (int)CurrencyTypes.COIN, int.Parse(strList[1]));
                         else if (0 == string.Compare("cash", strList[0], true))
-                            return CreateObject(RewardTypes.CURRENCY, (int)CurrencyType.CASH, int.Parse(strList[1]));
+                            return CreateObject(RewardTypes.CURRENCY, (int)CurrencyTypes.CASH, int.Parse(strList[1]));
                         else
                             throw new InvalidDataException(string.Format("RewardItem Type Parsing Failed, invalid reward type, function name : {0}", strList[0]));
                     }},
@@ -255,10 +256,10 @@ namespace VELROVIK
                 {
                     { RewardTypes.CURRENCY, (info) => { 
                         
-                        if ((int)CurrencyType.GOLD == info.RewardId)
+                        if ((int)CurrencyTypes.COIN == info.RewardId)
                             return string.Format("Coin({0})", info.RewardCount); 
                         
-                        else if ((int)CurrencyType.CASH == info.RewardId)
+                        else if ((int)CurrencyTypes.CASH == info.RewardId)
                             return string.Format("Cash({0})", info.RewardCount); 
                         
                         else

@@ -63,7 +63,12 @@ namespace SyleRen.Network.Packet.DataSerializer
 
 		public void Compile(string className, string dllFileName)
 		{
+#if NETFRAMEWORK
 			model.Compile(className, dllFileName);
+#else
+			// Dll 저장은 protobuf-net 의 .NET Framework 빌드에만 있다
+			throw new System.PlatformNotSupportedException("ProtoBufRegister.Compile(className, dllFileName) needs protobuf-net's .NET Framework build");
+#endif
 		}
 
 		public TypeModel Compile()

@@ -157,7 +157,7 @@ namespace ShareLogic.GameLogic
         /// <returns></returns>
         public static int CalculateDessertExp(int exp, int percent)
         {
-            var rate = Convert.ToDouble(string.Format("0.{0}", percent));
+            var rate = percent / 100.0;
             return (int)Math.Ceiling(exp * rate);
         }
     }

@@ -28,7 +28,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeCreateAccountRequest; }
+            get { return (int)ToServerPacketId.CREATE_ACCOUNT_REQUEST; }
         }
 	}
 
@@ -41,7 +41,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
         
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeLoginAccountRequest; }
+			get { return (int)ToServerPacketId.LOGIN_ACCOUNT_REQUEST; }
         }
 	}
 
@@ -53,7 +53,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
         
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeUserStateRequest; }
+            get { return (int)ToServerPacketId.ACCOUNT_STATE_REQUEST; }
         }
 	}
 
@@ -66,7 +66,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
         
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeUserAgreeTermsRequest; }
+			get { return (int)ToServerPacketId.ACCOUNT_AGREE_TERMS_REQUEST; }
         }
 	}
 
@@ -78,7 +78,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
         
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeNickAndTownNameCheckRequest; }
+			get { return (int)ToServerPacketId.NICK_AND_TOWN_NAME_CHECK_REQUEST; }
         }
 	}
 
@@ -87,7 +87,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 	{
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeServerTimeRequest; }
+            get { return (int)ToServerPacketId.SERVER_TIME_REQUEST; }
         }
 	}
 
@@ -98,7 +98,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeSystemNoticeRequest; }
+			get { return (int)ToServerPacketId.SYSTEM_NOTICE_REQUEST; }
         }
 	}
 
@@ -110,7 +110,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeVersionCheckRequest; }
+            get { return (int)ToServerPacketId.VERSION_CHECK_REQUEST; }
         }
 	}
 
@@ -122,7 +122,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeAccessInfoRequest; }
+			get { return (int)ToServerPacketId.ACCESS_INFO_REQUEST; }
         }
 	}
 
@@ -140,7 +140,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeCashShopEventListRequest; }
+			get { return (int)ToServerPacketId.CASH_SHOP_EVENT_LIST_REQUEST; }
         }
 	}
 
@@ -158,7 +158,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeTreasureEventListRequest; }
+			get { return (int)ToServerPacketId.TREASURE_EVENT_LIST_REQUEST; }
         }
 	}
 
@@ -205,7 +205,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeTownHallUpgradeCompleteWithCashRequest; }
+			get { return (int)ToServerPacketId.TOWN_HALL_UPGRADE_COMPLETE_WITH_CASH_REQUEST; }
         }
 	}
 
@@ -249,7 +249,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeTownHallUpgradeStartRequest; }
+			get { return (int)ToServerPacketId.TOWN_HALL_UPGRADE_START_REQUEST; }
         }
 	}
 
@@ -284,7 +284,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeTownHallUpgradeCompleteRequest; }
+			get { return (int)ToServerPacketId.TOWN_HALL_UPGRADE_COMPLETE_REQUEST; }
         }
 	}
 
@@ -322,7 +322,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeTownHallAcquireCoinRequest; }
+			get { return (int)ToServerPacketId.TOWN_HALL_ACQUIRE_MAKE_COIN_REQUEST; }
         }
 	}
 
@@ -366,7 +366,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeResourceInventoryUpgradeRequest; }
+			get { return (int)ToServerPacketId.RESOURCE_INVENTORY_UPGRADE_REQUEST; }
         }
 	}
 
@@ -412,7 +412,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeResourceItemSellRegistRequest; }
+			get { return (int)ToServerPacketId.RESOURCE_ITEM_SELL_REGIST_REQUEST; }
         }
 	}
 
@@ -447,7 +447,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeResourceItemSellCompleteRequest; }
+			get { return (int)ToServerPacketId.RESOURCE_ITEM_SELL_COMPLETE_REQUEST; }
         }
 	}
 
@@ -491,7 +491,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeResourceItemSellCompleteWithCashRequest; }
+			get { return (int)ToServerPacketId.RESOURCE_ITEM_SELL_COMPLETE_WITH_CASH_REQUEST; }
         }
 	}
 
@@ -538,7 +538,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeBasicFactoryUpgradeRequest; }
+			get { return (int)ToServerPacketId.BASIC_FACTORY_UPGRADE_REQUEST; }
         }
 	}
 
@@ -584,7 +584,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeBasicFactoryAcquireItemRequest; }
+			get { return (int)ToServerPacketId.BASIC_FACTORY_ACQUIRE_ITEM_REQUEST; }
         }
 	}
 
@@ -631,7 +631,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-			get { return (int)PacketType.GiveMeBasicFactoryMakeItemWithCash; }
+			get { return (int)ToServerPacketId.BASIC_FACTORY_MAKE_ITEM_WITH_CASH_REQUEST; }
         }
 	}
 
@@ -675,7 +675,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeFactoryUnlockRequest; }
+            get { return (int)ToServerPacketId.FACTORY_UNLOCK_REQUEST; }
         }
     }
 
@@ -719,7 +719,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeDecoUnlockRequest; }
+            get { return (int)ToServerPacketId.DECO_UNLOCK_REQUEST; }
         }
     }
 
@@ -763,7 +763,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeTileUnlockRequest; }
+            get { return (int)ToServerPacketId.TILE_UNLOCK_REQUEST; }
         }
     }
 
@@ -813,7 +813,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeHouseBuildOnMapFromShopRequest; }
+            get { return (int)ToServerPacketId.HOUSE_BUILD_ON_MAP_FROM_SHOP_REQUEST; }
         }
     }
 
@@ -863,7 +863,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 
         public int packet_id
         {
-            get { return (int)PacketType.GiveMeFactoryBuildOnMapFromShopRequest; }
+            get { return (int)ToServerPacketId.FACTORY_BUILD_ON_MAP_FROM_SHOP_REQUEST; }
         }
     }
 }

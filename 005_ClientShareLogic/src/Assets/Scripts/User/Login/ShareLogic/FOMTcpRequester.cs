@@ -277,6 +277,21 @@ namespace ShareLogic
 			return;
 		}
 		
+		/// <summary>
+		/// 요청을 큐에 추가한다. 응답 패킷이 오면 handler 가 호출된다 (가로채기가 등록된 응답이면 가로챈 뒤 전달)
+		/// </summary>
+		public void Send< REQUEST_PACKET, RESPONSE_PACKET >( REQUEST_PACKET packetData, PacketParserObjectEx< BinaryPacket< RESPONSE_PACKET >, PacketBinaryHeader, RESPONSE_PACKET >.PacketHandler handler )
+			where REQUEST_PACKET : IPacketData, new()
+			where RESPONSE_PACKET : IPacketData, new()
+		{
+			lock( this.lockObject )
+			{
+				BinaryPacket< REQUEST_PACKET > requestPacket = new BinaryPacket< REQUEST_PACKET >( new PacketBinaryHeader() { m_PacketId = packetData.packet_id, m_LogicVersion = this.logicVersion, m_ContentsVersion = this.contentsVersion, m_EncriptType = this.sendPacketEncriptType, m_EntriptKey = this.encriptRandomKeyGenerator.Next(), m_PacketSize = 0 }, packetData );
+				IRequestItem requestItem = this.interceptReuqestBuilder.Create( requestPacket, handler ) ?? RequestItem< REQUEST_PACKET >.CreateRequestItem( requestPacket, handler );
+				this.requestQueue.AddLast( requestItem );
+			}
+		}
+
 		// Master Server
 
 		private void ChangeHost( string host, int port )
@@ -334,7 +349,7 @@ namespace ShareLogic
 			{
 				case 0:
 					this.coolDownLeftTime = TimeSpan.FromSeconds( 1.0 );
-					this.ClearQueueEndCallError( FOMTcpRequesterError.FAILED_REQUEST );
+					this.RequestRefreshUserToken( this.userAccessInfo.UserKey, this.userAccessInfo.UserUUID );
 					return;
 				case 102:
 				case 103:
@@ -450,7 +465,6 @@ namespace ShareLogic
 			if( packet.Data.ResultNumber == 0 )
 			{
 				this.SetUserAccessInfo( packet.Data.UserKey, packet.Data.UUID );
-				this.RequestRefreshUserToken( packet.Data.UserKey, packet.Data.UUID );
 			}
 
 			originalHandler( packet );
@@ -463,7 +477,6 @@ namespace ShareLogic
 				case LoginAccountResponse.LoginAccountResult.Success:
 				{
 					this.SetUserAccessInfo( packet.Data.UserKey, packet.Data.UUID );
-					this.RequestRefreshUserToken( packet.Data.UserKey, packet.Data.UUID );
 
 					originalHandler( packet );
 				}
@@ -495,7 +508,6 @@ namespace ShareLogic
 				case LoginAccountRefreshUserTokenResponse.ResultCode.Success:
 				{
 					this.SetUserAccessInfo( packet.Data.UserKey, packet.Data.AccountUUID );
-					this.RequestRefreshUserToken( packet.Data.UserKey, packet.Data.AccountUUID );
 
 					LoginAccountResponse response = new LoginAccountResponse();
 					response.ResultNumber = (int)LoginAccountResponse.LoginAccountResult.Success;
@@ -645,19 +657,19 @@ namespace ShareLogic
 			FOMTcpRequesterError nowError = FOMTcpRequesterError.UNKNOWN;
 			switch( error )
 			{
-				case ConnectionlessNormal.ConnectionlessNormalError.None:
+				case ConnectionlessNormal.ConnectionlessNormalError.NONE:
 					nowError = FOMTcpRequesterError.NONE;
 					break;
-				case ConnectionlessNormal.ConnectionlessNormalError.Unknown:
+				case ConnectionlessNormal.ConnectionlessNormalError.UNKOWN:
 					nowError = FOMTcpRequesterError.UNKNOWN;
 					break;
-				case ConnectionlessNormal.ConnectionlessNormalError.FailedConnect:
+				case ConnectionlessNormal.ConnectionlessNormalError.FAILED_CONNECT:
 					nowError = FOMTcpRequesterError.FAILED_CONNECT;
 					break;
-				case ConnectionlessNormal.ConnectionlessNormalError.NetworkUnstable:
+				case ConnectionlessNormal.ConnectionlessNormalError.NETWORK_UNSTABLE:
 					nowError = FOMTcpRequesterError.NETWORK_UNSTABLE;
 					break;
-				case ConnectionlessNormal.ConnectionlessNormalError.ServerStateUnstable:
+				case ConnectionlessNormal.ConnectionlessNormalError.SERVER_STATE_UNSTABLE:
 					nowError = FOMTcpRequesterError.SERVER_STATE_UNSTABLE;
 					break;
 				default:
@@ -825,7 +837,7 @@ namespace ShareLogic
 				where RESPONSE_PACKET : IPacketData, new()
 			{
 				IInterceptItem item;
-				if (this.interceptHandleTable.TryGetValue(RuntimeTypeHash<RESPONSE_PACKET>.TypeHash, out item))
+				if (this.interceptHandleTable.TryGetValue(StaticType<RESPONSE_PACKET>.ObjectDynamicHash, out item))
 					return item.Create(requestPacket, handler);
 
 				return null;
@@ -835,7 +847,7 @@ namespace ShareLogic
 				where INTERCEPT_RESPONSE_PACKET : IPacketData, new()
 			{
 				IInterceptItem item = new InterceptItem< INTERCEPT_RESPONSE_PACKET >( interceptHandler );
-				this.interceptHandleTable.Add( RuntimeTypeHash<INTERCEPT_RESPONSE_PACKET>.TypeHash, item );
+				this.interceptHandleTable.Add( StaticType<INTERCEPT_RESPONSE_PACKET>.ObjectDynamicHash, item );
 			}
 
 			private class InterceptItem< INTERCEPT_RESPONSE_PACKET > : IInterceptItem

@@ -1,0 +1,6 @@
+// using 으로만 참조되는 네임스페이스
+namespace SyleRen.Statics { }
+namespace SyleRen.DesignPattern { }
+namespace SyleRen.Util { }
+namespace SyleRen.Network.Network { }
+namespace SyleRen.Network.NetworkSocket.Client.HttpHandler { }

@@ -1,0 +1,20 @@
+// 클라이언트와 서버가 함께 쓰는 패킷 xor 키 목록 (패킷 키 = 목록의 시작 위치)
+namespace FOM.Constants { }
+
+namespace VELROVIK.Constants
+{
+	public static class ClientShareEncriptKeys
+	{
+		/// 클라이언트 송신(서버 수신) 키 목록
+		public static readonly byte[] PACKET_ENCRIPT_XOR_CLIENT_SEND_KEY_LIST = new byte[]
+		{
+			0x3A, 0x91, 0x5C, 0xE7, 0x12, 0xB8, 0x6F, 0x04, 0xD3, 0x29, 0x8E, 0x75, 0xC1, 0x4B, 0xF0, 0x66,
+		};
+
+		/// 클라이언트 수신(서버 송신) 키 목록
+		public static readonly byte[] PACKET_DECRIPT_XOR_CLIENT_RECV_KEY_LIST = new byte[]
+		{
+			0xA5, 0x17, 0xE2, 0x4D, 0x98, 0x30, 0xCB, 0x7E, 0x05, 0xB1, 0x6A, 0xDF, 0x23, 0x84, 0x59, 0xF6,
+		};
+	}
+}
