@@ -7,22 +7,22 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
     private static void Write(VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemStorageBuyResponse a, ProtoBuf.ProtoWriter b) {
         int f = a.ResultNumber;  // int32 result_number = 1;
         if ( f != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(f, b);
         }
         long g = a.TransactionSerial;  // int64 transaction_serial = 2;
         if ( g != 0L ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt64(g, b);
         }
         int h = a.FactoryMapStorageSlotKey;  // int32 factory_map_storage_slot_key = 3;
         if ( h != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(h, b);
         }
         int i = a.FactoryId;  // int32 factory_id = 4;
         if ( i != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(i, b);
         }
         global::VELROVIK.ShareDataFormat.UserCost j = a.UsedCurrency;  // .FOM.ShareDataFormat.UserCost used_currency = 5;
@@ -37,7 +37,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
         ProtoBuf.ProtoWriter.EndSubItem(token, b);
         int l = a.ChangedMakeItemQueueCount;  // int32 changed_make_item_queue_count = 7;
         if ( l != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(l, b);
         }
     }
@@ -96,27 +96,27 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
     private static void Write(VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemRegistResponse a, ProtoBuf.ProtoWriter b) {
         int f = a.ResultNumber;  // int32 result_number = 1;
         if ( f != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(f, b);
         }
         long g = a.TransactionSerial;  // int64 transaction_serial = 2;
         if ( g != 0L ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt64(g, b);
         }
         int h = a.FactoryMapStorageSlotKey;  // int32 factory_map_storage_slot_key = 3;
         if ( h != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(h, b);
         }
         int i = a.FactoryId;  // int32 factory_id = 4;
         if ( i != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(i, b);
         }
         int j = a.MakeResourceItemId;  // int32 make_resource_item_id = 5;
         if ( j != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(j, b);
         }
         scg::List<global::VELROVIK.ShareDataFormat.UserItem> k = a.UsedResourceItemList;  // repeated .FOM.ShareDataFormat.UserItem used_resource_item_list = 6;
@@ -255,22 +255,22 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
     private static void Write(VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemAcquireResponse a, ProtoBuf.ProtoWriter b) {
         int f = a.ResultNumber;  // int32 result_number = 1;
         if ( f != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(f, b);
         }
         long g = a.TransactionSerial;  // int64 transaction_serial = 2;
         if ( g != 0L ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt64(g, b);
         }
         int h = a.FactoryMapStorageSlotKey;  // int32 factory_map_storage_slot_key = 3;
         if ( h != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(h, b);
         }
         int i = a.FactoryId;  // int32 factory_id = 4;
         if ( i != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(i, b);
         }
         global::VELROVIK.ShareDataFormat.UserItem j = a.AcquireResourceItem;  // .FOM.ShareDataFormat.UserItem acquire_resource_item = 5;
@@ -342,27 +342,27 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
     private static void Write(VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemCompleteWithCashResponse a, ProtoBuf.ProtoWriter b) {
         int f = a.ResultNumber;  // int32 result_number = 1;
         if ( f != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(f, b);
         }
         long g = a.TransactionSerial;  // int64 transaction_serial = 2;
         if ( g != 0L ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt64(g, b);
         }
         int h = a.FactoryMapStorageSlotKey;  // int32 factory_map_storage_slot_key = 3;
         if ( h != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(h, b);
         }
         int i = a.FactoryId;  // int32 factory_id = 4;
         if ( i != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(i, b);
         }
         int j = a.MakeResourceItemId;  // int32 make_resource_item_id = 5;
         if ( j != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(j, b);
         }
         global::VELROVIK.ShareDataFormat.UserCost k = a.UsedCurrency;  // .FOM.ShareDataFormat.UserCost used_currency = 6;
@@ -441,27 +441,27 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
     private static void Write(VELROVIK.ClientServerPacket.ToClient.TownHallMoveOnMapResponse a, ProtoBuf.ProtoWriter b) {
         int c = a.ResultNumber;  // int32 result_number = 1;
         if ( c != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(c, b);
         }
         long d = a.TransactionSerial;  // int64 transaction_serial = 2;
         if ( d != 0L ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt64(d, b);
         }
         bool e = a.IsReverse;  // bool is_reverse = 3;
         if ( e != false ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteBoolean(e, b);
         }
         int f = a.PrevMapIndex;  // int32 prev_map_index = 4;
         if ( f != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(f, b);
         }
         int g = a.ChangedMapIndex;  // int32 changed_map_index = 5;
         if ( g != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(g, b);
         }
     }
@@ -502,32 +502,32 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
     private static void Write(VELROVIK.ClientServerPacket.ToClient.HouseMoveOnMapResponse a, ProtoBuf.ProtoWriter b) {
         int c = a.ResultNumber;  // int32 result_number = 1;
         if ( c != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(c, b);
         }
         long d = a.TransactionSerial;  // int64 transaction_serial = 2;
         if ( d != 0L ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt64(d, b);
         }
         int e = a.HouseId;  // int32 house_id = 3;
         if ( e != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(e, b);
         }
         bool f = a.IsReverse;  // bool is_reverse = 4;
         if ( f != false ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteBoolean(f, b);
         }
         int g = a.PrevMapIndex;  // int32 prev_map_index = 5;
         if ( g != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(g, b);
         }
         int h = a.ChangedMapIndex;  // int32 changed_map_index = 6;
         if ( h != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(h, b);
         }
     }
@@ -573,32 +573,32 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
     private static void Write(VELROVIK.ClientServerPacket.ToClient.FactoryMoveOnMapResponse a, ProtoBuf.ProtoWriter b) {
         int c = a.ResultNumber;  // int32 result_number = 1;
         if ( c != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(c, b);
         }
         long d = a.TransactionSerial;  // int64 transaction_serial = 2;
         if ( d != 0L ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt64(d, b);
         }
         int e = a.FactoryId;  // int32 factory_id = 3;
         if ( e != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(e, b);
         }
         bool f = a.IsReverse;  // bool is_reverse = 4;
         if ( f != false ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteBoolean(f, b);
         }
         int g = a.PrevMapIndex;  // int32 prev_map_index = 5;
         if ( g != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(g, b);
         }
         int h = a.ChangedMapIndex;  // int32 changed_map_index = 6;
         if ( h != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(h, b);
         }
     }
@@ -644,32 +644,32 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
     private static void Write(VELROVIK.ClientServerPacket.ToClient.DecoMoveOnMapResponse a, ProtoBuf.ProtoWriter b) {
         int c = a.ResultNumber;  // int32 result_number = 1;
         if ( c != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(c, b);
         }
         long d = a.TransactionSerial;  // int64 transaction_serial = 2;
         if ( d != 0L ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt64(d, b);
         }
         int e = a.DecoId;  // int32 deco_id = 3;
         if ( e != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(e, b);
         }
         bool f = a.IsReverse;  // bool is_reverse = 4;
         if ( f != false ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteBoolean(f, b);
         }
         int g = a.PrevMapIndex;  // int32 prev_map_index = 5;
         if ( g != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(g, b);
         }
         int h = a.ChangedMapIndex;  // int32 changed_map_index = 6;
         if ( h != 0 ) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
             ProtoBuf.ProtoWriter.WriteInt32(h, b);
         }
     }

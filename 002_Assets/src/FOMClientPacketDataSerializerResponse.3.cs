@@ -5,8 +5,7 @@ using ProtoBuf.Meta;
 
 #pragma warning disable CS0612
 
-namespace VELROVIK
-{
+using VELROVIK;
     public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Meta.TypeModel
     {
         static void Write(VELROVIK.ClientServerPacket.ToClient.MerchantWandererHouseUpgradeCompleteWithCashResponse obj, ProtoBuf.ProtoWriter dest)
@@ -14,19 +13,19 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.MerchantWandererHouseLevel;
             if (value2 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value2, dest);
             }
             var value3 = obj.UsedCurrency;
@@ -81,25 +80,25 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.DailyRewardMonth;
             if (value2 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value2, dest);
             }
             var value3 = obj.DailyRewardDay;
             if (value3 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value3, dest);
             }
             var value4 = obj.DailyRewardNextTime;
@@ -176,25 +175,25 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.DailyRewardMonth;
             if (value2 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value2, dest);
             }
             var value3 = obj.DailyRewardDay;
             if (value3 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value3, dest);
             }
             var value4 = obj.DailyRewardNextTime;
@@ -206,13 +205,13 @@ namespace VELROVIK
             var value5 = obj.LastRewardMonth;
             if (value5 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value5, dest);
             }
             var value6 = obj.LastRewardDayCount;
             if (value6 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value6, dest);
             }
         }
@@ -255,25 +254,25 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.UserKey;
             if (value2 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value2, dest);
             }
             var value3 = obj.IsIgnorePush;
             if (value3)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteBoolean(value3, dest);
             }
             var value4 = obj.LoginList;
@@ -282,30 +281,30 @@ namespace VELROVIK
                 var list = value4;
                 foreach (var item in list)
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
                     switch (item)
                     {
-                        case VELROVIK.BenderTypes.Forwarded:
+                        case VELROVIK.BenderTypes.NONE:
                             {
                                 ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                                 break;
                             }
-                        case VELROVIK.BenderTypes.Google:
+                        case VELROVIK.BenderTypes.FACEBOOK_ACCOUNT:
                             {
                                 ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                                 break;
                             }
-                        case VELROVIK.BenderTypes.Facebook:
+                        case VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT:
                             {
                                 ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                                 break;
                             }
-                        case VELROVIK.BenderTypes.PlayGame:
+                        case VELROVIK.BenderTypes.KAKAO_ACCOUNT:
                             {
                                 ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                                 break;
                             }
-                        case VELROVIK.BenderTypes.GameCenter:
+                        case VELROVIK.BenderTypes.NAVER_ACCOUNT:
                             {
                                 ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                                 break;
@@ -355,19 +354,19 @@ namespace VELROVIK
                                 switch (enumValue)
                                 {
                                     case 0:
-                                        field = VELROVIK.BenderTypes.Forwarded;
+                                        field = VELROVIK.BenderTypes.NONE;
                                         break;
                                     case 1:
-                                        field = VELROVIK.BenderTypes.Google;
+                                        field = VELROVIK.BenderTypes.FACEBOOK_ACCOUNT;
                                         break;
                                     case 2:
-                                        field = VELROVIK.BenderTypes.Facebook;
+                                        field = VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT;
                                         break;
                                     case 3:
-                                        field = VELROVIK.BenderTypes.PlayGame;
+                                        field = VELROVIK.BenderTypes.KAKAO_ACCOUNT;
                                         break;
                                     case 4:
-                                        field = VELROVIK.BenderTypes.GameCenter;
+                                        field = VELROVIK.BenderTypes.NAVER_ACCOUNT;
                                         break;
                                     default:
                                         source.ThrowEnumException(typeof(VELROVIK.BenderTypes), enumValue);
@@ -380,25 +379,25 @@ namespace VELROVIK
                         else
                         {
                             var token = ProtoBuf.ProtoReader.StartSubItem(source);
-                            while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, source))
+                            while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
                             {
                                 int enumValue = source.ReadInt32();
                                 switch (enumValue)
                                 {
                                     case 0:
-                                        field = VELROVIK.BenderTypes.Forwarded;
+                                        field = VELROVIK.BenderTypes.NONE;
                                         break;
                                     case 1:
-                                        field = VELROVIK.BenderTypes.Google;
+                                        field = VELROVIK.BenderTypes.FACEBOOK_ACCOUNT;
                                         break;
                                     case 2:
-                                        field = VELROVIK.BenderTypes.Facebook;
+                                        field = VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT;
                                         break;
                                     case 3:
-                                        field = VELROVIK.BenderTypes.PlayGame;
+                                        field = VELROVIK.BenderTypes.KAKAO_ACCOUNT;
                                         break;
                                     case 4:
-                                        field = VELROVIK.BenderTypes.GameCenter;
+                                        field = VELROVIK.BenderTypes.NAVER_ACCOUNT;
                                         break;
                                     default:
                                         source.ThrowEnumException(typeof(VELROVIK.BenderTypes), enumValue);
@@ -426,19 +425,19 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.UserKey;
             if (value2 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value2, dest);
             }
         }
@@ -469,19 +468,19 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.UserKey;
             if (value2 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value2, dest);
             }
         }
@@ -512,19 +511,19 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.UserKey;
             if (value2 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value2, dest);
             }
         }
@@ -555,19 +554,19 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.UserKey;
             if (value2 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value2, dest);
             }
         }
@@ -598,19 +597,19 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.UserKey;
             if (value2 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value2, dest);
             }
         }
@@ -641,13 +640,13 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.ChangedUserName;
@@ -659,7 +658,7 @@ namespace VELROVIK
             var value3 = obj.CurrentCash;
             if (value3 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value3, dest);
             }
         }
@@ -697,13 +696,13 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.ChangedTownName;
@@ -715,7 +714,7 @@ namespace VELROVIK
             var value3 = obj.CurrentCash;
             if (value3 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value3, dest);
             }
         }
@@ -753,29 +752,29 @@ namespace VELROVIK
             var value = obj.ResultNumber;
             if (value != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value, dest);
             }
             var value1 = obj.TransactionSerial;
             if (value1 != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(value1, dest);
             }
             var value2 = obj.ChangedGender;
             if (value2 != default(VELROVIK.CharacterGender))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 switch (value2)
                 {
-                    case VELROVIK.CharacterGender.Male:
-                        {
-                            ProtoBuf.ProtoWriter.WriteInt32(1, dest);
-                            break;
-                        }
-                    case VELROVIK.CharacterGender.Female:
+                    case VELROVIK.CharacterGender.MALE:
                         {
                             ProtoBuf.ProtoWriter.WriteInt32(2, dest);
+                            break;
+                        }
+                    case VELROVIK.CharacterGender.FEMALE:
+                        {
+                            ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                             break;
                         }
                     default:
@@ -788,9 +787,8 @@ namespace VELROVIK
             var value3 = obj.CurrentCash;
             if (value3 != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(value3, dest);
             }
         }
     }
-}

@@ -40,7 +40,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
 				do {
 					List<global::VELROVIK.ShareDataFormat.UserFriendNominationRewardList> items = list;
 					SubItemToken token = ProtoReader.StartSubItem(reader);
-					global::VELROVIK.ShareDataFormat.UserFriendNominationRewardList value = FOMClientPacketDataSerializerResponse.Read(null, reader);
+					global::VELROVIK.ShareDataFormat.UserFriendNominationRewardList value = FOMClientPacketDataSerializerResponse.Read((global::VELROVIK.ShareDataFormat.UserFriendNominationRewardList)null, reader);
 					ProtoReader.EndSubItem(token, reader);
 					items.Add(value);
 				}
@@ -118,7 +118,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
 				do {
 					List<global::VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit> items = list;
 					SubItemToken token = ProtoReader.StartSubItem(reader);
-					global::VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit value = FOMClientPacketDataSerializerResponse.Read(null, reader);
+					global::VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit value = FOMClientPacketDataSerializerResponse.Read((global::VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit)null, reader);
 					ProtoReader.EndSubItem(token, reader);
 					items.Add(value);
 				}
@@ -656,21 +656,21 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
 		else {
 		}
 		MerchantWandererOpenTypes merchantWandereOpenType = obj.MerchantWandereOpenType;
-		if (merchantWandereOpenType != MerchantWandererOpenTypes.None) {
+		if (merchantWandereOpenType != MerchantWandererOpenTypes.NOW_COMING) {
 			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-			if (merchantWandereOpenType == MerchantWandererOpenTypes.Black) {
+			if (merchantWandereOpenType == MerchantWandererOpenTypes.EVENT) {
 				ProtoWriter.WriteInt32(1, dest);
 			}
-			else if (merchantWandereOpenType == MerchantWandererOpenTypes.White) {
+			else if (merchantWandereOpenType == MerchantWandererOpenTypes.LAST_OPEN_TIME) {
 				ProtoWriter.WriteInt32(2, dest);
 			}
-			else if (merchantWandereOpenType == MerchantWandererOpenTypes.Red) {
+			else if (merchantWandereOpenType == MerchantWandererOpenTypes.LEVEL_UP) {
 				ProtoWriter.WriteInt32(3, dest);
 			}
-			else if (merchantWandereOpenType == MerchantWandererOpenTypes.Pink) {
+			else if (merchantWandereOpenType == MerchantWandererOpenTypes.TODAY_CONNECTION) {
 				ProtoWriter.WriteInt32(4, dest);
 			}
-			else if (merchantWandereOpenType == MerchantWandererOpenTypes.Yellow) {
+			else if (merchantWandereOpenType == MerchantWandererOpenTypes.NOW_COMING_END_QUEST) {
 				ProtoWriter.WriteInt32(5, dest);
 			}
 			else {
@@ -709,25 +709,25 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
 				num2 = reader.ReadInt32();
 				MerchantWandererOpenTypes merchantWandereOpenType;
 				if (num2 == 0) {
-					merchantWandereOpenType = MerchantWandererOpenTypes.None;
+					merchantWandereOpenType = MerchantWandererOpenTypes.NOW_COMING;
 				}
 				else if (num2 == 1) {
-					merchantWandereOpenType = MerchantWandererOpenTypes.Black;
+					merchantWandereOpenType = MerchantWandererOpenTypes.EVENT;
 				}
 				else if (num2 == 2) {
-					merchantWandereOpenType = MerchantWandererOpenTypes.White;
+					merchantWandereOpenType = MerchantWandererOpenTypes.LAST_OPEN_TIME;
 				}
 				else if (num2 == 3) {
-					merchantWandereOpenType = MerchantWandererOpenTypes.Red;
+					merchantWandereOpenType = MerchantWandererOpenTypes.LEVEL_UP;
 				}
 				else if (num2 == 4) {
-					merchantWandereOpenType = MerchantWandererOpenTypes.Pink;
+					merchantWandereOpenType = MerchantWandererOpenTypes.TODAY_CONNECTION;
 				}
 				else {
 					if (num2 != 5) {
 						reader.ThrowEnumException(typeof(MerchantWandererOpenTypes), num2);
 					}
-					merchantWandereOpenType = MerchantWandererOpenTypes.Yellow;
+					merchantWandereOpenType = MerchantWandererOpenTypes.NOW_COMING_END_QUEST;
 				}
 				obj.MerchantWandereOpenType = merchantWandereOpenType;
 				continue;

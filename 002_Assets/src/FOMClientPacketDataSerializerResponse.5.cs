@@ -117,22 +117,22 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 			switch (buildingType)
 			{
-			case BuildingTypes.EMPTY:
+			case BuildingTypes.NONE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 				break;
-			case BuildingTypes.WALL:
+			case BuildingTypes.TOWN_HALL:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 				break;
-			case BuildingTypes.DOOR:
+			case BuildingTypes.MANDRAKE_HOUSE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 				break;
-			case BuildingTypes.BASIC_FACTORY:
+			case BuildingTypes.FACTORY:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 				break;
-			case BuildingTypes.WAREHOUSE_TYPE1:
+			case BuildingTypes.DECO:
 				global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
 				break;
-			case BuildingTypes.WAREHOUSE_TYPE2:
+			case BuildingTypes.TILE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(5, dest);
 				break;
 			default:
@@ -199,22 +199,22 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 				switch (buildingTypeValue)
 				{
 				case 0:
-					instance.BuildingType = BuildingTypes.EMPTY;
+					instance.BuildingType = BuildingTypes.NONE;
 					break;
 				case 1:
-					instance.BuildingType = BuildingTypes.WALL;
+					instance.BuildingType = BuildingTypes.TOWN_HALL;
 					break;
 				case 2:
-					instance.BuildingType = BuildingTypes.DOOR;
+					instance.BuildingType = BuildingTypes.MANDRAKE_HOUSE;
 					break;
 				case 3:
-					instance.BuildingType = BuildingTypes.BASIC_FACTORY;
+					instance.BuildingType = BuildingTypes.FACTORY;
 					break;
 				case 4:
-					instance.BuildingType = BuildingTypes.WAREHOUSE_TYPE1;
+					instance.BuildingType = BuildingTypes.DECO;
 					break;
 				case 5:
-					instance.BuildingType = BuildingTypes.WAREHOUSE_TYPE2;
+					instance.BuildingType = BuildingTypes.TILE;
 					break;
 				default:
 					source.ThrowEnumException(typeof(BuildingTypes), buildingTypeValue);
@@ -734,16 +734,16 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			switch (costType)
 			{
-			case CostTypes.NORMAL_FOC:
+			case CostTypes.NONE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 				break;
-			case CostTypes.USE_REWARD_FOC:
+			case CostTypes.COIN:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 				break;
-			case CostTypes.PART_FOC_PART_REWARD:
+			case CostTypes.CASH:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 				break;
-			case CostTypes.ITEM:
+			case CostTypes.REALMONEY:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 				break;
 			default:
@@ -771,16 +771,16 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 				switch (costTypeValue)
 				{
 				case 0:
-					instance.CostType = CostTypes.NORMAL_FOC;
+					instance.CostType = CostTypes.NONE;
 					break;
 				case 1:
-					instance.CostType = CostTypes.USE_REWARD_FOC;
+					instance.CostType = CostTypes.COIN;
 					break;
 				case 2:
-					instance.CostType = CostTypes.PART_FOC_PART_REWARD;
+					instance.CostType = CostTypes.CASH;
 					break;
 				case 3:
-					instance.CostType = CostTypes.ITEM;
+					instance.CostType = CostTypes.REALMONEY;
 					break;
 				default:
 					source.ThrowEnumException(typeof(CostTypes), costTypeValue);

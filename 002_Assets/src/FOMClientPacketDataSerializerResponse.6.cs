@@ -570,13 +570,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, (global::ProtoBuf.WireType)0, dest);
 			switch (cashShopProductTableType)
 			{
-			case VELROVIK.CashShopProductTableTypes.CashShopProduct:
+			case VELROVIK.CashShopProductTableTypes.NONE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 				break;
-			case VELROVIK.CashShopProductTableTypes.CashShopRandomProduct:
+			case VELROVIK.CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 				break;
-			case VELROVIK.CashShopProductTableTypes.CashShopEventProudct:
+			case VELROVIK.CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 				break;
 			default:
@@ -637,13 +637,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 				switch (enumValue)
 				{
 				case 0:
-					index = VELROVIK.CashShopProductTableTypes.CashShopProduct;
+					index = VELROVIK.CashShopProductTableTypes.NONE;
 					break;
 				case 1:
-					index = VELROVIK.CashShopProductTableTypes.CashShopRandomProduct;
+					index = VELROVIK.CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE;
 					break;
 				case 2:
-					index = VELROVIK.CashShopProductTableTypes.CashShopEventProudct;
+					index = VELROVIK.CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE;
 					break;
 				default:
 					source.ThrowEnumException(typeof(VELROVIK.CashShopProductTableTypes), enumValue);
@@ -715,13 +715,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, (global::ProtoBuf.WireType)0, dest);
 		switch (value)
 		{
-		case VELROVIK.CashShopProductTableTypes.CashShopProduct:
+		case VELROVIK.CashShopProductTableTypes.NONE:
 			global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 			break;
-		case VELROVIK.CashShopProductTableTypes.CashShopRandomProduct:
+		case VELROVIK.CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE:
 			global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 			break;
-		case VELROVIK.CashShopProductTableTypes.CashShopEventProudct:
+		case VELROVIK.CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE:
 			global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 			break;
 		default:

@@ -4,8 +4,6 @@ using ProtoBuf.Meta;
 using VELROVIK.ShareDataFormat;
 using VELROVIK;
 
-namespace VELROVIK
-{
 	public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 	{
 		private static VELROVIK.ShareDataFormat.UserFriendSearchList Read(VELROVIK.ShareDataFormat.UserFriendSearchList instance, global::ProtoBuf.ProtoReader source)
@@ -433,27 +431,27 @@ namespace VELROVIK
 			switch (value)
 			{
 
-				case BuildingTypes.Park:
+				case BuildingTypes.NONE:
 				ProtoWriter.WriteInt32(0, dest);
 				break;
 
-				case BuildingTypes.Road:
+				case BuildingTypes.TOWN_HALL:
 				ProtoWriter.WriteInt32(1, dest);
 				break;
 
-				case BuildingTypes.Factory:
+				case BuildingTypes.MANDRAKE_HOUSE:
 				ProtoWriter.WriteInt32(2, dest);
 				break;
 
-				case BuildingTypes.Shop:
+				case BuildingTypes.FACTORY:
 				ProtoWriter.WriteInt32(3, dest);
 				break;
 
-				case BuildingTypes.Stage:
+				case BuildingTypes.DECO:
 				ProtoWriter.WriteInt32(4, dest);
 				break;
 
-				case BuildingTypes.House:
+				case BuildingTypes.TILE:
 				ProtoWriter.WriteInt32(5, dest);
 				break;
 
@@ -471,27 +469,27 @@ VELROVIK.BuildingTypes result = default(VELROVIK.BuildingTypes);
 			switch(num)
 			{
 				case 0:
-					result = BuildingTypes.Park;
+					result = BuildingTypes.NONE;
 					break;
 
 				case 1:
-					result = BuildingTypes.Road;
+					result = BuildingTypes.TOWN_HALL;
 					break;
 
 				case 2:
-					result = BuildingTypes.Factory;
+					result = BuildingTypes.MANDRAKE_HOUSE;
 					break;
 
 				case 3:
-					result = BuildingTypes.Shop;
+					result = BuildingTypes.FACTORY;
 					break;
 
 				case 4:
-					result = BuildingTypes.Stage;
+					result = BuildingTypes.DECO;
 					break;
 
 				case 5:
-					result = BuildingTypes.House;
+					result = BuildingTypes.TILE;
 					break;
 
 				default:
@@ -575,19 +573,19 @@ VELROVIK.BuildingTypes result = default(VELROVIK.BuildingTypes);
 			switch (value)
 			{
 
-				case CostTypes.Coin:
+				case CostTypes.NONE:
 				ProtoWriter.WriteInt32(0, dest);
 				break;
 
-				case CostTypes.Gem:
+				case CostTypes.COIN:
 				ProtoWriter.WriteInt32(1, dest);
 				break;
 
-				case CostTypes.Soft:
+				case CostTypes.CASH:
 				ProtoWriter.WriteInt32(2, dest);
 				break;
 
-				case CostTypes.Hard:
+				case CostTypes.REALMONEY:
 				ProtoWriter.WriteInt32(3, dest);
 				break;
 
@@ -605,19 +603,19 @@ VELROVIK.CostTypes result = default(VELROVIK.CostTypes);
 			switch(num)
 			{
 				case 0:
-					result = CostTypes.Coin;
+					result = CostTypes.NONE;
 					break;
 
 				case 1:
-					result = CostTypes.Gem;
+					result = CostTypes.COIN;
 					break;
 
 				case 2:
-					result = CostTypes.Soft;
+					result = CostTypes.CASH;
 					break;
 
 				case 3:
-					result = CostTypes.Hard;
+					result = CostTypes.REALMONEY;
 					break;
 
 				default:
@@ -640,87 +638,87 @@ VELROVIK.CostTypes result = default(VELROVIK.CostTypes);
 			switch (__value)
 			{
 
-				case StorageTypes.Coin:
+				case StorageTypes.NONE:
 				ProtoWriter.WriteInt32(0, dest);
 				break;
 
-				case StorageTypes.Gem:
+				case StorageTypes.CURRENCY:
 				ProtoWriter.WriteInt32(1, dest);
 				break;
 
-				case StorageTypes.Soft:
+				case StorageTypes.RESOURCE_INVENTORY:
 				ProtoWriter.WriteInt32(2, dest);
 				break;
 
-				case StorageTypes.Hard:
+				case StorageTypes.DRESS_INVENTORY:
 				ProtoWriter.WriteInt32(3, dest);
 				break;
 
-				case StorageTypes.HelpSend:
+				case StorageTypes.HOUSE_INVENTORY:
 				ProtoWriter.WriteInt32(4, dest);
 				break;
 
-				case StorageTypes.HelpAccept:
+				case StorageTypes.FACTORY_INVENTORY:
 				ProtoWriter.WriteInt32(5, dest);
 				break;
 
-				case StorageTypes.RandomGachaSoftLink:
+				case StorageTypes.DECO_INVENTORY:
 				ProtoWriter.WriteInt32(6, dest);
 				break;
 
-				case StorageTypes.RandomGachaHardLink:
+				case StorageTypes.TILE_INVENTORY:
 				ProtoWriter.WriteInt32(7, dest);
 				break;
 
-				case StorageTypes.RaidHelp:
+				case StorageTypes.HOUSE_MAP_STORAGE:
 				ProtoWriter.WriteInt32(8, dest);
 				break;
 
-				case StorageTypes.RaidBoss:
+				case StorageTypes.FACTORY_MAP_STORAGE:
 				ProtoWriter.WriteInt32(9, dest);
 				break;
 
-				case StorageTypes.Town:
+				case StorageTypes.DECO_MAP_PIECE:
 				ProtoWriter.WriteInt32(10, dest);
 				break;
 
-				case StorageTypes.Building:
+				case StorageTypes.TILE_MAP_PIECE:
 				ProtoWriter.WriteInt32(11, dest);
 				break;
 
-				case StorageTypes.Item:
+				case StorageTypes.CHARACTOR_EXP:
 				ProtoWriter.WriteInt32(12, dest);
 				break;
 
-				case StorageTypes.Equip:
+				case StorageTypes.ILLUST_BOOK:
 				ProtoWriter.WriteInt32(13, dest);
 				break;
 
-				case StorageTypes.Avatar:
+				case StorageTypes.CONSUMABLE_ITEM_INVENTORY:
 				ProtoWriter.WriteInt32(14, dest);
 				break;
 
-				case StorageTypes.Campaign:
+				case StorageTypes.COSTUME_ITEM_WEAPON_INVENTORY:
 				ProtoWriter.WriteInt32(15, dest);
 				break;
 
-				case StorageTypes.Protect:
+				case StorageTypes.COSTUME_ITEM_HAT_INVENTORY:
 				ProtoWriter.WriteInt32(16, dest);
 				break;
 
-				case StorageTypes.StarGachaTicket:
+				case StorageTypes.COSTUME_ITEM_HAIR_INVENTORY:
 				ProtoWriter.WriteInt32(17, dest);
 				break;
 
-				case StorageTypes.HappeningEggTicket:
+				case StorageTypes.COSTUME_ITEM_GLASSES_INVENTORY:
 				ProtoWriter.WriteInt32(18, dest);
 				break;
 
-				case StorageTypes.HappeningReversalTicket:
+				case StorageTypes.COSTUME_ITEM_FACE_INVENTORY:
 				ProtoWriter.WriteInt32(19, dest);
 				break;
 
-				case StorageTypes.HappeningPlantGachaTicket:
+				case StorageTypes.COSTUME_ITEM_DRESS_INVENTORY:
 				ProtoWriter.WriteInt32(20, dest);
 				break;
 
@@ -756,4 +754,3 @@ VELROVIK.CostTypes result = default(VELROVIK.CostTypes);
 			}
 		}
 	}
-}

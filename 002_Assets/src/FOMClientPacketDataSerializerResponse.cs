@@ -136,7 +136,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 				global::ProtoBuf.ProtoWriter.WriteInt32(resultNumber, writer);
 			}
 			VELROVIK.BenderTypes benderType = instance.BenderType;
-			if (benderType != VELROVIK.BenderTypes.None)
+			if (benderType != VELROVIK.BenderTypes.NONE)
 			{
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 				switch (benderType)
@@ -144,19 +144,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 					default:
 						global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, benderType);
 						break;
-					case VELROVIK.BenderTypes.None:
+					case VELROVIK.BenderTypes.NONE:
 						global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 						break;
-					case VELROVIK.BenderTypes.ConstructionBender:
+					case VELROVIK.BenderTypes.FACEBOOK_ACCOUNT:
 						global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 						break;
-					case VELROVIK.BenderTypes.CappuccinBender:
+					case VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT:
 						global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 						break;
-					case VELROVIK.BenderTypes.WentleBender:
+					case VELROVIK.BenderTypes.KAKAO_ACCOUNT:
 						global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 						break;
-					case VELROVIK.BenderTypes.MysticBender:
+					case VELROVIK.BenderTypes.NAVER_ACCOUNT:
 						global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
 						break;
 				}
@@ -207,22 +207,22 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 							{
 								default:
 									reader.ThrowEnumException(typeof(VELROVIK.BenderTypes), benderTypeValue);
-									benderType = VELROVIK.BenderTypes.None;
+									benderType = VELROVIK.BenderTypes.NONE;
 									break;
 								case 0:
-									benderType = VELROVIK.BenderTypes.None;
+									benderType = VELROVIK.BenderTypes.NONE;
 									break;
 								case 1:
-									benderType = VELROVIK.BenderTypes.ConstructionBender;
+									benderType = VELROVIK.BenderTypes.FACEBOOK_ACCOUNT;
 									break;
 								case 2:
-									benderType = VELROVIK.BenderTypes.CappuccinBender;
+									benderType = VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT;
 									break;
 								case 3:
-									benderType = VELROVIK.BenderTypes.WentleBender;
+									benderType = VELROVIK.BenderTypes.KAKAO_ACCOUNT;
 									break;
 								case 4:
-									benderType = VELROVIK.BenderTypes.MysticBender;
+									benderType = VELROVIK.BenderTypes.NAVER_ACCOUNT;
 									break;
 							}
 							result.BenderType = benderType;
@@ -651,10 +651,10 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 					default:
 						global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, gender);
 						break;
-					case VELROVIK.CharacterGender.Man:
+					case VELROVIK.CharacterGender.FEMALE:
 						global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 						break;
-					case VELROVIK.CharacterGender.Woman:
+					case VELROVIK.CharacterGender.MALE:
 						global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 						break;
 				}
@@ -797,10 +797,10 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 									gender = result.Gender;
 									break;
 								case 1:
-									gender = VELROVIK.CharacterGender.Man;
+									gender = VELROVIK.CharacterGender.FEMALE;
 									break;
 								case 2:
-									gender = VELROVIK.CharacterGender.Woman;
+									gender = VELROVIK.CharacterGender.MALE;
 									break;
 							}
 							result.Gender = gender;

@@ -12,13 +12,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
 	private static void Write(FactoryInsertToInventoryFromMapResponse obj, ProtoWriter writer)
 	{
 		{int value = obj.ResultNumber;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{long value = obj.TransactionSerial;
-		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
+		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
 		{int value = obj.FactoryId;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{int value = obj.MapIndex;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{UserFactoryOnInventory value = obj.FactoryOnInventory;;ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}	}
 
 	private static FactoryInsertToInventoryFromMapResponse Read(FactoryInsertToInventoryFromMapResponse obj, ProtoReader reader)
@@ -48,13 +48,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
 	private static void Write(DecoInsertToInventoryFromMapResponse obj, ProtoWriter writer)
 	{
 		{int value = obj.ResultNumber;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{long value = obj.TransactionSerial;
-		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
+		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
 		{UserItem value = obj.AcquiredDecoItem;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}
 		{int value = obj.MapIndex;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{UserItem value = obj.ChangedDecoItem;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}	}
 
@@ -91,13 +91,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
 	private static void Write(TileInsertToInventoryFromMapResponse obj, ProtoWriter writer)
 	{
 		{int value = obj.ResultNumber;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{long value = obj.TransactionSerial;
-		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
+		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
 		{UserItem value = obj.AcquiredTileItem;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}
 		{int value = obj.MapIndex;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{UserItem value = obj.ChangedTileItem;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}	}
 
@@ -134,15 +134,15 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
 	private static void Write(DecoInventoryUpgradeResponse obj, ProtoWriter writer)
 	{
 		{int value = obj.ResultNumber;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{long value = obj.TransactionSerial;
-		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
+		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
 		{UserCost value = obj.UsedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserCost value = obj.ChangedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{int value = obj.DecoInventoryLevel;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{int value = obj.MaxDecoInventorySlot;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{int value = obj.AddedDecoInventorySlot;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}	}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}	}
 
 	private static DecoInventoryUpgradeResponse Read(DecoInventoryUpgradeResponse obj, ProtoReader reader)
 	{
@@ -179,15 +179,15 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
 	private static void Write(TileInventoryUpgradeResponse obj, ProtoWriter writer)
 	{
 		{int value = obj.ResultNumber;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{long value = obj.TransactionSerial;
-		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
+		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
 		{UserCost value = obj.UsedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserCost value = obj.ChangedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{int value = obj.TileInventoryLevel;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{int value = obj.MaxTileInventorySlot;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{int value = obj.AddedTileInventorySlot;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}	}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}	}
 
 	private static TileInventoryUpgradeResponse Read(TileInventoryUpgradeResponse obj, ProtoReader reader)
 	{
@@ -224,9 +224,9 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
 	private static void Write(DecoSellFromInventoryResponse obj, ProtoWriter writer)
 	{
 		{int value = obj.ResultNumber;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{long value = obj.TransactionSerial;
-		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
+		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
 		{UserItem value = obj.SellDecoItem;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}		{UserCost value = obj.AcquireCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserCost value = obj.ChangedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserItem value = obj.ChangedDecoItem;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}	}
@@ -277,9 +277,9 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
 	private static void Write(TileSellFromInventoryResponse obj, ProtoWriter writer)
 	{
 		{int value = obj.ResultNumber;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{long value = obj.TransactionSerial;
-		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
+		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
 		{UserItem value = obj.SellTileItem;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}		{UserCost value = obj.AcquireCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserCost value = obj.ChangedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserItem value = obj.ChangedTileItem;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}	}
@@ -330,11 +330,11 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
 	private static void Write(FactoryBuildCompleteWithCashResponse obj, ProtoWriter writer)
 	{
 		{int value = obj.ResultNumber;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}
 		{long value = obj.TransactionSerial;
-		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
+		if (value != 0L){ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt64(value, writer);}}
 		{int value = obj.FactoryId;
-		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}		{UserCost value = obj.UsedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserCost value = obj.ChangedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserFactoryOnMap value = obj.ChangedFactoryOnMap;
+		if (value != 0){ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);ProtoBuf.ProtoWriter.WriteInt32(value, writer);}}		{UserCost value = obj.UsedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserCost value = obj.ChangedCurrency;;ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(null, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}		{UserFactoryOnMap value = obj.ChangedFactoryOnMap;
 		if (value != null){ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.String, writer);ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(value, writer);Write(value, writer);ProtoBuf.ProtoWriter.EndSubItem(token, writer);}}	}
 
 	private static FactoryBuildCompleteWithCashResponse Read(FactoryBuildCompleteWithCashResponse obj, ProtoReader reader)

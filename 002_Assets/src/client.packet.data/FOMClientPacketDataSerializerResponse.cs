@@ -11,13 +11,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
         switch (raw)
         {
             case 0:
-                result = VELROVIK.CashShopProductTableTypes.PackageProduct;
+                result = VELROVIK.CashShopProductTableTypes.NONE;
                 break;
             case 1:
-                result = VELROVIK.CashShopProductTableTypes.BestProduct;
+                result = VELROVIK.CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE;
                 break;
             case 2:
-                result = VELROVIK.CashShopProductTableTypes.RecommendedProduct;
+                result = VELROVIK.CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE;
                 break;
             default:
                 reader.ThrowEnumException(typeof(VELROVIK.CashShopProductTableTypes), raw);
@@ -140,15 +140,15 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             ProtoWriter.WriteInt64(noticeKey, writer);
         }
         VELROVIK.NoticeTypes noticeType = obj.NoticeType;
-        if (noticeType != VELROVIK.NoticeTypes.None)
+        if (noticeType != VELROVIK.NoticeTypes.NORMAL)
         {
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             switch (noticeType)
             {
-                case VELROVIK.NoticeTypes.None:
+                case VELROVIK.NoticeTypes.NORMAL:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case VELROVIK.NoticeTypes.BonusRush:
+                case VELROVIK.NoticeTypes.SPECIAL:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
                 default:
@@ -204,10 +204,10 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                         switch (raw)
                         {
                             case 0:
-                                noticeType = VELROVIK.NoticeTypes.None;
+                                noticeType = VELROVIK.NoticeTypes.NORMAL;
                                 break;
                             case 1:
-                                noticeType = VELROVIK.NoticeTypes.BonusRush;
+                                noticeType = VELROVIK.NoticeTypes.SPECIAL;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(VELROVIK.NoticeTypes), raw);
@@ -248,66 +248,66 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             ProtoWriter.WriteString(message, writer);
         }
         VELROVIK.RewardTypes rewardType = obj.RewardType;
-        if (rewardType != VELROVIK.RewardTypes.None)
+        if (rewardType != VELROVIK.RewardTypes.NONE)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             switch (rewardType)
             {
-                case VELROVIK.RewardTypes.None:
+                case VELROVIK.RewardTypes.NONE:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case VELROVIK.RewardTypes.Item:
+                case VELROVIK.RewardTypes.CURRENCY:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
-                case VELROVIK.RewardTypes.Accessory:
+                case VELROVIK.RewardTypes.RESOURCE_INVENTORY:
                     ProtoWriter.WriteInt32(2, writer);
                     break;
-                case VELROVIK.RewardTypes.Hair:
+                case VELROVIK.RewardTypes.DRESS_INVENTORY:
                     ProtoWriter.WriteInt32(3, writer);
                     break;
-                case VELROVIK.RewardTypes.Face:
+                case VELROVIK.RewardTypes.HOUSE_INVENTORY:
                     ProtoWriter.WriteInt32(4, writer);
                     break;
-                case VELROVIK.RewardTypes.Dress:
+                case VELROVIK.RewardTypes.FACTORY_INVENTORY:
                     ProtoWriter.WriteInt32(5, writer);
                     break;
-                case VELROVIK.RewardTypes.Mastery:
+                case VELROVIK.RewardTypes.DECO_INVENTORY:
                     ProtoWriter.WriteInt32(6, writer);
                     break;
-                case VELROVIK.RewardTypes.Pet:
+                case VELROVIK.RewardTypes.TILE_INVENTORY:
                     ProtoWriter.WriteInt32(7, writer);
                     break;
-                case VELROVIK.RewardTypes.PetExp:
+                case VELROVIK.RewardTypes.CHARACTOR_EXP:
                     ProtoWriter.WriteInt32(8, writer);
                     break;
-                case VELROVIK.RewardTypes.UpgradeSheild:
+                case VELROVIK.RewardTypes.HOUSE_EXP:
                     ProtoWriter.WriteInt32(9, writer);
                     break;
-                case VELROVIK.RewardTypes.UpgradeItem:
+                case VELROVIK.RewardTypes.ILLUST_BOOK:
                     ProtoWriter.WriteInt32(10, writer);
                     break;
-                case VELROVIK.RewardTypes.UpgradeCrystal:
+                case VELROVIK.RewardTypes.CONSUMABLE_ITEM_INVENTORY:
                     ProtoWriter.WriteInt32(11, writer);
                     break;
-                case VELROVIK.RewardTypes.UpgradeAccessory:
+                case VELROVIK.RewardTypes.HOUSE_GACHA_TICKET:
                     ProtoWriter.WriteInt32(12, writer);
                     break;
-                case VELROVIK.RewardTypes.Head:
+                case VELROVIK.RewardTypes.COSTUME_ITEM_WEAPON_INVENTORY:
                     ProtoWriter.WriteInt32(13, writer);
                     break;
-                case VELROVIK.RewardTypes.Gear:
+                case VELROVIK.RewardTypes.COSTUME_ITEM_HAT_INVENTORY:
                     ProtoWriter.WriteInt32(14, writer);
                     break;
-                case VELROVIK.RewardTypes.PetItem:
+                case VELROVIK.RewardTypes.COSTUME_ITEM_HAIR_INVENTORY:
                     ProtoWriter.WriteInt32(15, writer);
                     break;
-                case VELROVIK.RewardTypes.UpgradeSupplies:
+                case VELROVIK.RewardTypes.COSTUME_ITEM_GLASSES_INVENTORY:
                     ProtoWriter.WriteInt32(16, writer);
                     break;
-                case VELROVIK.RewardTypes.UpgradeMosaic:
+                case VELROVIK.RewardTypes.COSTUME_ITEM_FACE_INVENTORY:
                     ProtoWriter.WriteInt32(17, writer);
                     break;
-                case VELROVIK.RewardTypes.Mileage:
+                case VELROVIK.RewardTypes.COSTUME_ITEM_DRESS_INVENTORY:
                     ProtoWriter.WriteInt32(18, writer);
                     break;
                 default:
@@ -376,61 +376,61 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                         switch (raw)
                         {
                             case 0:
-                                rewardType = VELROVIK.RewardTypes.None;
+                                rewardType = VELROVIK.RewardTypes.NONE;
                                 break;
                             case 1:
-                                rewardType = VELROVIK.RewardTypes.Item;
+                                rewardType = VELROVIK.RewardTypes.CURRENCY;
                                 break;
                             case 2:
-                                rewardType = VELROVIK.RewardTypes.Accessory;
+                                rewardType = VELROVIK.RewardTypes.RESOURCE_INVENTORY;
                                 break;
                             case 3:
-                                rewardType = VELROVIK.RewardTypes.Hair;
+                                rewardType = VELROVIK.RewardTypes.DRESS_INVENTORY;
                                 break;
                             case 4:
-                                rewardType = VELROVIK.RewardTypes.Face;
+                                rewardType = VELROVIK.RewardTypes.HOUSE_INVENTORY;
                                 break;
                             case 5:
-                                rewardType = VELROVIK.RewardTypes.Dress;
+                                rewardType = VELROVIK.RewardTypes.FACTORY_INVENTORY;
                                 break;
                             case 6:
-                                rewardType = VELROVIK.RewardTypes.Mastery;
+                                rewardType = VELROVIK.RewardTypes.DECO_INVENTORY;
                                 break;
                             case 7:
-                                rewardType = VELROVIK.RewardTypes.Pet;
+                                rewardType = VELROVIK.RewardTypes.TILE_INVENTORY;
                                 break;
                             case 8:
-                                rewardType = VELROVIK.RewardTypes.PetExp;
+                                rewardType = VELROVIK.RewardTypes.CHARACTOR_EXP;
                                 break;
                             case 9:
-                                rewardType = VELROVIK.RewardTypes.UpgradeSheild;
+                                rewardType = VELROVIK.RewardTypes.HOUSE_EXP;
                                 break;
                             case 10:
-                                rewardType = VELROVIK.RewardTypes.UpgradeItem;
+                                rewardType = VELROVIK.RewardTypes.ILLUST_BOOK;
                                 break;
                             case 11:
-                                rewardType = VELROVIK.RewardTypes.UpgradeCrystal;
+                                rewardType = VELROVIK.RewardTypes.CONSUMABLE_ITEM_INVENTORY;
                                 break;
                             case 12:
-                                rewardType = VELROVIK.RewardTypes.UpgradeAccessory;
+                                rewardType = VELROVIK.RewardTypes.HOUSE_GACHA_TICKET;
                                 break;
                             case 13:
-                                rewardType = VELROVIK.RewardTypes.Head;
+                                rewardType = VELROVIK.RewardTypes.COSTUME_ITEM_WEAPON_INVENTORY;
                                 break;
                             case 14:
-                                rewardType = VELROVIK.RewardTypes.Gear;
+                                rewardType = VELROVIK.RewardTypes.COSTUME_ITEM_HAT_INVENTORY;
                                 break;
                             case 15:
-                                rewardType = VELROVIK.RewardTypes.PetItem;
+                                rewardType = VELROVIK.RewardTypes.COSTUME_ITEM_HAIR_INVENTORY;
                                 break;
                             case 16:
-                                rewardType = VELROVIK.RewardTypes.UpgradeSupplies;
+                                rewardType = VELROVIK.RewardTypes.COSTUME_ITEM_GLASSES_INVENTORY;
                                 break;
                             case 17:
-                                rewardType = VELROVIK.RewardTypes.UpgradeMosaic;
+                                rewardType = VELROVIK.RewardTypes.COSTUME_ITEM_FACE_INVENTORY;
                                 break;
                             case 18:
-                                rewardType = VELROVIK.RewardTypes.Mileage;
+                                rewardType = VELROVIK.RewardTypes.COSTUME_ITEM_DRESS_INVENTORY;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(VELROVIK.RewardTypes), raw);

@@ -161,12 +161,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
         ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         switch (value)
         {
-            case global::VELROVIK.MerchantWandererOpenTypes.None: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-            case global::VELROVIK.MerchantWandererOpenTypes.City: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-            case global::VELROVIK.MerchantWandererOpenTypes.Dungeon: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-            case global::VELROVIK.MerchantWandererOpenTypes.Raid: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-            case global::VELROVIK.MerchantWandererOpenTypes.Explore: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-            case global::VELROVIK.MerchantWandererOpenTypes.Tutorial: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+            case global::VELROVIK.MerchantWandererOpenTypes.NOW_COMING: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+            case global::VELROVIK.MerchantWandererOpenTypes.EVENT: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+            case global::VELROVIK.MerchantWandererOpenTypes.LAST_OPEN_TIME: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+            case global::VELROVIK.MerchantWandererOpenTypes.LEVEL_UP: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+            case global::VELROVIK.MerchantWandererOpenTypes.TODAY_CONNECTION: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+            case global::VELROVIK.MerchantWandererOpenTypes.NOW_COMING_END_QUEST: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
             default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
         }
     }
@@ -175,12 +175,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
         int wireValue = source.ReadInt32();
         switch (wireValue)
         {
-            case 0: return global::VELROVIK.MerchantWandererOpenTypes.None;
-            case 1: return global::VELROVIK.MerchantWandererOpenTypes.City;
-            case 2: return global::VELROVIK.MerchantWandererOpenTypes.Dungeon;
-            case 3: return global::VELROVIK.MerchantWandererOpenTypes.Raid;
-            case 4: return global::VELROVIK.MerchantWandererOpenTypes.Explore;
-            case 5: return global::VELROVIK.MerchantWandererOpenTypes.Tutorial;
+            case 0: return global::VELROVIK.MerchantWandererOpenTypes.NOW_COMING;
+            case 1: return global::VELROVIK.MerchantWandererOpenTypes.EVENT;
+            case 2: return global::VELROVIK.MerchantWandererOpenTypes.LAST_OPEN_TIME;
+            case 3: return global::VELROVIK.MerchantWandererOpenTypes.LEVEL_UP;
+            case 4: return global::VELROVIK.MerchantWandererOpenTypes.TODAY_CONNECTION;
+            case 5: return global::VELROVIK.MerchantWandererOpenTypes.NOW_COMING_END_QUEST;
             default: source.ThrowEnumException(typeof(global::VELROVIK.MerchantWandererOpenTypes), wireValue); return default(global::VELROVIK.MerchantWandererOpenTypes);
         }
     }
@@ -263,13 +263,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                 ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 switch (val)
                 {
-                    case global::VELROVIK.CostumeItemTypes.None: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Mount: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Hat: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Gear: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Accessory: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Face: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Hair: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.NONE: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.DRESS: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.FACE: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.GLASSES: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.HAIR: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.HAT: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.WEAPON: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val); break;
                 }
             }
@@ -309,13 +309,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                             global::VELROVIK.CostumeItemTypes val1 = default(global::VELROVIK.CostumeItemTypes);
                             switch (wireValue)
                             {
-                                case 0: val1 = global::VELROVIK.CostumeItemTypes.None; break;
-                                case 1: val1 = global::VELROVIK.CostumeItemTypes.Mount; break;
-                                case 2: val1 = global::VELROVIK.CostumeItemTypes.Hat; break;
-                                case 3: val1 = global::VELROVIK.CostumeItemTypes.Gear; break;
-                                case 4: val1 = global::VELROVIK.CostumeItemTypes.Accessory; break;
-                                case 5: val1 = global::VELROVIK.CostumeItemTypes.Face; break;
-                                case 6: val1 = global::VELROVIK.CostumeItemTypes.Hair; break;
+                                case 0: val1 = global::VELROVIK.CostumeItemTypes.NONE; break;
+                                case 1: val1 = global::VELROVIK.CostumeItemTypes.DRESS; break;
+                                case 2: val1 = global::VELROVIK.CostumeItemTypes.FACE; break;
+                                case 3: val1 = global::VELROVIK.CostumeItemTypes.GLASSES; break;
+                                case 4: val1 = global::VELROVIK.CostumeItemTypes.HAIR; break;
+                                case 5: val1 = global::VELROVIK.CostumeItemTypes.HAT; break;
+                                case 6: val1 = global::VELROVIK.CostumeItemTypes.WEAPON; break;
                                 default: source.ThrowEnumException(typeof(global::VELROVIK.CostumeItemTypes), wireValue); break;
                             }
                             value.CostumeItemType = val1;
@@ -355,13 +355,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                 ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 switch (val)
                 {
-                    case global::VELROVIK.CostumeItemTypes.None: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Mount: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Hat: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Gear: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Accessory: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Face: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-                    case global::VELROVIK.CostumeItemTypes.Hair: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.NONE: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.DRESS: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.FACE: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.GLASSES: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.HAIR: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.HAT: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                    case global::VELROVIK.CostumeItemTypes.WEAPON: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val); break;
                 }
             }
@@ -373,9 +373,9 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                 ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 switch (val)
                 {
-                    case global::VELROVIK.CostumeItemGetRootTypes.None: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                    case global::VELROVIK.CostumeItemGetRootTypes.Buy: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                    case global::VELROVIK.CostumeItemGetRootTypes.Quest: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                    case global::VELROVIK.CostumeItemGetRootTypes.NONE: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                    case global::VELROVIK.CostumeItemGetRootTypes.NO_CHARGE: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                    case global::VELROVIK.CostumeItemGetRootTypes.CHARGE: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val); break;
                 }
             }
@@ -400,13 +400,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                     global::VELROVIK.CostumeItemTypes val = default(global::VELROVIK.CostumeItemTypes);
                     switch (wireValue)
                     {
-                        case 0: val = global::VELROVIK.CostumeItemTypes.None; break;
-                        case 1: val = global::VELROVIK.CostumeItemTypes.Mount; break;
-                        case 2: val = global::VELROVIK.CostumeItemTypes.Hat; break;
-                        case 3: val = global::VELROVIK.CostumeItemTypes.Gear; break;
-                        case 4: val = global::VELROVIK.CostumeItemTypes.Accessory; break;
-                        case 5: val = global::VELROVIK.CostumeItemTypes.Face; break;
-                        case 6: val = global::VELROVIK.CostumeItemTypes.Hair; break;
+                        case 0: val = global::VELROVIK.CostumeItemTypes.NONE; break;
+                        case 1: val = global::VELROVIK.CostumeItemTypes.DRESS; break;
+                        case 2: val = global::VELROVIK.CostumeItemTypes.FACE; break;
+                        case 3: val = global::VELROVIK.CostumeItemTypes.GLASSES; break;
+                        case 4: val = global::VELROVIK.CostumeItemTypes.HAIR; break;
+                        case 5: val = global::VELROVIK.CostumeItemTypes.HAT; break;
+                        case 6: val = global::VELROVIK.CostumeItemTypes.WEAPON; break;
                         default: source.ThrowEnumException(typeof(global::VELROVIK.CostumeItemTypes), wireValue); break;
                     }
                     value.CostumeItemType = val;
@@ -418,9 +418,9 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                     global::VELROVIK.CostumeItemGetRootTypes val = default(global::VELROVIK.CostumeItemGetRootTypes);
                     switch (wireValue)
                     {
-                        case 0: val = global::VELROVIK.CostumeItemGetRootTypes.None; break;
-                        case 1: val = global::VELROVIK.CostumeItemGetRootTypes.Buy; break;
-                        case 2: val = global::VELROVIK.CostumeItemGetRootTypes.Quest; break;
+                        case 0: val = global::VELROVIK.CostumeItemGetRootTypes.NONE; break;
+                        case 1: val = global::VELROVIK.CostumeItemGetRootTypes.NO_CHARGE; break;
+                        case 2: val = global::VELROVIK.CostumeItemGetRootTypes.CHARGE; break;
                         default: source.ThrowEnumException(typeof(global::VELROVIK.CostumeItemGetRootTypes), wireValue); break;
                     }
                     value.CostumeItemGetRootType = val;
@@ -446,12 +446,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                 ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 switch (val)
                 {
-                    case global::VELROVIK.AchievementItemTypes.None: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                    case global::VELROVIK.AchievementItemTypes.Mount: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                    case global::VELROVIK.AchievementItemTypes.Hat: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                    case global::VELROVIK.AchievementItemTypes.Gear: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                    case global::VELROVIK.AchievementItemTypes.Accessory: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                    case global::VELROVIK.AchievementItemTypes.Title: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                    case global::VELROVIK.AchievementItemTypes.NONE: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                    case global::VELROVIK.AchievementItemTypes.TREASURE: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                    case global::VELROVIK.AchievementItemTypes.DECO_BUY: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                    case global::VELROVIK.AchievementItemTypes.MERCHANTWANDERER_QUEST_COMPLETE: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                    case global::VELROVIK.AchievementItemTypes.FRIEND_GUEST_BOOK_WRITE: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                    case global::VELROVIK.AchievementItemTypes.FRIEND_MAND_HELP: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val); break;
                 }
             }
@@ -484,12 +484,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
                             global::VELROVIK.AchievementItemTypes val1 = default(global::VELROVIK.AchievementItemTypes);
                             switch (wireValue)
                             {
-                                case 0: val1 = global::VELROVIK.AchievementItemTypes.None; break;
-                                case 1: val1 = global::VELROVIK.AchievementItemTypes.Mount; break;
-                                case 2: val1 = global::VELROVIK.AchievementItemTypes.Hat; break;
-                                case 3: val1 = global::VELROVIK.AchievementItemTypes.Gear; break;
-                                case 4: val1 = global::VELROVIK.AchievementItemTypes.Accessory; break;
-                                case 5: val1 = global::VELROVIK.AchievementItemTypes.Title; break;
+                                case 0: val1 = global::VELROVIK.AchievementItemTypes.NONE; break;
+                                case 1: val1 = global::VELROVIK.AchievementItemTypes.TREASURE; break;
+                                case 2: val1 = global::VELROVIK.AchievementItemTypes.DECO_BUY; break;
+                                case 3: val1 = global::VELROVIK.AchievementItemTypes.MERCHANTWANDERER_QUEST_COMPLETE; break;
+                                case 4: val1 = global::VELROVIK.AchievementItemTypes.FRIEND_GUEST_BOOK_WRITE; break;
+                                case 5: val1 = global::VELROVIK.AchievementItemTypes.FRIEND_MAND_HELP; break;
                                 default: source.ThrowEnumException(typeof(global::VELROVIK.AchievementItemTypes), wireValue); break;
                             }
                             value.AchievementItemType = val1;

@@ -8,12 +8,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataShopUnlockBookResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<long> houseUnlockBook = response.HouseUnlockBook;
@@ -23,7 +23,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
             var enumerator = books.GetEnumerator();
             while (enumerator.MoveNext()) {
                 long book = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(book, writer);
             }
         }
@@ -33,7 +33,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
             var enumerator = books.GetEnumerator();
             while (enumerator.MoveNext()) {
                 long book = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(book, writer);
             }
         }
@@ -43,7 +43,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
             var enumerator = books.GetEnumerator();
             while (enumerator.MoveNext()) {
                 long book = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(book, writer);
             }
         }
@@ -53,7 +53,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
             var enumerator = books.GetEnumerator();
             while (enumerator.MoveNext()) {
                 long book = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(book, writer);
             }
         }
@@ -90,7 +90,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
                     } while (reader.TryReadFieldHeader(number));
                 } else {
                     SubItemToken token = ProtoReader.StartSubItem(reader);
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                         list.Add(reader.ReadInt64());
                     }
                     ProtoReader.EndSubItem(token, reader);
@@ -113,7 +113,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
                     } while (reader.TryReadFieldHeader(number));
                 } else {
                     SubItemToken token = ProtoReader.StartSubItem(reader);
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                         list.Add(reader.ReadInt64());
                     }
                     ProtoReader.EndSubItem(token, reader);
@@ -136,7 +136,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
                     } while (reader.TryReadFieldHeader(number));
                 } else {
                     SubItemToken token = ProtoReader.StartSubItem(reader);
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                         list.Add(reader.ReadInt64());
                     }
                     ProtoReader.EndSubItem(token, reader);
@@ -159,7 +159,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
                     } while (reader.TryReadFieldHeader(number));
                 } else {
                     SubItemToken token = ProtoReader.StartSubItem(reader);
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                         list.Add(reader.ReadInt64());
                     }
                     ProtoReader.EndSubItem(token, reader);
@@ -178,12 +178,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataNormalQuestRunningListResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<UserRunningQuest> runningQuestList = response.RunningQuestList;
@@ -243,12 +243,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataNormalQuestCompleteListResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<long> completeQuestBook = response.CompleteQuestBook;
@@ -257,7 +257,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
             var enumerator = books.GetEnumerator();
             while (enumerator.MoveNext()) {
                 long book = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(book, writer);
             }
         }
@@ -291,7 +291,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
                     } while (reader.TryReadFieldHeader(number));
                 } else {
                     SubItemToken token = ProtoReader.StartSubItem(reader);
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                         list.Add(reader.ReadInt64());
                     }
                     ProtoReader.EndSubItem(token, reader);
@@ -310,12 +310,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataCashShopBuyRecordListResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<long> buyRecordBookList = response.CashShopBuyRecordBookList;
@@ -324,7 +324,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
             var enumerator = books.GetEnumerator();
             while (enumerator.MoveNext()) {
                 long book = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(book, writer);
             }
         }
@@ -358,7 +358,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
                     } while (reader.TryReadFieldHeader(number));
                 } else {
                     SubItemToken token = ProtoReader.StartSubItem(reader);
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                         list.Add(reader.ReadInt64());
                     }
                     ProtoReader.EndSubItem(token, reader);
@@ -377,12 +377,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataTreasureRunningListResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<UserRunningTreasure> runningTreasureList = response.RunningTreasureList;
@@ -443,12 +443,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataCollectBookResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<long> illustBook = response.IllustBook;
@@ -457,7 +457,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
             var enumerator = books.GetEnumerator();
             while (enumerator.MoveNext()) {
                 long book = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(book, writer);
             }
         }
@@ -491,7 +491,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
                     } while (reader.TryReadFieldHeader(number));
                 } else {
                     SubItemToken token = ProtoReader.StartSubItem(reader);
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                         list.Add(reader.ReadInt64());
                     }
                     ProtoReader.EndSubItem(token, reader);
@@ -510,12 +510,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataSuddenListResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<long> suddenList = response.SuddenList;
@@ -524,7 +524,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
             var enumerator = suddens.GetEnumerator();
             while (enumerator.MoveNext()) {
                 long sudden = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(sudden, writer);
             }
         }
@@ -558,7 +558,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
                     } while (reader.TryReadFieldHeader(number));
                 } else {
                     SubItemToken token = ProtoReader.StartSubItem(reader);
-                    while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                    while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                         list.Add(reader.ReadInt64());
                     }
                     ProtoReader.EndSubItem(token, reader);
@@ -577,12 +577,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataConsumableItemInventoryListResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<UserItem> inventoryList = response.ConsumableItemInventoryList;
@@ -599,7 +599,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
         }
         int maxSlot = response.MaxConsumableItemInventorySlot;
         if (maxSlot != 0) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt32(maxSlot, writer);
         }
     }
@@ -653,12 +653,12 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel {
     private static void Write(UserGameDataHouseGachaFreeCoolDownListResponse response, ProtoWriter writer) {
         int resultNumber = response.ResultNumber;
         if (resultNumber != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(resultNumber, writer);
         }
         long transactionSerial = response.TransactionSerial;
         if (transactionSerial != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(transactionSerial, writer);
         }
         List<UserCoolDownSlotData> slotList = response.HouseGachaFreeCoolDownSlotList;

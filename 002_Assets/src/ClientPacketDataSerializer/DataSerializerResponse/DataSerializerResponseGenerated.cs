@@ -13,19 +13,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int resultNumber = a.ResultNumber;
 		if (resultNumber != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resultNumber, b);
 		}
 		long transactionSerial = a.TransactionSerial;
 		if (transactionSerial != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(transactionSerial, b);
 		}
 		int basicFactoryId = a.BasicFactoryId;
 		if (basicFactoryId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 			ProtoWriter.WriteInt32(basicFactoryId, b);
 		}
 		UserCost usedCurrency = a.UsedCurrency;
@@ -119,19 +119,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int resultNumber = a.ResultNumber;
 		if (resultNumber != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resultNumber, b);
 		}
 		long transactionSerial = a.TransactionSerial;
 		if (transactionSerial != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(transactionSerial, b);
 		}
 		int basicFactoryId = a.BasicFactoryId;
 		if (basicFactoryId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 			ProtoWriter.WriteInt32(basicFactoryId, b);
 		}
 		UserItem acquiredResourceItem = a.AcquiredResourceItem;
@@ -153,7 +153,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int leftStoredResourceItemCount = a.LeftStoredResourceItemCount;
 		if (leftStoredResourceItemCount != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
 			ProtoWriter.WriteInt32(leftStoredResourceItemCount, b);
 		}
 		TimeSpan currentMakeItemLeftTime = a.CurrentMakeItemLeftTime;
@@ -242,37 +242,37 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int resultNumber = a.ResultNumber;
 		if (resultNumber != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resultNumber, b);
 		}
 		long transactionSerial = a.TransactionSerial;
 		if (transactionSerial != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(transactionSerial, b);
 		}
 		int basicFactoryId = a.BasicFactoryId;
 		if (basicFactoryId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 			ProtoWriter.WriteInt32(basicFactoryId, b);
 		}
 		int resourceItemId = a.ResourceItemId;
 		if (resourceItemId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resourceItemId, b);
 		}
 		int makedResourceItemCount = a.MakedResourceItemCount;
 		if (makedResourceItemCount != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
 			ProtoWriter.WriteInt32(makedResourceItemCount, b);
 		}
 		int leftStoredResourceItemCount = a.LeftStoredResourceItemCount;
 		if (leftStoredResourceItemCount != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
 			ProtoWriter.WriteInt32(leftStoredResourceItemCount, b);
 		}
 		UserCost usedCurrency = a.UsedCurrency;
@@ -364,19 +364,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int resultNumber = a.ResultNumber;
 		if (resultNumber != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resultNumber, b);
 		}
 		long transactionSerial = a.TransactionSerial;
 		if (transactionSerial != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(transactionSerial, b);
 		}
 		int factoryId = a.FactoryId;
 		if (factoryId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 			ProtoWriter.WriteInt32(factoryId, b);
 		}
 		UserCost usedCurrency = a.UsedCurrency;
@@ -447,13 +447,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int resultNumber = a.ResultNumber;
 		if (resultNumber != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resultNumber, b);
 		}
 		long transactionSerial = a.TransactionSerial;
 		if (transactionSerial != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(transactionSerial, b);
 		}
 		UserCost usedCurrency = a.UsedCurrency;
@@ -469,7 +469,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int unlockedDecoSetId = a.UnlockedDecoSetId;
 		if (unlockedDecoSetId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
 			ProtoWriter.WriteInt32(unlockedDecoSetId, b);
 		}
 	}
@@ -530,13 +530,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int resultNumber = a.ResultNumber;
 		if (resultNumber != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resultNumber, b);
 		}
 		long transactionSerial = a.TransactionSerial;
 		if (transactionSerial != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(transactionSerial, b);
 		}
 		UserCost usedCurrency = a.UsedCurrency;
@@ -552,7 +552,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int unlockedTileSetId = a.UnlockedTileSetId;
 		if (unlockedTileSetId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
 			ProtoWriter.WriteInt32(unlockedTileSetId, b);
 		}
 	}
@@ -613,19 +613,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int resultNumber = a.ResultNumber;
 		if (resultNumber != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resultNumber, b);
 		}
 		long transactionSerial = a.TransactionSerial;
 		if (transactionSerial != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(transactionSerial, b);
 		}
 		int houseId = a.HouseId;
 		if (houseId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 			ProtoWriter.WriteInt32(houseId, b);
 		}
 		UserCost usedCurrency = a.UsedCurrency;
@@ -641,13 +641,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int mapIndex = a.MapIndex;
 		if (mapIndex != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
 			ProtoWriter.WriteInt32(mapIndex, b);
 		}
 		bool isReverse = a.IsReverse;
 		if (isReverse)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, b);
 			ProtoWriter.WriteBoolean(isReverse, b);
 		}
 		UserHouseOnMap houseOnMap = a.HouseOnMap;
@@ -745,19 +745,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int resultNumber = a.ResultNumber;
 		if (resultNumber != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 			ProtoWriter.WriteInt32(resultNumber, b);
 		}
 		long transactionSerial = a.TransactionSerial;
 		if (transactionSerial != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(transactionSerial, b);
 		}
 		int factoryId = a.FactoryId;
 		if (factoryId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 			ProtoWriter.WriteInt32(factoryId, b);
 		}
 		UserCost usedCurrency = a.UsedCurrency;
@@ -773,13 +773,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		int mapIndex = a.MapIndex;
 		if (mapIndex != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
 			ProtoWriter.WriteInt32(mapIndex, b);
 		}
 		bool isReverse = a.IsReverse;
 		if (isReverse)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, b);
 			ProtoWriter.WriteBoolean(isReverse, b);
 		}
 		UserFactoryOnMap factoryOnMap = a.FactoryOnMap;

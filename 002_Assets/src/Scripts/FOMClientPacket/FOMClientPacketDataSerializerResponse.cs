@@ -1,6 +1,5 @@
 #pragma warning disable 1591, 0612, 3021
-namespace VELROVIK
-{
+using VELROVIK;
 
 	using System.Collections.Generic;
 	using pb = global::ProtoBuf;
@@ -33,7 +32,7 @@ namespace VELROVIK
 					{
 						List<VELROVIK.ShareDataFormat.UserMapPiece> list2 = mapPieces;
 						pb::SubItemToken token = pb::ProtoReader.StartSubItem(source);
-						VELROVIK.ShareDataFormat.UserMapPiece userMapPiece = Read(null, source);
+						VELROVIK.ShareDataFormat.UserMapPiece userMapPiece = Read((VELROVIK.ShareDataFormat.UserMapPiece)null, source);
 						pb::ProtoReader.EndSubItem(token, source);
 						list2.Add(userMapPiece);
 					}
@@ -80,7 +79,7 @@ namespace VELROVIK
 					{
 						List<VELROVIK.ShareDataFormat.UserBasicFactoryData> list4 = basicFactories;
 						pb::SubItemToken token = pb::ProtoReader.StartSubItem(source);
-						VELROVIK.ShareDataFormat.UserBasicFactoryData userBasicFactoryData = Read(null, source);
+						VELROVIK.ShareDataFormat.UserBasicFactoryData userBasicFactoryData = Read((VELROVIK.ShareDataFormat.UserBasicFactoryData)null, source);
 						pb::ProtoReader.EndSubItem(token, source);
 						list4.Add(userBasicFactoryData);
 					}
@@ -111,7 +110,7 @@ namespace VELROVIK
 					{
 						List<VELROVIK.ShareDataFormat.UserFactoryOnMap> list6 = factoriesOnMap;
 						pb::SubItemToken token = pb::ProtoReader.StartSubItem(source);
-						VELROVIK.ShareDataFormat.UserFactoryOnMap userFactoryOnMap = Read(null, source);
+						VELROVIK.ShareDataFormat.UserFactoryOnMap userFactoryOnMap = Read((VELROVIK.ShareDataFormat.UserFactoryOnMap)null, source);
 						pb::ProtoReader.EndSubItem(token, source);
 						list6.Add(userFactoryOnMap);
 					}
@@ -142,7 +141,7 @@ namespace VELROVIK
 					{
 						List<VELROVIK.ShareDataFormat.UserHouseOnMap> list8 = housesOnMap;
 						pb::SubItemToken token = pb::ProtoReader.StartSubItem(source);
-						VELROVIK.ShareDataFormat.UserHouseOnMap userHouseOnMap = Read(null, source);
+						VELROVIK.ShareDataFormat.UserHouseOnMap userHouseOnMap = Read((VELROVIK.ShareDataFormat.UserHouseOnMap)null, source);
 						pb::ProtoReader.EndSubItem(token, source);
 						list8.Add(userHouseOnMap);
 					}
@@ -272,7 +271,7 @@ namespace VELROVIK
 					{
 						List<VELROVIK.ShareDataFormat.UserFriendMandAcceptHelpList> list2 = friendMandAcceptHelpList;
 						pb::SubItemToken token = pb::ProtoReader.StartSubItem(source);
-						VELROVIK.ShareDataFormat.UserFriendMandAcceptHelpList userFriendMandAcceptHelpList = Read(null, source);
+						VELROVIK.ShareDataFormat.UserFriendMandAcceptHelpList userFriendMandAcceptHelpList = Read((VELROVIK.ShareDataFormat.UserFriendMandAcceptHelpList)null, source);
 						pb::ProtoReader.EndSubItem(token, source);
 						list2.Add(userFriendMandAcceptHelpList);
 					}
@@ -521,13 +520,13 @@ namespace VELROVIK
 				default:
 					pb::ProtoWriter.ThrowEnumException(dest, cashShopProductTableTypes);
 					break;
-				case VELROVIK.CashShopProductTableTypes.CASHSHOP_PRODUCT_TABLE_TYPE_CASH:
+				case VELROVIK.CashShopProductTableTypes.NONE:
 					pb::ProtoWriter.WriteInt32(0, dest);
 					break;
-				case VELROVIK.CashShopProductTableTypes.CASHSHOP_PRODUCT_TABLE_TYPE_INCLUDE_BONUS:
+				case VELROVIK.CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE:
 					pb::ProtoWriter.WriteInt32(1, dest);
 					break;
-				case VELROVIK.CashShopProductTableTypes.CASHSHOP_PRODUCT_TABLE_TYPE_EVENT:
+				case VELROVIK.CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE:
 					pb::ProtoWriter.WriteInt32(2, dest);
 					break;
 				}
@@ -622,13 +621,13 @@ namespace VELROVIK
 						source.ThrowEnumException(typeof(VELROVIK.CashShopProductTableTypes), num2);
 						break;
 					case 0:
-						cashShopProductTableTypes = VELROVIK.CashShopProductTableTypes.CASHSHOP_PRODUCT_TABLE_TYPE_CASH;
+						cashShopProductTableTypes = VELROVIK.CashShopProductTableTypes.NONE;
 						break;
 					case 1:
-						cashShopProductTableTypes = VELROVIK.CashShopProductTableTypes.CASHSHOP_PRODUCT_TABLE_TYPE_INCLUDE_BONUS;
+						cashShopProductTableTypes = VELROVIK.CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE;
 						break;
 					case 2:
-						cashShopProductTableTypes = VELROVIK.CashShopProductTableTypes.CASHSHOP_PRODUCT_TABLE_TYPE_EVENT;
+						cashShopProductTableTypes = VELROVIK.CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE;
 						break;
 					}
 					VELROVIK.CashShopProductTableTypes cashShopProductTableType = cashShopProductTableTypes;
@@ -710,7 +709,7 @@ namespace VELROVIK
 					{
 						List<VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit> list6 = rewardUnitList;
 						pb::SubItemToken token = pb::ProtoReader.StartSubItem(source);
-						VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit rewardNormalTypeResultUnit = Read(null, source);
+						VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit rewardNormalTypeResultUnit = Read((VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit)null, source);
 						pb::ProtoReader.EndSubItem(token, source);
 						list6.Add(rewardNormalTypeResultUnit);
 					}
@@ -735,19 +734,19 @@ namespace VELROVIK
 			default:
 				pb::ProtoWriter.ThrowEnumException(dest, _);
 				break;
-			case VELROVIK.BenderTypes.BENDER_VARIOUS:
+			case VELROVIK.BenderTypes.NONE:
 				pb::ProtoWriter.WriteInt32(0, dest);
 				break;
-			case VELROVIK.BenderTypes.BENDER_WHITE:
+			case VELROVIK.BenderTypes.FACEBOOK_ACCOUNT:
 				pb::ProtoWriter.WriteInt32(1, dest);
 				break;
-			case VELROVIK.BenderTypes.BENDER_YELLOW:
+			case VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT:
 				pb::ProtoWriter.WriteInt32(2, dest);
 				break;
-			case VELROVIK.BenderTypes.BENDER_BLUE:
+			case VELROVIK.BenderTypes.KAKAO_ACCOUNT:
 				pb::ProtoWriter.WriteInt32(3, dest);
 				break;
-			case VELROVIK.BenderTypes.BENDER_RED:
+			case VELROVIK.BenderTypes.NAVER_ACCOUNT:
 				pb::ProtoWriter.WriteInt32(4, dest);
 				break;
 			}
@@ -763,15 +762,15 @@ namespace VELROVIK
 				source.ThrowEnumException(typeof(VELROVIK.BenderTypes), num);
 				return result;
 			case 0:
-				return VELROVIK.BenderTypes.BENDER_VARIOUS;
+				return VELROVIK.BenderTypes.NONE;
 			case 1:
-				return VELROVIK.BenderTypes.BENDER_WHITE;
+				return VELROVIK.BenderTypes.FACEBOOK_ACCOUNT;
 			case 2:
-				return VELROVIK.BenderTypes.BENDER_YELLOW;
+				return VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT;
 			case 3:
-				return VELROVIK.BenderTypes.BENDER_BLUE;
+				return VELROVIK.BenderTypes.KAKAO_ACCOUNT;
 			case 4:
-				return VELROVIK.BenderTypes.BENDER_RED;
+				return VELROVIK.BenderTypes.NAVER_ACCOUNT;
 			}
 		}
 
@@ -826,10 +825,10 @@ namespace VELROVIK
 			default:
 				pb::ProtoWriter.ThrowEnumException(dest, _);
 				break;
-			case VELROVIK.CharacterGender.Female:
+			case VELROVIK.CharacterGender.FEMALE:
 				pb::ProtoWriter.WriteInt32(1, dest);
 				break;
-			case VELROVIK.CharacterGender.Male:
+			case VELROVIK.CharacterGender.MALE:
 				pb::ProtoWriter.WriteInt32(2, dest);
 				break;
 			}
@@ -845,11 +844,10 @@ namespace VELROVIK
 				source.ThrowEnumException(typeof(VELROVIK.CharacterGender), num);
 				return result;
 			case 1:
-				return VELROVIK.CharacterGender.Female;
+				return VELROVIK.CharacterGender.FEMALE;
 			case 2:
-				return VELROVIK.CharacterGender.Male;
+				return VELROVIK.CharacterGender.MALE;
 			}
 		}
 	}
-}
 #pragma warning restore 1591, 0612, 3021

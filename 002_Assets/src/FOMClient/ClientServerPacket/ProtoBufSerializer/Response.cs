@@ -3,23 +3,23 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using VELROVIK.ShareDataFormat;
-namespace VELROVIK
-{
+using VELROVIK;
+using ShareDataFormat = VELROVIK.ShareDataFormat;
     public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Meta.TypeModel
     {
         private static void Write(VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteWithCashResponse a, global::ProtoBuf.ProtoWriter b)
         {
-            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
-            { int f__t = a.QuestId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
+            { int f__t = a.QuestId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
             { var f = a.UsedCurrency; global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); }
             { var f = a.RewardCurrency; global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); }
             { var f = a.ChangedUsedCurrency; global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); }
             { var f = a.ChangedRewardCurrency; global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); }
             { var f = a.UserCharacterIncreaseExp; if(f != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(f, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); } }
             { var f = a.UserHouseIncreaseExp; if(f != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(f, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); } }
-            { int f__t = a.CurrentCoin; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { int f__t = a.CurrentCash; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.CurrentCoin; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.CurrentCash; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
             { var list = a.RewardUnitList; if(list != default(List<ShareDataFormat.RewardNormalTypeResultUnit>)) {  var _item9 = list; using(var _item9_g = _item9.GetEnumerator()) while(_item9_g.MoveNext()) { var f = _item9_g.Current; global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(f, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); } } }
         }
         private static VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteWithCashResponse Read(VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteWithCashResponse a, global::ProtoBuf.ProtoReader b)
@@ -55,9 +55,9 @@ namespace VELROVIK
         }
         private static void Write(VELROVIK.ClientServerPacket.ToClient.NormalQuestCancelResponse a, global::ProtoBuf.ProtoWriter b)
         {
-            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
-            { int f__t = a.QuestId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
+            { int f__t = a.QuestId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
         }
         private static VELROVIK.ClientServerPacket.ToClient.NormalQuestCancelResponse Read(VELROVIK.ClientServerPacket.ToClient.NormalQuestCancelResponse a, global::ProtoBuf.ProtoReader b)
         {
@@ -75,12 +75,12 @@ namespace VELROVIK
         }
         private static void Write(VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptResponse a, global::ProtoBuf.ProtoWriter b)
         {
-            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
-            { int f__t = a.HouseMapStorageSlotKey; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { int f__t = a.HouseId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
+            { int f__t = a.HouseMapStorageSlotKey; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.HouseId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
             { var list = a.HouseQuestCondition; if(list != default(List<ShareDataFormat.UserItem>)) {  var _item5 = list; using(var _item5_g = _item5.GetEnumerator()) while(_item5_g.MoveNext()) { var f = _item5_g.Current; global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(f, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); } } }
-            { int f__t = a.QuestConditionTag; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.QuestConditionTag; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
         }
         private static VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptResponse Read(VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptResponse a, global::ProtoBuf.ProtoReader b)
         {
@@ -103,12 +103,12 @@ namespace VELROVIK
         }
         private static void Write(VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptWithCashResponse a, global::ProtoBuf.ProtoWriter b)
         {
-            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
-            { int f__t = a.HouseMapStorageSlotKey; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { int f__t = a.HouseId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
+            { int f__t = a.HouseMapStorageSlotKey; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.HouseId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
             { var list = a.HouseQuestCondition; if(list != default(List<ShareDataFormat.UserItem>)) {  var _item5 = list; using(var _item5_g = _item5.GetEnumerator()) while(_item5_g.MoveNext()) { var f = _item5_g.Current; global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(f, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); } } }
-            { int f__t = a.QuestConditionTag; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.QuestConditionTag; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
             { var f = a.UsedCurrency; global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); }
             { var f = a.ChangedCurrency; global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); }
         }
@@ -137,10 +137,10 @@ namespace VELROVIK
         }
         private static void Write(VELROVIK.ClientServerPacket.ToClient.HouseQuestCancelResponse a, global::ProtoBuf.ProtoWriter b)
         {
-            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
-            { int f__t = a.HouseMapStorageSlotKey; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { int f__t = a.HouseId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
+            { int f__t = a.HouseMapStorageSlotKey; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.HouseId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
             { global::System.TimeSpan f__t = a.NextQuestAcquireLeftTime; if(f__t != default(global::System.TimeSpan)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.String, b); { var f = f__t; global::ProtoBuf.BclHelpers.WriteTimeSpan(f, b);} } }
         }
         private static VELROVIK.ClientServerPacket.ToClient.HouseQuestCancelResponse Read(VELROVIK.ClientServerPacket.ToClient.HouseQuestCancelResponse a, global::ProtoBuf.ProtoReader b)
@@ -163,10 +163,10 @@ namespace VELROVIK
         }
         private static void Write(VELROVIK.ClientServerPacket.ToClient.HouseQuestCompleteResponse a, global::ProtoBuf.ProtoWriter b)
         {
-            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
-            { int f__t = a.HouseMapStorageSlotKey; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { int f__t = a.HouseId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.ResultNumber; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { long f__t = a.TransactionSerial; if(f__t != default(long)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt64(f, b);} } }
+            { int f__t = a.HouseMapStorageSlotKey; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.HouseId; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
             { global::System.TimeSpan f__t = a.NextQuestAcquireLeftTime; if(f__t != default(global::System.TimeSpan)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.String, b); { var f = f__t; global::ProtoBuf.BclHelpers.WriteTimeSpan(f, b);} } }
             { var f = a.AcquiredCurrency; global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); }
             { var f = a.ChangedCurrency; global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); }
@@ -174,8 +174,7 @@ namespace VELROVIK
             { var list = a.ChangedConditionResourceItems; if(list != default(List<ShareDataFormat.UserItem>)) {  var _item9 = list; using(var _item9_g = _item9.GetEnumerator()) while(_item9_g.MoveNext()) { var f = _item9_g.Current; global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(f, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); } } }
             { var f = a.UserCharcaterIncreaseExp; if(f != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(f, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); } }
             { var f = a.UserHouseIncreaseExp; if(f != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, WireType.String, b); var token = global::ProtoBuf.ProtoWriter.StartSubItem(f, b); Write(f, b); global::ProtoBuf.ProtoWriter.EndSubItem(token, b); } }
-            { int f__t = a.CurrentCoin; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
-            { int f__t = a.CurrentCash; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.CurrentCoin; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
+            { int f__t = a.CurrentCash; if(f__t != default(int)) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, b); { var f = f__t; global::ProtoBuf.ProtoWriter.WriteInt32(f, b);} } }
         }
     }
-}

@@ -15,7 +15,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -23,7 +23,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -31,7 +31,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TreasureId;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -108,7 +108,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -116,7 +116,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -193,7 +193,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -201,7 +201,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -278,7 +278,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -286,7 +286,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -344,7 +344,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -352,7 +352,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -360,7 +360,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.GiftCount;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -368,7 +368,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.LastGiftKey;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -414,7 +414,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -422,7 +422,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -512,7 +512,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -520,7 +520,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -556,7 +556,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -564,7 +564,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -572,7 +572,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.QuestId;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -736,7 +736,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -744,7 +744,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -752,7 +752,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.UpgradeMerchantWandererHouseTargetLevel;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -842,7 +842,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.ResultNumber;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -850,7 +850,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.TransactionSerial;
             if (val != default(long))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -858,7 +858,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
             var val = instance.MerchantWandererHouseLevel;
             if (val != default(int))
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
         }

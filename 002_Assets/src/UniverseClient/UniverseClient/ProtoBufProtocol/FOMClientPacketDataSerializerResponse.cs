@@ -4,8 +4,6 @@ using ProtoBuf.Meta;
 using VELROVIK;
 using VELROVIK.ShareDataFormat;
 
-namespace ProtoBuf.Serializers
-{
   public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
   {
     static void Write(MiniGame obj, ProtoWriter dest)
@@ -16,8 +14,8 @@ namespace ProtoBuf.Serializers
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch(obj.GameType)
         {
-          case MiniGameTypes.Ladder: ProtoWriter.WriteInt32((int)0, dest); break;
-          case MiniGameTypes.Squat: ProtoWriter.WriteInt32((int)1, dest); break;
+          case MiniGameTypes.NONE: ProtoWriter.WriteInt32((int)0, dest); break;
+          case MiniGameTypes.HOTDOG: ProtoWriter.WriteInt32((int)1, dest); break;
           default: ProtoWriter.ThrowEnumException(dest, obj.GameType); break;
         }
       }
@@ -46,8 +44,8 @@ namespace ProtoBuf.Serializers
         {
           case 1: if(obj == null) { MiniGame tmp = new MiniGame(); ProtoReader.NoteObject(tmp, source); obj = tmp; } int gameTypeValue = source.ReadInt32(); switch(gameTypeValue)
           {
-            case 0: obj.GameType = MiniGameTypes.Ladder; break;
-            case 1: obj.GameType = MiniGameTypes.Squat; break;
+            case 0: obj.GameType = MiniGameTypes.NONE; break;
+            case 1: obj.GameType = MiniGameTypes.HOTDOG; break;
             default: source.ThrowEnumException(typeof(MiniGameTypes), gameTypeValue); break;
           } break; // case 1:
           case 2: if(obj == null) { MiniGame tmp = new MiniGame(); ProtoReader.NoteObject(tmp, source); obj = tmp; } obj.MaxScore = (long)source.ReadInt64(); break;
@@ -68,25 +66,25 @@ namespace ProtoBuf.Serializers
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch(obj.RewardType)
         {
-          case RewardTypes.Nothing: ProtoWriter.WriteInt32((int)0, dest); break;
-          case RewardTypes.Exp: ProtoWriter.WriteInt32((int)1, dest); break;
-          case RewardTypes.Silver: ProtoWriter.WriteInt32((int)2, dest); break;
-          case RewardTypes.Gem: ProtoWriter.WriteInt32((int)3, dest); break;
-          case RewardTypes.Item: ProtoWriter.WriteInt32((int)4, dest); break;
-          case RewardTypes.TakeAchievementPoint: ProtoWriter.WriteInt32((int)5, dest); break;
-          case RewardTypes.UserTag: ProtoWriter.WriteInt32((int)6, dest); break;
-          case RewardTypes.TitleNum: ProtoWriter.WriteInt32((int)7, dest); break;
-          case RewardTypes.EffectList: ProtoWriter.WriteInt32((int)8, dest); break;
-          case RewardTypes.AllTakeAchievementPoint: ProtoWriter.WriteInt32((int)9, dest); break;
-          case RewardTypes.UserTagRankUp: ProtoWriter.WriteInt32((int)10, dest); break;
-          case RewardTypes.InfiniteEnergy: ProtoWriter.WriteInt32((int)11, dest); break;
-          case RewardTypes.UserTagExpend: ProtoWriter.WriteInt32((int)12, dest); break;
-          case RewardTypes.ClimbCloudTop: ProtoWriter.WriteInt32((int)13, dest); break;
-          case RewardTypes.SNSDirectAchievement: ProtoWriter.WriteInt32((int)14, dest); break;
-          case RewardTypes.LuckyCoins: ProtoWriter.WriteInt32((int)15, dest); break;
-          case RewardTypes.GraduateGirlTicket: ProtoWriter.WriteInt32((int)16, dest); break;
-          case RewardTypes.GraduateGirlIDTicket: ProtoWriter.WriteInt32((int)17, dest); break;
-          case RewardTypes.HereCountCheck: ProtoWriter.WriteInt32((int)18, dest); break;
+          case RewardTypes.NONE: ProtoWriter.WriteInt32((int)0, dest); break;
+          case RewardTypes.CURRENCY: ProtoWriter.WriteInt32((int)1, dest); break;
+          case RewardTypes.RESOURCE_INVENTORY: ProtoWriter.WriteInt32((int)2, dest); break;
+          case RewardTypes.DRESS_INVENTORY: ProtoWriter.WriteInt32((int)3, dest); break;
+          case RewardTypes.HOUSE_INVENTORY: ProtoWriter.WriteInt32((int)4, dest); break;
+          case RewardTypes.FACTORY_INVENTORY: ProtoWriter.WriteInt32((int)5, dest); break;
+          case RewardTypes.DECO_INVENTORY: ProtoWriter.WriteInt32((int)6, dest); break;
+          case RewardTypes.TILE_INVENTORY: ProtoWriter.WriteInt32((int)7, dest); break;
+          case RewardTypes.CHARACTOR_EXP: ProtoWriter.WriteInt32((int)8, dest); break;
+          case RewardTypes.HOUSE_EXP: ProtoWriter.WriteInt32((int)9, dest); break;
+          case RewardTypes.ILLUST_BOOK: ProtoWriter.WriteInt32((int)10, dest); break;
+          case RewardTypes.CONSUMABLE_ITEM_INVENTORY: ProtoWriter.WriteInt32((int)11, dest); break;
+          case RewardTypes.HOUSE_GACHA_TICKET: ProtoWriter.WriteInt32((int)12, dest); break;
+          case RewardTypes.COSTUME_ITEM_WEAPON_INVENTORY: ProtoWriter.WriteInt32((int)13, dest); break;
+          case RewardTypes.COSTUME_ITEM_HAT_INVENTORY: ProtoWriter.WriteInt32((int)14, dest); break;
+          case RewardTypes.COSTUME_ITEM_HAIR_INVENTORY: ProtoWriter.WriteInt32((int)15, dest); break;
+          case RewardTypes.COSTUME_ITEM_GLASSES_INVENTORY: ProtoWriter.WriteInt32((int)16, dest); break;
+          case RewardTypes.COSTUME_ITEM_FACE_INVENTORY: ProtoWriter.WriteInt32((int)17, dest); break;
+          case RewardTypes.COSTUME_ITEM_DRESS_INVENTORY: ProtoWriter.WriteInt32((int)18, dest); break;
           default: ProtoWriter.ThrowEnumException(dest, obj.RewardType); break;
         }
       }
@@ -120,25 +118,25 @@ namespace ProtoBuf.Serializers
         {
           case 1: if(obj == null) { UserRewardSlot tmp = new UserRewardSlot(); ProtoReader.NoteObject(tmp, source); obj = tmp; } int rewardTypeValue = source.ReadInt32(); switch(rewardTypeValue)
           {
-            case 0: obj.RewardType = RewardTypes.Nothing; break;
-            case 1: obj.RewardType = RewardTypes.Exp; break;
-            case 2: obj.RewardType = RewardTypes.Silver; break;
-            case 3: obj.RewardType = RewardTypes.Gem; break;
-            case 4: obj.RewardType = RewardTypes.Item; break;
-            case 5: obj.RewardType = RewardTypes.TakeAchievementPoint; break;
-            case 6: obj.RewardType = RewardTypes.UserTag; break;
-            case 7: obj.RewardType = RewardTypes.TitleNum; break;
-            case 8: obj.RewardType = RewardTypes.EffectList; break;
-            case 9: obj.RewardType = RewardTypes.AllTakeAchievementPoint; break;
-            case 10: obj.RewardType = RewardTypes.UserTagRankUp; break;
-            case 11: obj.RewardType = RewardTypes.InfiniteEnergy; break;
-            case 12: obj.RewardType = RewardTypes.UserTagExpend; break;
-            case 13: obj.RewardType = RewardTypes.ClimbCloudTop; break;
-            case 14: obj.RewardType = RewardTypes.SNSDirectAchievement; break;
-            case 15: obj.RewardType = RewardTypes.LuckyCoins; break;
-            case 16: obj.RewardType = RewardTypes.GraduateGirlTicket; break;
-            case 17: obj.RewardType = RewardTypes.GraduateGirlIDTicket; break;
-            case 18: obj.RewardType = RewardTypes.HereCountCheck; break;
+            case 0: obj.RewardType = RewardTypes.NONE; break;
+            case 1: obj.RewardType = RewardTypes.CURRENCY; break;
+            case 2: obj.RewardType = RewardTypes.RESOURCE_INVENTORY; break;
+            case 3: obj.RewardType = RewardTypes.DRESS_INVENTORY; break;
+            case 4: obj.RewardType = RewardTypes.HOUSE_INVENTORY; break;
+            case 5: obj.RewardType = RewardTypes.FACTORY_INVENTORY; break;
+            case 6: obj.RewardType = RewardTypes.DECO_INVENTORY; break;
+            case 7: obj.RewardType = RewardTypes.TILE_INVENTORY; break;
+            case 8: obj.RewardType = RewardTypes.CHARACTOR_EXP; break;
+            case 9: obj.RewardType = RewardTypes.HOUSE_EXP; break;
+            case 10: obj.RewardType = RewardTypes.ILLUST_BOOK; break;
+            case 11: obj.RewardType = RewardTypes.CONSUMABLE_ITEM_INVENTORY; break;
+            case 12: obj.RewardType = RewardTypes.HOUSE_GACHA_TICKET; break;
+            case 13: obj.RewardType = RewardTypes.COSTUME_ITEM_WEAPON_INVENTORY; break;
+            case 14: obj.RewardType = RewardTypes.COSTUME_ITEM_HAT_INVENTORY; break;
+            case 15: obj.RewardType = RewardTypes.COSTUME_ITEM_HAIR_INVENTORY; break;
+            case 16: obj.RewardType = RewardTypes.COSTUME_ITEM_GLASSES_INVENTORY; break;
+            case 17: obj.RewardType = RewardTypes.COSTUME_ITEM_FACE_INVENTORY; break;
+            case 18: obj.RewardType = RewardTypes.COSTUME_ITEM_DRESS_INVENTORY; break;
             default: source.ThrowEnumException(typeof(RewardTypes), rewardTypeValue); break;
           } break; // case 1:
           case 2: if(obj == null) { UserRewardSlot tmp = new UserRewardSlot(); ProtoReader.NoteObject(tmp, source); obj = tmp; } obj.StorageSlotKey = (int)source.ReadInt32(); break;
@@ -349,4 +347,3 @@ namespace ProtoBuf.Serializers
       }
     }
   }
-}

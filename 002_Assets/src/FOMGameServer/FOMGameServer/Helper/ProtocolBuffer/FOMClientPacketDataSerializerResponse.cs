@@ -63,19 +63,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
             int num = instance.ResultNumber;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num, dest);
             }
             long num2 = instance.TransactionSerial;
             if (num2 != 0L)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(num2, dest);
             }
             int num3 = instance.DecoId;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num3, dest);
             }
             UserCost userCost = instance.UsedCurrency;
@@ -91,13 +91,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
             int num4 = instance.MapIndex;
             if (num4 != 0)
             {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num4, dest);
             }
             bool flag = instance.IsReverse;
             if (flag)
             {
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(flag, dest);
             }
         }
@@ -151,19 +151,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
             int num = instance.ResultNumber;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num, dest);
             }
             long num2 = instance.TransactionSerial;
             if (num2 != 0L)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(num2, dest);
             }
             int num3 = instance.TileId;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num3, dest);
             }
             UserCost userCost = instance.UsedCurrency;
@@ -179,13 +179,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
             int num4 = instance.MapIndex;
             if (num4 != 0)
             {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num4, dest);
             }
             bool flag = instance.IsReverse;
             if (flag)
             {
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(flag, dest);
             }
             UserItem userItem = instance.AcquiredTileItem;
@@ -274,31 +274,31 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
             int num = instance.ResultNumber;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num, dest);
             }
             long num2 = instance.TransactionSerial;
             if (num2 != 0L)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(num2, dest);
             }
             int num3 = instance.HouseId;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num3, dest);
             }
             int num4 = instance.MapIndex;
             if (num4 != 0)
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num4, dest);
             }
             bool flag = instance.IsReverse;
             if (flag)
             {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(flag, dest);
             }
             UserHouseOnMap userHouseOnMap = instance.HouseOnMap;
@@ -356,31 +356,31 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
             int num = instance.ResultNumber;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num, dest);
             }
             long num2 = instance.TransactionSerial;
             if (num2 != 0L)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(num2, dest);
             }
             int num3 = instance.FactoryId;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num3, dest);
             }
             int num4 = instance.MapIndex;
             if (num4 != 0)
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num4, dest);
             }
             bool flag = instance.IsReverse;
             if (flag)
             {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(flag, dest);
             }
             UserFactoryOnMap userFactoryOnMap = instance.FactoryOnMap;
@@ -438,13 +438,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
         int num = instance.ResultNumber;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num, dest);
             }
             long num2 = instance.TransactionSerial;
             if (num2 != 0L)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(num2, dest);
             }
             UserItem userItem = instance.UsedDecoItem;
@@ -458,13 +458,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
             int num3 = instance.MapIndex;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num3, dest);
             }
             bool flag = instance.IsReverse;
             if (flag)
             {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(flag, dest);
             }
             UserItem userItem2 = instance.ChangedDecoItem;
@@ -530,13 +530,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
         int num = instance.ResultNumber;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num, dest);
             }
             long num2 = instance.TransactionSerial;
             if (num2 != 0L)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(num2, dest);
             }
             UserItem item = instance.UsedTileItem;
@@ -550,13 +550,13 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
             int num3 = instance.MapIndex;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num3, dest);
             }
             bool flag = instance.IsReverse;
             if (flag)
             {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(flag, dest);
             }
             item = instance.ChangedUsedTileItem;
@@ -656,25 +656,25 @@ public sealed partial class FOMClientPacketDataSerializerResponse : ProtoBuf.Met
         int num = instance.ResultNumber;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num, dest);
             }
             long num2 = instance.TransactionSerial;
             if (num2 != 0L)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt64(num2, dest);
             }
             int num3 = instance.HouseId;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num3, dest);
             }
             int num4 = instance.MapIndex;
             if (num4 != 0)
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(num4, dest);
             }
             UserHouseOnInventory userHouseOnInventory = instance.HouseOnInventory;

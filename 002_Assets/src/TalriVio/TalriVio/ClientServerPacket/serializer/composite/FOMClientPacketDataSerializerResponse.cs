@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using FOM.ErrorCode;
-using FOM.ErrorCode.Generic;
 using VELROVIK.ShareDataFormat;
 using VELROVIK.ClientServerPacket.ToClient;
 using VELROVIK.ClientServerPacket.ToServer;
-using VELROVIK.ClientServerPacket.ToClusterServer;
-using FOM.ClusterServerPacket.ToClient;
 
 public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 {

@@ -4,8 +4,7 @@ using ProtoBuf.Meta;
 using System;
 using System.Collections.Generic;
 
-namespace VELROVIK.ClientServerPacket.ToClient
-{
+using VELROVIK.ClientServerPacket.ToClient;
 	/// <summary>
 	/// ProtoBuf serializer for the FOM.ClientServerPacket.ToClient response packets
 	/// </summary>
@@ -308,7 +307,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 					case 4:
 						{
 							global::ProtoBuf.SubItemToken t_4 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-							VELROVIK.ShareDataFormat.UserCost x_4 = VELROVIK.ClientServerPacket.ToClient.FOMClientPacketDataSerializerResponse.Read(obj.UsedCurrency, reader);
+							VELROVIK.ShareDataFormat.UserCost x_4 = FOMClientPacketDataSerializerResponse.Read(obj.UsedCurrency, reader);
 							global::ProtoBuf.ProtoReader.EndSubItem(t_4, reader);
 							obj.UsedCurrency = x_4;
 							continue;
@@ -316,7 +315,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 					case 5:
 						{
 							global::ProtoBuf.SubItemToken t_5 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-							VELROVIK.ShareDataFormat.UserCost x_5 = VELROVIK.ClientServerPacket.ToClient.FOMClientPacketDataSerializerResponse.Read(obj.ChangedCurrency, reader);
+							VELROVIK.ShareDataFormat.UserCost x_5 = FOMClientPacketDataSerializerResponse.Read(obj.ChangedCurrency, reader);
 							global::ProtoBuf.ProtoReader.EndSubItem(t_5, reader);
 							obj.ChangedCurrency = x_5;
 							continue;
@@ -576,7 +575,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 					case 4:
 						{
 							global::ProtoBuf.SubItemToken t_4 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-							VELROVIK.ShareDataFormat.UserCost x_4 = VELROVIK.ClientServerPacket.ToClient.FOMClientPacketDataSerializerResponse.Read(obj.RewardCurrency, reader);
+							VELROVIK.ShareDataFormat.UserCost x_4 = FOMClientPacketDataSerializerResponse.Read(obj.RewardCurrency, reader);
 							global::ProtoBuf.ProtoReader.EndSubItem(t_4, reader);
 							obj.RewardCurrency = x_4;
 							continue;
@@ -590,7 +589,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 							{
 								global::ProtoBuf.SubItemToken t_5 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
 								global::VELROVIK.ShareDataFormat.UserStorageSlotGroup<global::VELROVIK.ShareDataFormat.UserStorageSlot> x_5_i;
-								x_5_i = VELROVIK.ClientServerPacket.ToClient.FOMClientPacketDataSerializerResponse.Read((VELROVIK.ShareDataFormat.UserStorageSlotGroup<global::VELROVIK.ShareDataFormat.UserStorageSlot>)null, reader);
+								x_5_i = FOMClientPacketDataSerializerResponse.Read((VELROVIK.ShareDataFormat.UserStorageSlotGroup<global::VELROVIK.ShareDataFormat.UserStorageSlot>)null, reader);
 								global::ProtoBuf.ProtoReader.EndSubItem(t_5, reader);
 								typedValue_5.Add(x_5_i);
 							}
@@ -605,7 +604,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 					case 6:
 						{
 							global::ProtoBuf.SubItemToken t_6 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-							VELROVIK.ShareDataFormat.UserCost x_6 = VELROVIK.ClientServerPacket.ToClient.FOMClientPacketDataSerializerResponse.Read(obj.ChangedRewardCurrency, reader);
+							VELROVIK.ShareDataFormat.UserCost x_6 = FOMClientPacketDataSerializerResponse.Read(obj.ChangedRewardCurrency, reader);
 							global::ProtoBuf.ProtoReader.EndSubItem(t_6, reader);
 							obj.ChangedRewardCurrency = x_6;
 							continue;
@@ -619,7 +618,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 							{
 								global::ProtoBuf.SubItemToken t_7 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
 								global::VELROVIK.ShareDataFormat.UserStorageSlotGroup<global::VELROVIK.ShareDataFormat.UserStorageSlot> x_7_i;
-								x_7_i = VELROVIK.ClientServerPacket.ToClient.FOMClientPacketDataSerializerResponse.Read((VELROVIK.ShareDataFormat.UserStorageSlotGroup<global::VELROVIK.ShareDataFormat.UserStorageSlot>)null, reader);
+								x_7_i = FOMClientPacketDataSerializerResponse.Read((VELROVIK.ShareDataFormat.UserStorageSlotGroup<global::VELROVIK.ShareDataFormat.UserStorageSlot>)null, reader);
 								global::ProtoBuf.ProtoReader.EndSubItem(t_7, reader);
 								typedValue_7.Add(x_7_i);
 							}
@@ -668,7 +667,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 							{
 								global::ProtoBuf.SubItemToken t_12 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
 								global::VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit x_12_i;
-								x_12_i = VELROVIK.ClientServerPacket.ToClient.FOMClientPacketDataSerializerResponse.Read((VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit)null, reader);
+								x_12_i = FOMClientPacketDataSerializerResponse.Read((VELROVIK.ShareDataFormat.RewardNormalTypeResultUnit)null, reader);
 								global::ProtoBuf.ProtoReader.EndSubItem(t_12, reader);
 								typedValue_12.Add(x_12_i);
 							}
@@ -689,4 +688,3 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		}
 		#endregion
 	}
-}
