@@ -72,7 +72,7 @@ public class UserInfoManager
 
 			query.Release ();
 
-            if (SNSLoginInfo.m_BenderType== VELROVIK.BenderTypes.Google_BenderType)
+            if (SNSLoginInfo.m_BenderType== VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT)
             {
                 levelQuery = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "PlayerLevel",
                                                        "1=1 order by level desc limit 1", false, "*");
@@ -313,7 +313,7 @@ public class UserInfoManager
 		if (coin > 0)
 		{
 			var MessageBoxReward = MessageBoxManager.ShowRewardBox ();
-			MessageBoxReward.SetReward (VELROVIK.RewardTypes.COIN, 1, coin);
+			MessageBoxReward.SetReward (VELROVIK.RewardTypes.CURRENCY, 1, coin);
 			MessageBoxReward.SetTitle (string.Format(TextConvertor.Load(26), m_Level), m_NickName, true);
 			MessageBoxReward.SetContents (TextConvertor.Load(25), TextConvertor.Load(27));
 			MessageBoxReward.SetDelegate (delegate () {
@@ -355,7 +355,7 @@ public class UserInfoManager
 	private static void RewardCash (int arg_Cash)
 	{
 		var MessageBoxReward = MessageBoxManager.ShowRewardBox ();
-		MessageBoxReward.SetReward (VELROVIK.RewardTypes.COIN, 2, arg_Cash);
+		MessageBoxReward.SetReward (VELROVIK.RewardTypes.CURRENCY, 2, arg_Cash);
 		MessageBoxReward.SetTitle (string.Format(TextConvertor.Load(26), m_Level), m_NickName, true);
 		MessageBoxReward.SetContents (TextConvertor.Load(25), TextConvertor.Load(27));
 		MessageBoxReward.SetDelegate (delegate () {

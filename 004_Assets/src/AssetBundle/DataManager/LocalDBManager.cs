@@ -17,7 +17,7 @@ public class LocalDBManager {
     // 쿼리 캐시 테이블
     // RequireCache 조건으로 캐싱된 쿼리가 저장됨.
     // SELECT 문과 해당 테이블 이름은 일종의 필터로 사용됨.
-    static Dictionary<string, Dictionary<string, SQLiteQuery>> m_dic_QueryResult;
+    static Dictionary<string, Dictionary<string, SQLiteQuery>> m_dic_QueryResult = new Dictionary<string, Dictionary<string, SQLiteQuery>>();
 
     // Delegate to call next sequence
 	static Execution.Delegate m_OnComplete_Initialize = null;
@@ -37,7 +37,7 @@ public class LocalDBManager {
         string path = null;
         switch (UserInfoManager.m_Language)
         {
-            case LanguageTypes.Korean:
+            case LanguageTypes.KOREA:
                 path = "localdb_kor.unity3d";
                 break;
             default:

@@ -30,7 +30,7 @@ public class mbox_Reward : View
 		Undisposables.m_ResourcePool.SetSpriteDisposable( v_Image, false );
 		GameObject v_value = ObjectFinder.Seek( this.gameObject, "Root", "[group_contents]", "[window]", "[contents]", "[value]" );
 		UISprite v_SubImage = ObjectFinder.Seek( v_value, "img_icon" ).GetComponent<UISprite>();
-		if( arg_Type == VELROVIK.RewardTypes.BLUEPRINT ){
+		if( arg_Type == VELROVIK.RewardTypes.ILLUST_BOOK ){
 			v_value.SetActive(false);
 			v_Image.width = 182;
 			v_Image.height = 304;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using QuestType = VELROVIK.QuestTypes;
 
 public class DBWrapper
 {
@@ -184,13 +185,12 @@ public class DBWrapper
 					else
 						return TextConvertor.Load(15);
 				}
-			case VELROVIK.RewardTypes.RESOURCE	: return DBWrapper.GetResourceName(arg_Uid);
-			case VELROVIK.RewardTypes.HOUSE		: return dbwrapper_House.GetHouseName(arg_Uid);
-			case VELROVIK.RewardTypes.FACTORY	: return DBWrapper.GetFactoryName(arg_Uid);
-			case VELROVIK.RewardTypes.DECO		: return dbwrapper_DecoSet.GetDecoName(arg_Uid);
-			case VELROVIK.RewardTypes.TILE		: return dbwrapper_TileSet.GetTileName(arg_Uid);
-			case VELROVIK.RewardTypes.QUESTITEM	: return GetConsumableItemName(arg_Uid);
-			case VELROVIK.RewardTypes.CONSUMABLE	: return GetConsumableItemName(arg_Uid);
+			case VELROVIK.RewardTypes.RESOURCE_INVENTORY	: return DBWrapper.GetResourceName(arg_Uid);
+			case VELROVIK.RewardTypes.HOUSE_INVENTORY		: return dbwrapper_House.GetHouseName(arg_Uid);
+			case VELROVIK.RewardTypes.FACTORY_INVENTORY	: return DBWrapper.GetFactoryName(arg_Uid);
+			case VELROVIK.RewardTypes.DECO_INVENTORY		: return dbwrapper_DecoSet.GetDecoName(arg_Uid);
+			case VELROVIK.RewardTypes.TILE_INVENTORY		: return dbwrapper_TileSet.GetTileName(arg_Uid);
+			case VELROVIK.RewardTypes.CONSUMABLE_ITEM_INVENTORY	: return GetConsumableItemName(arg_Uid);
 		}
 
 		return null;

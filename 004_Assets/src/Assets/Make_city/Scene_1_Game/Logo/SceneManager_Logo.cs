@@ -8,8 +8,8 @@ public class SceneManager_Logo : MonoBehaviour
 	{
 		switch(Application.systemLanguage.ToString())
 		{
-		case "Korean":		UserInfoManager.m_Language = LanguageTypes.KOR;		break;
-		default:			UserInfoManager.m_Language = LanguageTypes.ENG;		break;
+		case "Korean":		UserInfoManager.m_Language = LanguageTypes.KOREA;		break;
+		default:			UserInfoManager.m_Language = LanguageTypes.ENGLISH;		break;
 		}
 		
 		Invoke("NextScene", 3.5f);

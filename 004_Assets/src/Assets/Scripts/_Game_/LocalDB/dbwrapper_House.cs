@@ -28,7 +28,7 @@ public class dbwrapper_House
     public static int GetCount_SameSetID(int arg_SetID, List<int> arg_list_UID = null)
     {
         int count = 0;
-        SQLiteQuery qr_House = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Houses", string.Format("uid={0}", arg_SetID), false, "uid", "name");
+        SQLiteQuery qr_House = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Houses", string.Format("setid={0}", arg_SetID), false, "uid", "name");
         while (qr_House.Step())
         {
             if (arg_list_UID != null)
@@ -50,7 +50,7 @@ public class dbwrapper_House
     public static string[] GetHouseSetConditionString(int arg_SetID)
     {
         string[] result = null;
-        SQLiteQuery qr_House = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Houses", string.Format("uid={0}", arg_SetID), false, "condition1", "condition2", "condition3");            
+        SQLiteQuery qr_House = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Houses", string.Format("setid={0}", arg_SetID), false, "condition1", "condition2", "condition3");            
         if (qr_House.Step())
         {
             result = ConditionChecker.GetConditionStrings(qr_House);                
@@ -68,7 +68,7 @@ public class dbwrapper_House
     public static int GetHouseSetsPrice(int arg_SetID)
     {
         int price = 0;
-        SQLiteQuery qr_House = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Houses", string.Format("uid={0}", arg_SetID), false, "cost");
+        SQLiteQuery qr_House = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Houses", string.Format("setid={0}", arg_SetID), false, "cost");
         if (qr_House.Step())
         {
             price = qr_House.GetInteger("cost");

@@ -20,7 +20,7 @@ public class dbwrapper_TileSet
     public static string[] GetConditionString(int arg_UID)
     {
         string[] Condition = null;
-        SQLiteQuery qr_DecoSet = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "TileSets", string.Format("uid={0}", arg_UID), false, "condition");        
+        SQLiteQuery qr_DecoSet = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "TileSets", string.Format("uid={0}", arg_UID), false, "condition1", "condition2", "condition3");        
         
         QueryBuilder.ConvinientBlock(qr_DecoSet, delegate ()
         {
@@ -82,7 +82,7 @@ public class dbwrapper_TileSet
     public static string[] GetHouseSetConditionString(int arg_SetID)
     {
         string[] result = null;
-        SQLiteQuery qr = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "TileSets", string.Format("uid={0}", arg_SetID), false, "condition");            
+        SQLiteQuery qr = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "TileSets", string.Format("uid={0}", arg_SetID), false, "condition1", "condition2", "condition3");            
         if (qr.Step())
         {
             result = ConditionChecker.GetConditionStrings(qr);                

@@ -430,7 +430,7 @@ public class AssetResourcePool : MonoBehaviour
             case AtlasType.GACHA:
                 assetbundlename = "_asset_gacha.unity3d";
                 resourcename = "_asset_gacha";
-                var languageName = UserInfoManager.m_Language == VELROVIK.LanguageTypes.EN ? "en" : "kr";
+                var languageName = UserInfoManager.m_Language == VELROVIK.LanguageTypes.ENGLISH ? "en" : "kr";
                 spriteName = string.Format("{0}_gacha_0{1}", languageName, arg_Uid);
                 break;
             case AtlasType.TOWNHALL:
@@ -514,35 +514,29 @@ public class AssetResourcePool : MonoBehaviour
         {
             case VELROVIK.StorageTypes.NONE:
                 break;
-            case VELROVIK.StorageTypes.GOODS:
+            case VELROVIK.StorageTypes.CURRENCY:
                 SetSprite(arg_Target, AtlasType.CURRENCY, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.StorageTypes.RESOURCE:
+            case VELROVIK.StorageTypes.RESOURCE_INVENTORY:
                 SetSprite(arg_Target, AtlasType.RESOURCE, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.StorageTypes.MANDRAKE:
-                break;
-            case VELROVIK.StorageTypes.HOUSE:
-            case VELROVIK.StorageTypes.HOUSE_CANDIDATE:
+            case VELROVIK.StorageTypes.HOUSE_INVENTORY:
+            case VELROVIK.StorageTypes.HOUSE_MAP_STORAGE:
                 SetSprite(arg_Target, AtlasType.HOUSE, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.StorageTypes.FACTORY:
-            case VELROVIK.StorageTypes.FACTORY_DEVICE:
+            case VELROVIK.StorageTypes.FACTORY_INVENTORY:
+            case VELROVIK.StorageTypes.FACTORY_MAP_STORAGE:
                 SetSprite(arg_Target, AtlasType.FACTORY, arg_Uid);
                 break;
-            case VELROVIK.StorageTypes.DECO:
-            case VELROVIK.StorageTypes.DECO_CANDIDATE:
+            case VELROVIK.StorageTypes.DECO_INVENTORY:
+            case VELROVIK.StorageTypes.DECO_MAP_PIECE:
                 SetSprite(arg_Target, AtlasType.DECO, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.StorageTypes.TILE:
-            case VELROVIK.StorageTypes.TILE_CANDIDATE:
+            case VELROVIK.StorageTypes.TILE_INVENTORY:
+            case VELROVIK.StorageTypes.TILE_MAP_PIECE:
                 SetSprite(arg_Target, AtlasType.TILE, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.StorageTypes.TILESET:
-                break;
-            case VELROVIK.StorageTypes.LACK_RESOURCE:
-                break;
-            case VELROVIK.StorageTypes.CONSUMABLE_ITEM:
+            case VELROVIK.StorageTypes.CONSUMABLE_ITEM_INVENTORY:
                 SetSprite(arg_Target, AtlasType.CONSUMABLE, arg_Uid, arg_PixelPerpect);
                 break;
         }
@@ -555,36 +549,25 @@ public class AssetResourcePool : MonoBehaviour
             case VELROVIK.RewardTypes.NONE:
                 SetSprite(arg_Target, VELROVIK.StorageTypes.NONE, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.RewardTypes.ENERGY:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.GOODS, arg_Uid, arg_PixelPerpect);
+            case VELROVIK.RewardTypes.CURRENCY:
+                SetSprite(arg_Target, VELROVIK.StorageTypes.CURRENCY, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.RewardTypes.RESOURCE:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.RESOURCE, arg_Uid, arg_PixelPerpect);
+            case VELROVIK.RewardTypes.RESOURCE_INVENTORY:
+                SetSprite(arg_Target, VELROVIK.StorageTypes.RESOURCE_INVENTORY, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.RewardTypes.MANDRAKE:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.MANDRAKE, arg_Uid, arg_PixelPerpect);
+            case VELROVIK.RewardTypes.HOUSE_INVENTORY:
+                SetSprite(arg_Target, VELROVIK.StorageTypes.HOUSE_INVENTORY, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.RewardTypes.HOUSE:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.HOUSE, arg_Uid, arg_PixelPerpect);
+            case VELROVIK.RewardTypes.FACTORY_INVENTORY:
+                SetSprite(arg_Target, VELROVIK.StorageTypes.FACTORY_INVENTORY, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.RewardTypes.FACTORY:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.FACTORY, arg_Uid, arg_PixelPerpect);
+            case VELROVIK.RewardTypes.DECO_INVENTORY:
+                SetSprite(arg_Target, VELROVIK.StorageTypes.DECO_INVENTORY, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.RewardTypes.DECO:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.DECO, arg_Uid, arg_PixelPerpect);
+            case VELROVIK.RewardTypes.TILE_INVENTORY:
+                SetSprite(arg_Target, VELROVIK.StorageTypes.TILE_INVENTORY, arg_Uid, arg_PixelPerpect);
                 break;
-            case VELROVIK.RewardTypes.TILE:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.TILE, arg_Uid, arg_PixelPerpect);
-                break;
-            case VELROVIK.RewardTypes.TILESET:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.TILESET, arg_Uid, arg_PixelPerpect);
-                break;
-            case VELROVIK.RewardTypes.CASH:
-                break;
-            case VELROVIK.RewardTypes.LACK_RESOURCE:
-                SetSprite(arg_Target, VELROVIK.StorageTypes.LACK_RESOURCE, arg_Uid, arg_PixelPerpect);
-                break;
-            case VELROVIK.RewardTypes.CONSUMABLE_ITEM:
+            case VELROVIK.RewardTypes.CONSUMABLE_ITEM_INVENTORY:
                 SetSprite(arg_Target, AtlasType.CONSUMABLE, arg_Uid, arg_PixelPerpect);
                 break;
         }

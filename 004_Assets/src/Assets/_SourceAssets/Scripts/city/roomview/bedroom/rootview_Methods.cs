@@ -6,7 +6,7 @@ using UnityEngine.SocialPlatforms;
 using SyleRen;
 using CharacterController2D;
 using VELROVIK;
-using FOMClientPacketDataSerializerResponse;
+using static FOMClientPacketDataSerializerResponse;
 using ShareDef;
 using ShareDef.CityRoom;
 using ShareDef.CityRoom.Server;
@@ -15,7 +15,7 @@ public class rootview_Methods : MonoBehaviour
 {
 	[HideInInspector] public bool m_Push;
 	[HideInInspector] public List<BenderTypes> m_OptionBenderTypes;
-	[HideInInspector] public List<ShareDataFormat.UserCoolDownSlotData> m_CoolDownSlotData;
+	[HideInInspector] public List<VELROVIK.ShareDataFormat.UserCoolDownSlotData> m_CoolDownSlotData;
 
 	///
 	/// 업적 관련
