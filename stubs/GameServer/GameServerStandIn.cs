@@ -36,6 +36,10 @@ namespace FOM.GameServer
 			{ "FriendSearchNominationList", "FriendUserSearchNominationRequest" },
 			{ "FriendTownList_V1", "FriendUserTownInfoRequest" },
 			{ "FriendAcceptHelpCheckList", "FriendUserMandAcceptHelpCheckListRequest" },
+			{ "FriendGuestBookList", "FriendUserSearchGuestBookRequest" },
+			{ "FriendGuestBookRemove", "FriendUserRemoveGuestBookRequest" },
+			{ "FriendUserInfo", "FriendUserInfoRequest" },
+			{ "FriendGuestBookCount", "FriendUserSearchGuestBookCountRequest" },
 		};
 
 		readonly TypeModel requestModel = ClientPacketCompiler.ExportTypeModelRequest();
@@ -53,6 +57,11 @@ namespace FOM.GameServer
 		/// requests received, in order (the request objects as read)
 		public readonly ConcurrentQueue<object> Received = new ConcurrentQueue<object>();
 		public int TcpPort { get; private set; }
+		/// the server state and version the resource server reports ("State", "Version")
+		public string ServerState = "Pass";
+		public string Version = "1.0.0";
+		/// the folder served under /Patch/ (the patch list and the bundles)
+		public string PatchFolder = FindPatchFolder();
 		public int HttpPort { get; private set; }
 
 		public GameServerStandIn(int tcpPort, int httpPort)
@@ -78,10 +87,29 @@ namespace FOM.GameServer
 			Task.Run(AcceptHttp);
 		}
 
+		readonly ConcurrentDictionary<Type, Func<object, object>> answers = new ConcurrentDictionary<Type, Func<object, object>>();
+
+		/// requests of type REQUEST are answered by arg_Answer (given the request and the paired answer) instead of the paired answer
+		public void On<REQUEST>(Func<REQUEST, object, object> arg_Answer)
+		{
+			answers[typeof(REQUEST)] = request => arg_Answer((REQUEST)request, Answer(request));
+		}
+
 		/// the next TCP request is answered with SystemError{ResultNumber = resultNumber}
 		public void QueueSystemError(int resultNumber)
 		{
 			systemErrors.Enqueue(resultNumber);
+		}
+
+		static string FindPatchFolder()
+		{
+			for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+			{
+				string folder = Path.Combine(dir.FullName, "004_Assets", "src", "AssetBundle", "Patch");
+				if (Directory.Exists(folder))
+					return folder;
+			}
+			return null;
 		}
 
 		static int FreePort()
@@ -124,7 +152,7 @@ namespace FOM.GameServer
 					Received.Enqueue(request);
 
 					int systemError;
-					object response = systemErrors.TryDequeue(out systemError) ? new SystemError { ResultNumber = systemError } : Answer(request);
+					object response = systemErrors.TryDequeue(out systemError) ? new SystemError { ResultNumber = systemError } : AnswerOf(request);
 					byte[] answer = SerializeTcp(response, header);
 					stream.Write(answer, 0, answer.Length);
 				}
@@ -167,6 +195,12 @@ namespace FOM.GameServer
 			new PacketBinaryHeaderSerializer().Serialize(header, bytes, 0);
 			Buffer.BlockCopy(data, 0, bytes, PacketBinaryHeader.HEADER_SIZE, data.Length);
 			return bytes;
+		}
+
+		object AnswerOf(object request)
+		{
+			Func<object, object> answer;
+			return answers.TryGetValue(request.GetType(), out answer) ? answer(request) : Answer(request);
 		}
 
 		/// the paired response: same-named fields echoed, identity fields filled
@@ -234,7 +268,16 @@ namespace FOM.GameServer
 		{
 			using (HttpListenerResponse reply = context.Response)
 			{
-				string page = context.Request.Url.AbsolutePath.Trim('/');
+				string page = string.Join("/", context.Request.Url.AbsolutePath.Split('/', StringSplitOptions.RemoveEmptyEntries));
+				if (context.Request.HttpMethod == "GET")
+				{
+					byte[] file = ServeFile(page);
+					if (file == null)
+						reply.StatusCode = 404;
+					else
+						reply.OutputStream.Write(file, 0, file.Length);
+					return;
+				}
 				var body = new MemoryStream();
 				context.Request.InputStream.CopyTo(body);
 				byte[] answer;
@@ -255,7 +298,7 @@ namespace FOM.GameServer
 
 					var payload = new MemoryStream();
 					payload.WriteByte((byte)Random.Shared.Next(0, 255));
-					responseModel.Serialize(payload, Answer(request));
+					responseModel.Serialize(payload, AnswerOf(request));
 					answer = payload.ToArray();
 					responseEncripter.Encript(answer, 1, answer.Length - 1, answer[0]);
 				}
@@ -276,11 +319,24 @@ namespace FOM.GameServer
 
 					var write = new MemoryStream();
 					headerSerializer.Serialize(write, header);
-					responseModel.Serialize(write, Answer(request));
+					responseModel.Serialize(write, AnswerOf(request));
 					answer = Encoding.UTF8.GetBytes(Convert.ToBase64String(write.ToArray()));
 				}
 				reply.OutputStream.Write(answer, 0, answer.Length);
 			}
+		}
+
+		/// the resource server: server state and version as JSON, the patch files from PatchFolder
+		byte[] ServeFile(string arg_Path)
+		{
+			if (arg_Path.EndsWith("ServerState.cfg"))
+				return Encoding.UTF8.GetBytes(string.Format("{{\"State\":\"{0}\"}}", ServerState));
+			if (arg_Path.EndsWith("Version.cfg"))
+				return Encoding.UTF8.GetBytes(string.Format("{{\"Version\":\"{0}\"}}", Version));
+			if (PatchFolder == null || !arg_Path.StartsWith("Patch/"))
+				return null;
+			string file = Path.Combine(PatchFolder, arg_Path.Substring("Patch/".Length));
+			return File.Exists(file) ? File.ReadAllBytes(file) : null;
 		}
 
 		public void Dispose()

@@ -151,7 +151,7 @@ public class rootview_Dandelion : View
                 m_OpenBoxCount.text = string.Format(TextConvertor.Load(6013), (UserInfoManager.m_DandelionCount / GameSettings.dandelion_trade_point));
 
 
-                if( packet.Data.RewardUnitList[0].AcquireRewardSlot.RewardType == VELROVIK.RewardTypes.XXXNoRewardXXX )
+                if( packet.Data.RewardUnitList[0].AcquireRewardSlot.RewardType == VELROVIK.RewardTypes.NONE )
                 {
                     MessageBoxManager.ShowSimpleCheckBox( TextConvertor.Load( 6015 ) );
                     m_Touched = false;

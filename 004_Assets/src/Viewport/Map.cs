@@ -384,7 +384,7 @@ public class Map : MonoBehaviour
             go.GetComponent<House>().SortBuilding();
             break;
           }
-        case VELROVIK.BuildingTypes.HOUSE_PREBUILD:
+        case VELROVIK.BuildingTypes.MANDRAKE_HOUSE:
           {
             GameObject go = (GameObject) UnityEngine.Object.Instantiate( UnityEngine.Resources.Load("Prefabs/Seed") );
             go.GetComponent<House>().Initialize( arg_Uid );
@@ -402,7 +402,7 @@ public class Map : MonoBehaviour
             SetTileUID( arg_TileIndex, arg_Uid, arg_Flipped );
             break;
           }
-        case VELROVIK.BuildingTypes.FACTORY_PREBUILD:
+        case VELROVIK.BuildingTypes.FACTORY:
           {
             GameObject go = (GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Seed_Factory"));
             go.GetComponent<Factory>().Initialize(arg_Uid, isUpgrade:false);

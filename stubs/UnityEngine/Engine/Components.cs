@@ -55,6 +55,7 @@ namespace UnityEngine
 		public bool enabled { get => m_Enabled; set => m_Enabled = value; }
 		public int sortingOrder { get; set; }
 		public Material material { get => m_Material ??= new Material(); set => m_Material = value; }
+		public Material[] materials { get => new Material[] { material }; set => m_Material = value != null && value.Length > 0 ? value[0] : null; }
 		public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	}
 
@@ -170,6 +171,7 @@ namespace UnityEngine
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => callback?.Invoke(false);
 		public static void ReportScore(long score, string board, Action<bool> callback) => callback?.Invoke(false);
 		public static void ShowLeaderboardUI() { }
+		public static SocialPlatforms.ILocalUser localUser { get; } = new SocialPlatforms.LocalUser();
 	}
 
 	// No Java here: calls do nothing.
@@ -199,5 +201,16 @@ namespace UnityEngine.Video
 
 		public void Stop() => isPlaying = false;
 		public void Pause() => isPlaying = false;
+	}
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+	// No Google Play / Game Center account here: sign-in fails.
+	public class LocalUser : ILocalUser
+	{
+		public string id => string.Empty;
+		public bool authenticated => false;
+		public void Authenticate(Action<bool> callback) => callback?.Invoke(false);
 	}
 }

@@ -23,6 +23,10 @@ namespace UnityEngine
 		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
+		public static int Max(int a, int b) => Math.Max(a, b);
+		public static float Max(float a, float b) => Math.Max(a, b);
+		public static int Min(int a, int b) => Math.Min(a, b);
+		public static float Min(float a, float b) => Math.Min(a, b);
 		public static float Clamp01(float v) => v < 0f ? 0f : v > 1f ? 1f : v;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 	}
@@ -58,6 +62,7 @@ namespace UnityEngine
 		}
 
 		public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
+		public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
 		public static bool operator ==(Color x, Color y) => x.Equals(y);
 		public static bool operator !=(Color x, Color y) => !x.Equals(y);
 

@@ -10,5 +10,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		bool authenticated { get; }
 		string id { get; }
+		void Authenticate(System.Action<bool> callback);
 	}
 }

@@ -81,6 +81,7 @@ namespace UnityEngine
 			m_Parent.m_Children.Insert(Mathf.Clamp(index, 0, m_Parent.m_Children.Count), this);
 		}
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+		public int GetSiblingIndex() => m_Parent != null ? m_Parent.m_Children.IndexOf(this) : 0;
 
 		public Vector3 localPosition { get => m_LocalPosition; set { m_LocalPosition = value; } }
 		public Quaternion localRotation { get => m_LocalRotation; set { m_LocalRotation = value; } }

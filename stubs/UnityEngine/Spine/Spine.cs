@@ -30,7 +30,12 @@ namespace Spine
 		public SkeletonData data;
 		public float R = 1f, G = 1f, B = 1f, A = 1f;
 
+		// slot name -> attachment name (null: the slot shows nothing)
+		readonly Dictionary<string, string> m_Attachments = new Dictionary<string, string>();
+
 		public void SetToSetupPose() { }
+
+		public void SetAttachment(string slotName, string attachmentName) => m_Attachments[slotName] = attachmentName;
 	}
 
 	public class TrackEntry

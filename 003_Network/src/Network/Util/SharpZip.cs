@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using ICSharpCode.SharpZipLib.GZip;
+using ProtoBuf;
 
 namespace SyleRen.SharpZipLib
 {
@@ -29,6 +30,17 @@ namespace SyleRen.SharpZipLib
 			using (StreamReader reader = new StreamReader(zip, Encoding.UTF8))
 			{
 				return reader.ReadToEnd();
+			}
+		}
+
+		/// <summary>
+		/// GZip 으로 압축된 protobuf 바이트를 풀어 T 로 읽는다
+		/// </summary>
+		public T ByteZipGeneric<T>(byte[] bytes)
+		{
+			using (GZipInputStream zip = new GZipInputStream(new MemoryStream(bytes)))
+			{
+				return Serializer.Deserialize<T>(zip);
 			}
 		}
 	}

@@ -101,13 +101,13 @@ public class sschd_City : MonoBehaviour {
 							System.TimeSpan tPauseLeftTime = tObjects.GetChild(i).GetComponent<BasicFactory>().cTime;
 							if(tPauseLeftTime < tPauseResumeTime)
 							{
-								int tCount = (int)((tPauseResumeTime - tPauseLeftTime).TotalSeconds / BasicFactories[i].OneOfMakeItemTime.TotalSeconds) + 1;
-								System.TimeSpan tLeftTime = System.TimeSpan.FromSeconds((tPauseResumeTime - tPauseLeftTime).TotalSeconds % BasicFactories[i].OneOfMakeItemTime.TotalSeconds);
-								int tResult = tCount + tObjects.GetChild(i).GetComponent<BasicFactory>().BasicFactories[i].CompletedResourceItemCount;
+								int tCount = (int)((tPauseResumeTime - tPauseLeftTime).TotalSeconds / BasicFactories[j].OneOfMakeItemTime.TotalSeconds) + 1;
+								System.TimeSpan tLeftTime = System.TimeSpan.FromSeconds((tPauseResumeTime - tPauseLeftTime).TotalSeconds % BasicFactories[j].OneOfMakeItemTime.TotalSeconds);
+								int tResult = tCount + tObjects.GetChild(i).GetComponent<BasicFactory>().BasicFactories[j].CompletedResourceItemCount;
 
-								if(tObjects.GetChild(i).GetComponent<BasicFactory>().BasicFactories[i].MaxMakeStorage < tResult || tResult < 0) tResult = tObjects.GetChild(i).GetComponent<BasicFactory>().BasicFactories[i].MaxMakeStorage;
+								if(tObjects.GetChild(i).GetComponent<BasicFactory>().BasicFactories[j].MaxMakeStorage < tResult || tResult < 0) tResult = tObjects.GetChild(i).GetComponent<BasicFactory>().BasicFactories[j].MaxMakeStorage;
 								tObjects.GetChild(i).GetComponent<BasicFactory>().ResetCount(tResult);
-								tObjects.GetChild(i).GetComponent<BasicFactory>().aTime = System.DateTime.Now.Add(BasicFactories[i].OneOfMakeItemTime - tLeftTime);
+								tObjects.GetChild(i).GetComponent<BasicFactory>().aTime = System.DateTime.Now.Add(BasicFactories[j].OneOfMakeItemTime - tLeftTime);
 								break;
 							}
 						}
@@ -158,6 +158,7 @@ public class sschd_City : MonoBehaviour {
 			m_Executor.Add(new Execution(this.LoadWanderingMerchant, null));
 			m_Executor.Add(new Execution(this.LoadQuestInfo, this.oncomplete_LoadQuestInfo));
 			m_Executor.Add(new Execution(this.CheckAchievement, null));
+			m_Executor.Add(new Execution(this.LoadIllust, null));
 			m_Executor.Add(new Execution(this.LoadMailbox, null));
 			m_Executor.Add(new Execution(this.InitializePush, null));
 			m_Executor.Add(new Execution(this.CheckHelpList, null));
@@ -229,6 +230,7 @@ public class sschd_City : MonoBehaviour {
 		{
 			MapManager.Initialize();
 		}
+		m_Executor.ExecuteNext();
 	}
 
 	public void oncomplete_LoadMapInfo(packet_recv_fake_RequestMapInfo arg_Packet)
@@ -314,7 +316,7 @@ public class sschd_City : MonoBehaviour {
 				DebugHelper.Log(string.Format("SuddenEventOpenBitList {0} >> {1}", i, packet.Data.SuddenEventOpenBitList.IsEnable(i)));
 			}
 
-			UserInfoManager.m_Gender = packet.Data.Gender == VELROVIK.CharacterGender.MAN ? TextConvertor.Load(1216) : TextConvertor.Load(1215);
+			UserInfoManager.m_Gender = packet.Data.Gender == VELROVIK.CharacterGender.MALE ? TextConvertor.Load(1216) : TextConvertor.Load(1215);
 
 			CharacterIdentity tIdentitys = new CharacterIdentity();
 			tIdentitys.m_Personality = packet.Data.PersonalityType;
@@ -524,16 +526,16 @@ public class sschd_City : MonoBehaviour {
 				case VELROVIK.AchievementItemTypes.TREASURE :
 					UserInfoManager.m_TreasureCount = packet.Data.AchievementList[i].Count;
 					break;
-				case VELROVIK.AchievementItemTypes.HOUSEDECORATION :
+				case VELROVIK.AchievementItemTypes.DECO_BUY :
 					UserInfoManager.m_DecoBuyCount = packet.Data.AchievementList[i].Count;
 					break;
-				case VELROVIK.AchievementItemTypes.WANDERINGQUEST :
+				case VELROVIK.AchievementItemTypes.MERCHANTWANDERER_QUEST_COMPLETE :
 					UserInfoManager.m_WanderQuestCount = packet.Data.AchievementList[i].Count;
 					break;
-				case VELROVIK.AchievementItemTypes.GUESTBOOK :
+				case VELROVIK.AchievementItemTypes.FRIEND_GUEST_BOOK_WRITE :
 					UserInfoManager.m_FriendGuestBookCount = packet.Data.AchievementList[i].Count;
 					break;
-				case VELROVIK.AchievementItemTypes.HELPER :
+				case VELROVIK.AchievementItemTypes.FRIEND_MAND_HELP :
 					UserInfoManager.m_FriendHelpCount = packet.Data.AchievementList[i].Count;
 					break;
 				}
@@ -739,10 +741,10 @@ public class sschd_City : MonoBehaviour {
 
 			for (int i = 0; i < tMethods.m_OptionBenderTypes.Count; i++)
 			{
-				if(tMethods.m_OptionBenderTypes[i] == VELROVIK.BenderTypes.ANDROIDNATIVE)
+				if(tMethods.m_OptionBenderTypes[i] == VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT)
 				{
-					SNSLoginInfo.m_BenderType = VELROVIK.BenderTypes.ANDROIDNATIVE;
-					SNSHelper.Authenticate(VELROVIK.BenderTypes.ANDROIDNATIVE, this.LoginResult);
+					SNSLoginInfo.m_BenderType = VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT;
+					SNSHelper.Authenticate(VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT, this.LoginResult);
 					break;
 				}
 			}
@@ -1130,7 +1132,7 @@ public class sschd_City : MonoBehaviour {
 	{
 		DebugHelper.Log("Play openning!");
 
-		if (SNSLoginInfo.m_BenderType == VELROVIK.BenderTypes.ANDROIDNATIVE)
+		if (SNSLoginInfo.m_BenderType == VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT)
 		{
 			Social.ReportProgress("achievement_beginning_town_manager", 100f, null);
 		}
@@ -1395,7 +1397,7 @@ public class sschd_City : MonoBehaviour {
 
 				if (eventList[j] != "new")
 				{
-					string path = string.Format("{0}/{1}.png", Application.persistentDataPath, eventList[j]);
+					string path = string.Format("{0}/{1}/{2}.png", Application.persistentDataPath, UserInfoManager.m_Language, eventList[j]);
 					if (System.IO.File.Exists(path))
 					{
 						System.IO.File.Delete(path);

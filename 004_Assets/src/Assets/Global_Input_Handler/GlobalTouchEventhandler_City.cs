@@ -307,7 +307,7 @@ public class globaltouchenvethandler_City : MonoBehaviour
 		
 		if( camPosX < -m_LimitX + m_CenterX)
 		{
-			camPosX = -m_LimitX;
+			camPosX = -m_LimitX + m_CenterX;
 		}
 		if( camPosY > m_LimitY + m_CenterY)
 		{
@@ -315,7 +315,7 @@ public class globaltouchenvethandler_City : MonoBehaviour
 		}
 		if( camPosX > m_LimitX + m_CenterX)
 		{
-			camPosX = m_LimitX;
+			camPosX = m_LimitX + m_CenterX;
 		}
 		if( camPosY < -m_LimitY + m_CenterY)
 		{

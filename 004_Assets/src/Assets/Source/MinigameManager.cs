@@ -188,7 +188,7 @@ public class MinigameManager
 		audioManager.PlayFX("8_FXS_ui_levelup");
 
 		RewardNormalTypeResultUnit reward = rewardUnitList[0];
-		if(reward.AcquireRewardSlot.RewardType != RewardTypes.None)
+		if(reward.AcquireRewardSlot.RewardType != RewardTypes.NONE)
 		{
 			var messageBoxReward = MessageBoxManager.ShowRewardBox();
 			messageBoxReward.m_Close = false;

@@ -586,9 +586,9 @@ public class rootview_GuestBook : View
                 UserInfoManager.m_FriendGuestBookCount++;
             }
 
-            if (_prevMoney.CostType == CostTypes.Coin)
+            if (_prevMoney.CostType == CostTypes.COIN)
                 UserInfoManager.prop_Coin = _prevMoney.Cost;
-            else if (_prevMoney.CostType == CostTypes.Cash)
+            else if (_prevMoney.CostType == CostTypes.CASH)
                 UserInfoManager.prop_Cash = _prevMoney.Cost;
 
             if (!m_FriendCity.m_FriendInvite)

@@ -69,6 +69,7 @@ public class ctl_IncomeTimerButton : MonoBehaviour
 	{
 		m_TimeStamp = arg_TimeStamp;
 		m_Income = arg_Income;
+		m_time_FromHere = DateTime.Now;
 	}
 
 	public void RunTimer()

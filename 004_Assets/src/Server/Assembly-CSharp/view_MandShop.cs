@@ -305,15 +305,15 @@ public class view_MandShop : MonoBehaviour
 						houseSetShopBuyRequest.HouseIdList.Add(this.m_ProductList[i].house_3);
 						if (cost == CostType.CASH)
 						{
-							houseSetShopBuyRequest.CurrencyType = CurrencyTypes.Cash;
+							houseSetShopBuyRequest.CurrencyType = CurrencyTypes.CASH;
 						}
 						else if (cost == CostType.COIN)
 						{
-							houseSetShopBuyRequest.CurrencyType = CurrencyTypes.Coin;
+							houseSetShopBuyRequest.CurrencyType = CurrencyTypes.COIN;
 						}
 						else
 						{
-							houseSetShopBuyRequest.CurrencyType = CurrencyTypes.None;
+							houseSetShopBuyRequest.CurrencyType = CurrencyTypes.NONE;
 						}
 						houseSetShopBuyRequest.Price = this.m_ProductList[i].price;
 						Undisposables.m_NetworkManager.Send<HouseSetShopBuyRequest, HouseSetShopBuyResponse>(houseSetShopBuyRequest, new PacketParserObjectEx<BinaryPacket<HouseSetShopBuyResponse>, PacketBinaryHeader, HouseSetShopBuyResponse>.PacketHandler(this.response_HouseSetShopBuyResponse));
@@ -341,7 +341,7 @@ public class view_MandShop : MonoBehaviour
 		if (packet.Data.ResultNumber == 0)
 		{
 			Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
-			if (packet.Data.ChangedCurrency.CostType == CostTypes.Cash)
+			if (packet.Data.ChangedCurrency.CostType == CostTypes.CASH)
 			{
 				UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost;
 			}

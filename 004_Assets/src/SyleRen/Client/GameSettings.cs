@@ -404,17 +404,18 @@ public class GameSettings
 					dandelion_generation_time_max = int.Parse(dandelion_generation_time_maxResult.GetString("value"));
 				}
 				dandelion_generation_time_maxResult.Release();
-				
-				var dandelion_trade_pointResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "dandelion_trade_point"), false, "value");
-				dandelion_trade_pointResult.Step();
-
-				{
-					dandelion_trade_point = int.Parse(dandelion_trade_pointResult.GetString("value"));
-				}
-				dandelion_trade_pointResult.Release();
 			}
 		}
 		activeContentsResult.Release();
+
+		// 교환 포인트는 이벤트가 꺼져 있어도 읽는다 (민들레 창이 이 값으로 나눈다)
+		var dandelion_trade_pointResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "dandelion_trade_point"), false, "value");
+		dandelion_trade_pointResult.Step();
+
+		{
+			dandelion_trade_point = int.Parse(dandelion_trade_pointResult.GetString("value"));
+		}
+		dandelion_trade_pointResult.Release();
 
 		Initialized = true;
 	}

@@ -20,7 +20,7 @@ public class rootview_Lobby : MonoBehaviour
             case LanguageTypes.ENGLISH:
                 language = "Dialogue_en";
                 break;
-            case LanguageTypes.KOREAN:
+            case LanguageTypes.KOREA:
                 language = "Dialogue_kr";
                 break;
         }

@@ -32,7 +32,7 @@ public class rootview_Mailbox : View
 	private UIWrapContent m_wrapcontent_Gift;
 	private UIScrollView m_scrollview_Gift;
 	
-	private List<double> m_list_NewMailKey;
+	private List<long> m_list_NewMailKey;
 	
 	private List<SystemNotice> m_List_Notice;
 	private GameObject m_view_Notice;
@@ -50,7 +50,7 @@ public class rootview_Mailbox : View
 		m_wrapcontent_Gift = ObjectFinder.Seek (m_view_Mail, new string[]{"view_Scroll", "List", "Contents"}).GetComponent<UIWrapContent>();
 		m_scrollview_Gift = ObjectFinder.Seek (m_view_Mail, new string[]{"view_Scroll", "List"}).GetComponent<UIScrollView>();
 		
-		m_list_NewMailKey = new List<double>();
+		m_list_NewMailKey = new List<long>();
 		
 		m_view_Notice = ObjectFinder.Seek (gameObject, new string[]{"Root", "view_Notice"});
 		m_wrapcontent_Notice = ObjectFinder.Seek (m_view_Notice, new string[]{"view_Scroll", "List", "Contents"}).GetComponent<UIWrapContent>();
@@ -196,14 +196,14 @@ public class rootview_Mailbox : View
 	public void Onclick_Prev()
 	{
 		int pagecount = (int)Mathf.Ceil(m_Count_Gift/10f);
-		m_ListIndex_Gift = Mathf.Clamp(m_ListIndex_Gift - 1, 0, pagecount - 1);        
+		m_ListIndex_Gift = Mathf.Clamp(m_ListIndex_Gift - 1, 0, Mathf.Max(pagecount - 1, 0));        
         Display();
 	}
 	
 	public void Onclick_Next()
 	{
 		int pagecount = (int)Mathf.Ceil(m_Count_Gift/10f);
-		m_ListIndex_Gift = Mathf.Clamp(m_ListIndex_Gift + 1, 0, pagecount - 1);        
+		m_ListIndex_Gift = Mathf.Clamp(m_ListIndex_Gift + 1, 0, Mathf.Max(pagecount - 1, 0));        
         Display();
 	}
 	
@@ -268,7 +268,7 @@ public class rootview_Mailbox : View
 	{
 		int pagecount = (int)Mathf.Ceil(m_Count_Gift/10f);
 		
-		m_ListIndex_Gift = Mathf.Clamp(m_ListIndex_Gift, 0, pagecount - 1);
+		m_ListIndex_Gift = Mathf.Clamp(m_ListIndex_Gift, 0, Mathf.Max(pagecount - 1, 0));
 		
 		ObjectFinder.Seek(m_view_Mail, new string[]{"view_Page", "lbl_Count"}).
 			GetComponent<UILabel>().text = string.Format("{0} / {1}", m_Count_Gift==0 ? 0 : m_ListIndex_Gift + 1, pagecount);
@@ -361,7 +361,7 @@ public class rootview_Mailbox : View
 	
 	private void SaveNewMailKeys()
 	{
-		foreach(double key in m_list_NewMailKey)
+		foreach(long key in m_list_NewMailKey)
 		{
 			string mailkey = string.Format("isNew_Gift_{0}", key);
 			

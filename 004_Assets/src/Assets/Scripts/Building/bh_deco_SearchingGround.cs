@@ -19,7 +19,7 @@ public class bh_deco_SearchingGround : bh_Building
 		InstallType _nInstallType = ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MapEditor").GetComponent<rootview_MapEditor>().prop_CallerForInstalling;
 		
         // 가게에서 구매시
-		if (_nInstallType == InstallType.FROM_SHOP || _nInstallType == InstallType.FROM_STORE)
+		if (_nInstallType == InstallType.FROM_STORE)
 		{
             int nDecoId = m_go_Root.GetComponent<Deco>().prop_UID;
 			CostType _nCostType = dbwrapper_DecoSet.GetDecoCostType(nDecoId);
@@ -27,7 +27,7 @@ public class bh_deco_SearchingGround : bh_Building
 			
 			Debug.Log(_nCostType + " // " + _nPrice);
 			
-			if (_nCostType == CostType.INVALID)
+			if (_nCostType == CostType.NONE)
 			{
 				MessageBoxManager.ShowToastMessageBox(string.Format(TextConvertor.Load((int)eTextUI.ui_cannot_use_1s_now), dbwrapper_DecoSet.GetDecoName(nDecoId)));
 				onclick_handler_Cancel();
@@ -85,7 +85,7 @@ public class bh_deco_SearchingGround : bh_Building
 	{
 		InstallType _nInstallType = ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MapEditor").GetComponent<rootview_MapEditor>().prop_CallerForInstalling;
 		
-        if (_nInstallType == InstallType.FROM_SHOP || _nInstallType == InstallType.FROM_STORE)
+        if (_nInstallType == InstallType.FROM_STORE)
 		{
 			GameObject.Find("rootview_MapEditor").GetComponent<rootview_MapEditor>().Hide();
 		}
@@ -108,8 +108,8 @@ public class bh_deco_SearchingGround : bh_Building
 		if(packet.Data.ResultNumber == 0)
 		{
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
-			bool isPremium = (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.FOM_CASH_UINT64);
-			bool isCoin = (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.FOM_NPC_INT64);
+			bool isPremium = (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.CASH);
+			bool isCoin = (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.COIN);
 			
 			if(isPremium)
 			{
@@ -158,7 +158,7 @@ public class bh_deco_SearchingGround : bh_Building
 			CostType _nCostType = dbwrapper_DecoSet.GetDecoCostType(nDecoId);
 			int _nPrice = dbwrapper_DecoSet.GetDecoPrice(_nCostType, nDecoId);
 			
-			if (_nCostType == CostType.INVALID)
+			if (_nCostType == CostType.NONE)
 			{
 				MessageBoxManager.ShowToastMessageBox(string.Format(TextConvertor.Load((int)eTextUI.ui_cannot_use_1s_now), dbwrapper_DecoSet.GetDecoName(nDecoId)));
 				onclick_handler_Cancel();
@@ -258,7 +258,7 @@ public class bh_deco_SearchingGround : bh_Building
 		Request.CurrentCoin = UserInfoManager.prop_Coin;
 		Request.DecoId = m_go_Root.GetComponent<Deco>().prop_UID;
 		Request.MapIndex = m_go_Root.GetComponent<Deco>().GetTileIndex();
-		Request.UseBuyCost = new VELROVIK.ShareDataFormat.UserCost((costtype == CostType.COIN) ? VELROVIK.CostTypes.FOM_NPC_INT64 : VELROVIK.CostTypes.FOM_CASH_UINT64, cost);
+		Request.UseBuyCost = new VELROVIK.ShareDataFormat.UserCost((costtype == CostType.COIN) ? VELROVIK.CostTypes.COIN : VELROVIK.CostTypes.CASH, cost);
 		
 		ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MainCollider").SetActive(true);
 		Undisposables.m_NetworkManager.Send<VELROVIK.ClientServerPacket.ToServer.DecoBuildOnMapFromShopRequest, VELROVIK.ClientServerPacket.ToClient.DecoBuildOnMapFromShopResponse>(Request, response_DecoBuildOnMapFromShopResponse);

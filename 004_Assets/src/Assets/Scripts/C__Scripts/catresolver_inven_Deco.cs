@@ -108,7 +108,7 @@ public class catresolver_inven_Deco : catresolver_Inven
 	{
 		GameObject Parant = ObjectFinder.Seek( GameObject.Find( "Viewport"), "Objects", "Decoes");
 		GameObject Deco = (GameObject)GameObject.Instantiate( Resources.Load("Prefabs/Deco"));
-		Deco.GetComponent<Deco>().Initialize( m_Uid, true);
+		Deco.GetComponent<global::Deco>().Initialize( m_Uid, true);
 		Deco.transform.SetParent( Parant.transform);
 		Deco.transform.localPosition = new Vector3( 270, -50,0);
 		Deco.name = m_Uid.ToString();

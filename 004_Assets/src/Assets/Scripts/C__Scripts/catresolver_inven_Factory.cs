@@ -161,7 +161,7 @@ public class catresolver_inven_Factory : catresolver_Inven
 	{
 		GameObject Parant = ObjectFinder.Seek( GameObject.Find( "Viewport"), "Objects", "Factories");
 		GameObject Factory = (GameObject)GameObject.Instantiate( Resources.Load("Prefabs/Seed_Factory"));
-		Factory.GetComponent<Factory>().Initialize( m_Uid, true);
+		Factory.GetComponent<global::Factory>().Initialize( m_Uid, true);
 
 		Factory.transform.SetParent( Parant.transform);
 		Factory.transform.localPosition = new Vector3( 270, -50,0);

@@ -84,13 +84,13 @@ public class resolver_popup_seller_Tile : resolver_popup_Seller
             var data = _packet.Data;
             switch(data.ChangedCurrency.CostType)
             {
-                case VELROVIK.CostTypes.Coin:
+                case VELROVIK.CostTypes.COIN:
                     {
                         var data2 = _packet.Data;
                         UserInfoManager.prop_Coin = data2.ChangedCurrency.Cost;
                     }
                     break;
-                case VELROVIK.CostTypes.Cash:
+                case VELROVIK.CostTypes.CASH:
                     {
                         var data2 = _packet.Data;
                         UserInfoManager.prop_Cash = data2.ChangedCurrency.Cost;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using VELROVIK;
+using ShareDataFormat = VELROVIK.ShareDataFormat;
 using Spine.Unity;
 using UnityEngine;
 using SyleRen.Network;
@@ -93,7 +94,7 @@ public class rootview_WanderingMerchant : View
         m_Prefab = true;
         RootviewDictionary.WanderingMerchant = this;
 
-        SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererHouse", string.Format("lv={0}", 1));
+        SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererHouse", string.Format("lv={0}", 1), false);
         query.Step();
 
         m_TimePerCash = new TimeSpan(0, 0, TimeToString.StringToSec(query.GetString("upgrade_now_time_per_cash")));
@@ -185,7 +186,7 @@ public class rootview_WanderingMerchant : View
             ObjectFinder.Seek(gameObject, "Root", "view_menu").SetActive(false);
 
             {
-                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererHouse", string.Format("lv={0}", 1));
+                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererHouse", string.Format("lv={0}", 1), false);
                 query.Step();
 
                 string code = query.GetString("upgrade_condition");
@@ -220,7 +221,7 @@ public class rootview_WanderingMerchant : View
                 ctl_Window_Request request = ObjectFinder.Seek(gameObject, "Root", "ctl_Window_Request").GetComponent<ctl_Window_Request>();
                 request.Initialize();
 
-                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Npcs", string.Format("uid = {0}", 2));
+                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Npcs", string.Format("uid = {0}", 2), false);
                 query.Step();
 
                 request.SetCharacterName(query.GetString("name"));
@@ -351,7 +352,7 @@ public class rootview_WanderingMerchant : View
                 ObjectFinder.Seek(row.gameObject, "view_Completed").SetActive(false);
                 ObjectFinder.Seek(row.gameObject, "view_Process").SetActive(true);
 
-                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererQuestList", string.Format("uid={0}", m_WM.m_UidList[i]));
+                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererQuestList", string.Format("uid={0}", m_WM.m_UidList[i]), false);
                 query.Step();
 
                 string rewardItem = query.GetString("reward_item");
@@ -404,7 +405,7 @@ public class rootview_WanderingMerchant : View
         request.QuestId = arg_Index;
 
         request.UseTradeItemList = new List<ShareDataFormat.UserItem>();
-        SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererQuestList", string.Format("uid={0}", arg_Index));
+        SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererQuestList", string.Format("uid={0}", arg_Index), false);
         query.Step();
 
         UnityEngine.Debug.Log("USED");

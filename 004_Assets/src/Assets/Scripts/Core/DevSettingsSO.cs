@@ -19,6 +19,16 @@ public class DevSettingsSO : ScriptableObject
 	public string m_url_resserver_Test;
 	public string m_url_resserver_Live;
 
+	// game (TCP) servers, "host:port"
+	public string m_url_gameserver_Private;
+	public string m_url_gameserver_Test;
+	public string m_url_gameserver_Live;
+
+	// web servers of the friend pages
+	public string m_url_webserver_Private;
+	public string m_url_webserver_Test;
+	public string m_url_webserver_Live;
+
 	// where the local DB comes from (logged only)
 	public string m_LocalDBFrom;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Seek(name) finds an active object anywhere and keeps it in the lookup table;
 /// Seek(root, path...) walks down from root, each name being searched among the descendants (inactive ones too).
 /// </summary>
-public class ObjectFinder
+public static class ObjectFinder
 {
 	// name -> object found by the global look-up
 	static Dictionary<string, GameObject> m_dic_LookupTable = new Dictionary<string, GameObject>();
@@ -25,7 +25,7 @@ public class ObjectFinder
 		return found;
 	}
 
-	public static GameObject Seek(GameObject arg_Root, params string[] arg_Path)
+	public static GameObject Seek(this GameObject arg_Root, params string[] arg_Path)
 	{
 		if (arg_Root == null)
 			return null;
@@ -37,6 +37,17 @@ public class ObjectFinder
 				current = SeekDescendant(current, arg_Path[i]);
 		}
 		return current != null ? current.gameObject : null;
+	}
+
+	// root views kept in the scene under "UI"
+	public enum RootViewName
+	{
+		rootview_Dialog,
+	}
+
+	public static GameObject SeekRootView(RootViewName arg_Name)
+	{
+		return Seek(Seek("UI"), arg_Name.ToString());
 	}
 
 	// objects of a scene that is gone must not be served again

@@ -8,6 +8,21 @@ using SimpleJSON;
 /// </summary>
 public class StringBeforeDownloadingAssets
 {
+	// 점검 결과 안내
+	public enum EResult
+	{
+		CHECK_INTERNET = 0,
+		VALIDATION_VERSION = 1,
+	}
+
+	// 패치 화면의 글
+	public enum MessageID
+	{
+		RESTART_TO_CONTINUE = 3,
+		RESTART_TO_COMPLETE_UPADATE = 4,
+		BUTTON_RESTART = 5,
+	}
+
 	static Dictionary<int, string> m_dic_Messages = null;
 
 	public static void Initialize()

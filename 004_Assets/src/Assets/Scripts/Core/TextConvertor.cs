@@ -18,4 +18,13 @@ public class TextConvertor
 
 		return result;
 	}
+
+	// 대사 속 예약어를 플레이어 정보로 바꾼다 ($NickName, $TownName)
+	public static string Reserved_Word(string arg_Text)
+	{
+		if (string.IsNullOrEmpty(arg_Text))
+			return arg_Text;
+
+		return arg_Text.Replace("$NickName", UserInfoManager.m_NickName).Replace("$TownName", UserInfoManager.m_TownName);
+	}
 }

@@ -10,13 +10,22 @@ public class View : MonoBehaviour
 	// true: this view is an instance of a prefab
 	protected bool m_Prefab = false;
 
+	// true: the back key does not close this view
+	protected bool m_DoNotClose = false;
+
 	public virtual void Initialize(bool arg_ApplySub = false)
 	{
 	}
 
 	public virtual void Show(params object[] arg_Params)
 	{
-		ESCWindowCloser.Register(gameObject, Hide);
+		if (!m_DoNotClose)
+			ESCWindowCloser.Register(gameObject, Hide);
+	}
+
+	// the view has finished opening (the end of its opening animation calls it)
+	public virtual void ShowFinished()
+	{
 	}
 
 	public virtual void Hide()

@@ -396,7 +396,7 @@ public class rootview_Cashshop : View
             Debug.Log("Purchase ended " + result);
             if (result == Purchaser.Result.SUCCESS)
             {
-                if (purchasedItem.m_CurrencyType == CostTypes.REAL_MONEY)
+                if (purchasedItem.m_CurrencyType == CostTypes.REALMONEY)
                 {
 
                     int product_uid = 0;
@@ -405,7 +405,7 @@ public class rootview_Cashshop : View
                     product_uid = queryResult.GetInteger("cash_shop_product_uid");
                     queryResult.Release();
 
-                    string table_String = purchasedItem.m_TableType == CashShopProductTableTypes.NORMAL ? "CashShop_NormalType" : "CashShop_RecordType";
+                    string table_String = purchasedItem.m_TableType == CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE ? "CashShop_NormalType" : "CashShop_RecordType";
                     SQLiteQuery queryResult2 = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, table_String, $"uid = '{product_uid}'", false, "*");
                     queryResult2.Step();
 
@@ -424,7 +424,7 @@ public class rootview_Cashshop : View
                 cashShopBuyCashInAppProductRequestV.AcquireCurrency = default(UserCost);
                 cashShopBuyCashInAppProductRequestV.AcquireCurrency.CostType = purchasedItem.m_RewardType;
                 cashShopBuyCashInAppProductRequestV.AcquireCurrency.Cost = purchasedItem.m_RewardAmount;
-                cashShopBuyCashInAppProductRequestV.UseCurrency = new UserCost(CostTypes.MONEY, 0);
+                cashShopBuyCashInAppProductRequestV.UseCurrency = new UserCost(CostTypes.REALMONEY, 0);
                 cashShopBuyCashInAppProductRequestV.ReceiptToken = token;
                 cashShopBuyCashInAppProductRequestV.OrderId = orderId;
                 cashShopBuyCashInAppProductRequestV.CurrentCash = UserInfoManager.prop_Cash;
@@ -493,7 +493,7 @@ public class rootview_Cashshop : View
             {
                 switch (packet.Data.ChangedResultCurrencyList[num].CostType)
                 {
-                    case CostTypes.GEM:
+                    case CostTypes.CASH:
                         UserInfoManager.prop_Cash = packet.Data.ChangedResultCurrencyList[num].Cost;
                         break;
                     case CostTypes.COIN:

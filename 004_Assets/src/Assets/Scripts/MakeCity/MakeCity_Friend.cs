@@ -311,9 +311,9 @@ public class MakeCity_Friend : MonoBehaviour {
         {
             // 타일 로드.
             if (!m_FriendTownInfo.MapPieces[i].IsEmptyTile())
-                map.CreateBuilding(BuildingTypes.EnumField, m_FriendTownInfo.MapPieces[i].MapPieceIndex, m_FriendTownInfo.MapPieces[i].TileId, m_FriendTownInfo.MapPieces[i].TileReverse);
+                map.CreateBuilding(BuildingTypes.TILE, m_FriendTownInfo.MapPieces[i].MapPieceIndex, m_FriendTownInfo.MapPieces[i].TileId, m_FriendTownInfo.MapPieces[i].TileReverse);
             else
-                map.CreateBuilding(BuildingTypes.EnumField, m_FriendTownInfo.MapPieces[i].MapPieceIndex, 0, m_FriendTownInfo.MapPieces[i].TileReverse);
+                map.CreateBuilding(BuildingTypes.TILE, m_FriendTownInfo.MapPieces[i].MapPieceIndex, 0, m_FriendTownInfo.MapPieces[i].TileReverse);
 
             // 건물 로드
             if (!m_FriendTownInfo.MapPieces[i].IsEmptyBuilding())
@@ -573,7 +573,7 @@ public class MakeCity_Friend : MonoBehaviour {
         yield return new WaitForSeconds(2.0f);
         #region 업적 09.27
         
-        if ( SNSLoginInfo.m_BenderType == VELROVIK.BenderTypes.EnumFacebook )
+        if ( SNSLoginInfo.m_BenderType == VELROVIK.BenderTypes.FACEBOOK_ACCOUNT )
         {
             Social.ReportProgress ( "achievement_visitor" , 100.0d , null ) ;
         }

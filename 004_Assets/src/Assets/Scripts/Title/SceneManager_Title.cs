@@ -19,6 +19,7 @@ using IgaworksUnityAOS;
 
 
 
+using VELROVIK;
 using VELROVIK.ClientServerPacket.ToServer;
 
 using VELROVIK.ClientServerPacket.ToClient;
@@ -639,7 +640,7 @@ public class SceneManager_Title : MonoBehaviour
 
 
 
-        SNSHelper.Authenticate(BenderTypes.FacebookWeb, LoginResult);
+        SNSHelper.Authenticate(BenderTypes.FACEBOOK_ACCOUNT, LoginResult);
 
 	}
 
@@ -661,7 +662,7 @@ public class SceneManager_Title : MonoBehaviour
 
 
 
-        SNSHelper.Authenticate(BenderTypes.GooglePlay, LoginResult);
+        SNSHelper.Authenticate(BenderTypes.GOOGLE_PLUS_ACCOUNT, LoginResult);
 
 	}
 
@@ -675,7 +676,7 @@ public class SceneManager_Title : MonoBehaviour
 
 		
 
-		SNSLoginInfo.m_BenderType = BenderTypes.Universal;
+		SNSLoginInfo.m_BenderType = BenderTypes.NONE;
 
 		SNSLoginInfo.m_BenderAccountToken = null;
 
@@ -791,11 +792,11 @@ public class SceneManager_Title : MonoBehaviour
 
 	{
 
-        DebugHelper.Log("* LoginAccountResponse : " + (LoginAccountResponse.Result)packet.Data.ResultNumber);
+        DebugHelper.Log("* LoginAccountResponse : " + (LoginAccountResponse.LoginAccountResult)packet.Data.ResultNumber);
 
 
 
-		if(packet.Data.ResultNumber == (int)LoginAccountResponse.Result.SUCCESS)
+		if(packet.Data.ResultNumber == (int)LoginAccountResponse.LoginAccountResult.Success)
 
 		{
 
@@ -851,7 +852,7 @@ public class SceneManager_Title : MonoBehaviour
 
 
 
-            if (packet.Data.ResultNumber == (int)LoginAccountResponse.Result.BLOCKED_USER)
+            if (packet.Data.ResultNumber == (int)LoginAccountResponse.LoginAccountResult.BlockedUser)
 
             {
 
@@ -871,7 +872,7 @@ public class SceneManager_Title : MonoBehaviour
 
             }
 
-            else if (packet.Data.ResultNumber == (int)LoginAccountResponse.Result.BLOCKED_DEVICE)
+            else if (packet.Data.ResultNumber == (int)LoginAccountResponse.LoginAccountResult.BlockedDevice)
 
 			{
 
@@ -879,7 +880,7 @@ public class SceneManager_Title : MonoBehaviour
 
 			}
 
-			else if (packet.Data.ResultNumber == (int)LoginAccountResponse.Result.BLOCKED_STORE_NOT_FOUND)
+			else if (packet.Data.ResultNumber == (int)LoginAccountResponse.LoginAccountResult.BlockedStoreNotFound)
 
 			{
 
@@ -887,7 +888,7 @@ public class SceneManager_Title : MonoBehaviour
 
 			}
 
-            else if (packet.Data.ResultNumber == (int)LoginAccountResponse.Result.SAME_ACCOUNT)
+            else if (packet.Data.ResultNumber == (int)LoginAccountResponse.LoginAccountResult.SameAccount)
 
             {
 

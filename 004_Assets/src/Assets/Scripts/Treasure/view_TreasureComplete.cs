@@ -58,7 +58,7 @@ public class view_TreasureComplete : MonoBehaviour
 
         for (int i = 0; i < m_Info.m_list_EventResult.Count; ++i)
         {
-            if (m_Info.m_list_EventResult[i].m_ItemType != VELROVIK.RewardTypes.reward_unknown)
+            if (m_Info.m_list_EventResult[i].m_ItemType != VELROVIK.RewardTypes.NONE)
             {
                 a_Result.Add(m_Info.m_list_EventResult[i]);
             }
@@ -99,7 +99,7 @@ public class view_TreasureComplete : MonoBehaviour
                 m_Info.m_list_EventResult[i].m_ItemUid, 
                 m_Info.m_list_EventResult[i].m_ItemCount));
 
-            if (m_Info.m_list_EventResult[i].m_ItemType == VELROVIK.RewardTypes.reward_unknown)
+            if (m_Info.m_list_EventResult[i].m_ItemType == VELROVIK.RewardTypes.NONE)
                 continue;
 
             VELROVIK.ShareDataFormat.UserStorageSlot a_Slot = new VELROVIK.ShareDataFormat.UserStorageSlot();
@@ -132,7 +132,7 @@ public class view_TreasureComplete : MonoBehaviour
             IgaworksUnityAOS.IgaworksUnityPluginAOS.Adbrix.retention("Complete_treasure");
 
             //@Accomplishment
-            if (SNSLoginInfo.m_BenderType == VELROVIK.BenderTypes.pacific)
+            if (SNSLoginInfo.m_BenderType == VELROVIK.BenderTypes.GOOGLE_PLUS_ACCOUNT)
                 UnityEngine.Social.ReportProgress("achievement_advanced_town_manager", 100.0f, null);
 
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;

@@ -42,6 +42,7 @@ public class rootview_Store : View
         m_wcontent_This = m_go_Contents.GetComponent<UIWrapContent>();
 
         m_dic_Resolver = new Dictionary<Category, catresolver_Store>();
+        m_dic_Resolver.Add(Category.HOUSE, new catresolver_store_House(this));
         m_dic_Resolver.Add(Category.FACTORY, new catresolver_store_Factory(this));
         m_dic_Resolver.Add(Category.DECO, new catresolver_store_Deco(this));
         m_dic_Resolver.Add(Category.TILE, new catresolver_store_Tile(this));

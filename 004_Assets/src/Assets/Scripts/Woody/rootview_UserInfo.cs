@@ -134,12 +134,12 @@ public class rootview_UserInfo : MonoBehaviour
         UserFriendHopeList friend = FriendsList[num];
 
         CharacterIdentity avatarData = new CharacterIdentity();
-        avatarData.m_SkinNum_Hair = (SpineHelper.HairSkin)friend.AvataHair;
-        avatarData.m_SkinNum_Face = (SpineHelper.FaceSkin)friend.AvataFace;
-        avatarData.m_SkinNum_Dress = (SpineHelper.DressSkin)friend.AvataDress;
-        avatarData.m_SkinNum_Glasses = (SpineHelper.GlassesSkin)friend.AvataAccessory;
-        avatarData.m_SkinNum_Hat = (SpineHelper.HatSkin)friend.AvataHat;
-        avatarData.m_SkinNum_Weapon = (SpineHelper.HandSkin)friend.AvataGear;
+        avatarData.m_SkinNum_Hair = friend.AvataHair;
+        avatarData.m_SkinNum_Face = friend.AvataFace;
+        avatarData.m_SkinNum_Dress = friend.AvataDress;
+        avatarData.m_SkinNum_Glasses = friend.AvataAccessory;
+        avatarData.m_SkinNum_Hat = friend.AvataHat;
+        avatarData.m_SkinNum_Weapon = friend.AvataGear;
         avatarData.m_Personality = friend.Personality;
 
         SetAvatar(avatarData);
@@ -165,12 +165,12 @@ public class rootview_UserInfo : MonoBehaviour
         UserFriendMyFriendList friend = FriendsList[num];
 
         CharacterIdentity avatarData = new CharacterIdentity();
-        avatarData.m_SkinNum_Hair = (SpineHelper.HairSkin)friend.AvataHair;
-        avatarData.m_SkinNum_Face = (SpineHelper.FaceSkin)friend.AvataFace;
-        avatarData.m_SkinNum_Dress = (SpineHelper.DressSkin)friend.AvataDress;
-        avatarData.m_SkinNum_Glasses = (SpineHelper.GlassesSkin)friend.AvataAccessory;
-        avatarData.m_SkinNum_Hat = (SpineHelper.HatSkin)friend.AvataHat;
-        avatarData.m_SkinNum_Weapon = (SpineHelper.HandSkin)friend.AvataGear;
+        avatarData.m_SkinNum_Hair = friend.AvataHair;
+        avatarData.m_SkinNum_Face = friend.AvataFace;
+        avatarData.m_SkinNum_Dress = friend.AvataDress;
+        avatarData.m_SkinNum_Glasses = friend.AvataAccessory;
+        avatarData.m_SkinNum_Hat = friend.AvataHat;
+        avatarData.m_SkinNum_Weapon = friend.AvataGear;
         avatarData.m_Personality = friend.Personality;
 
         SetAvatar(avatarData);
@@ -196,12 +196,12 @@ public class rootview_UserInfo : MonoBehaviour
         UserFriendSearchList friend = FriendsList[num];
 
         CharacterIdentity avatarData = new CharacterIdentity();
-        avatarData.m_SkinNum_Hair = (SpineHelper.HairSkin)friend.AvataHair;
-        avatarData.m_SkinNum_Face = (SpineHelper.FaceSkin)friend.AvataFace;
-        avatarData.m_SkinNum_Dress = (SpineHelper.DressSkin)friend.AvataDress;
-        avatarData.m_SkinNum_Glasses = (SpineHelper.GlassesSkin)friend.AvataAccessory;
-        avatarData.m_SkinNum_Hat = (SpineHelper.HatSkin)friend.AvataHat;
-        avatarData.m_SkinNum_Weapon = (SpineHelper.HandSkin)friend.AvataGear;
+        avatarData.m_SkinNum_Hair = friend.AvataHair;
+        avatarData.m_SkinNum_Face = friend.AvataFace;
+        avatarData.m_SkinNum_Dress = friend.AvataDress;
+        avatarData.m_SkinNum_Glasses = friend.AvataAccessory;
+        avatarData.m_SkinNum_Hat = friend.AvataHat;
+        avatarData.m_SkinNum_Weapon = friend.AvataGear;
         avatarData.m_Personality = friend.Personality;
 
         SetAvatar(avatarData);

@@ -4,6 +4,15 @@ using UnityEngine;
 
 public class EcoPointManager : MonoBehaviour
 {
+    // 비탈 종류 (Eco 테이블의 uid)
+    public enum Types
+    {
+        SUN = 1,
+        MOON = 2,
+        CLOUD = 3,
+        LAND = 4,
+    }
+
     static bool m_Initialized = false;
     private static List<EcoInfo> m_list_EcoPoints = new List<EcoInfo>();
     

@@ -56,7 +56,7 @@ public class catresolver_store_Tile : catresolver_Store
         string db_costtype = qr.GetString( "costtype" );
         int    db_cost     = qr.GetInteger( "cost" );
 
-        if( UserInfoManager.CheckCurrencyEnough( (db_costtype.Equals("coin")) ? CostType.Co : CostType.Ca, db_cost ) )
+        if( UserInfoManager.CheckCurrencyEnough( (db_costtype.Equals("coin")) ? CostType.COIN : CostType.CASH, db_cost ) )
         {
             this.m_SelectedCell = arg_Sender;
 
@@ -81,7 +81,7 @@ public class catresolver_store_Tile : catresolver_Store
         arg_List.Add( 
             delegate()
             {
-                if( UserInfoManager.CheckCurrencyEnough( (costtype.Equals("coin")) ? CostType.Co : CostType.Ca, cost ) )
+                if( UserInfoManager.CheckCurrencyEnough( (costtype.Equals("coin")) ? CostType.COIN : CostType.CASH, cost ) )
                 {
                     TileUnlockRequest request = new TileUnlockRequest();
                     request.TransactionSerial   = Undisposables.m_NetworkManager.prop_TransactionSerial;
@@ -99,7 +99,7 @@ public class catresolver_store_Tile : catresolver_Store
             }
         );
 
-        MessageBoxManager.ShowResourceConfirmBox( (CostType)((costtype.Equals("coin")) ? 2 : (costtype.Equals("cash")) ? 1 : 0), TextConvertor.Load(1400), cost, arg_List);
+        MessageBoxManager.ShowResourceConfirmBox( (CostType)((costtype.Equals("coin")) ? 1 : (costtype.Equals("cash")) ? 2 : 0), TextConvertor.Load(1400), cost, arg_List);
     }
     
     public void response_TileUnlockResponse( SyleRen.Network.Packet.BinaryPacket<TileUnlockResponse> packet )
@@ -110,9 +110,9 @@ public class catresolver_store_Tile : catresolver_Store
         {
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 
-            if( packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.Cash )
+            if( packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.CASH )
                 UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost;
-            if( packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.Coin )
+            if( packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.COIN )
                 UserInfoManager.prop_Coin = packet.Data.ChangedCurrency.Cost;
             UserInfoManager.Refresh();
 

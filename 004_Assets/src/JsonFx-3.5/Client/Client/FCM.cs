@@ -89,7 +89,7 @@ public class FCM : MonoBehaviour
 			OptionDevicePushRequest optionDevicePushRequest = default(OptionDevicePushRequest);
 			optionDevicePushRequest.TransactionSerial = Undisposables.m_NetworkManager.prop_TransactionSerial;
 			optionDevicePushRequest.PushToken = saveToken;
-			optionDevicePushRequest.DeviceType = DeviceTypes.Android;
+			optionDevicePushRequest.DeviceType = DeviceTypes.ANDROID;
 
 			Undisposables.m_NetworkManager.Send<OptionDevicePushRequest, OptionDevicePushResponse>(optionDevicePushRequest, response_OptionDevicePushResponse);
 			
@@ -117,6 +117,10 @@ public class FCM : MonoBehaviour
 		{
 			Debug.Log("OptionDevicePushResponse " + (OptionDevicePushResponse.Result)packet.Data.ResultNumber);
 			MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(1080) + " (22)");
+
+			// 푸시 등록에 실패해도 부팅은 계속한다
+			if (m_Executor != null)
+				m_Executor.ExecuteNext();
 		}
 	}
 	

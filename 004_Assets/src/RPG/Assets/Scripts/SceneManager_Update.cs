@@ -55,6 +55,11 @@ public class SceneManager_Update : MonoBehaviour
 		}
 	}
 	
+	private void Start()
+	{
+		StartUpdate();
+	}
+
 	public void StartUpdate()
 	{
 		IgaworksUnityAOS.IgaworksUnityPluginAOS.Adbrix.firstTimeExperience("LoadMainLogo");
@@ -178,6 +183,8 @@ public class SceneManager_Update : MonoBehaviour
 			else
 			{
 				DebugHelper.Log("[SceneManager_Update] ValidateVersion : Failed");
+				if (!GameSettings.Initialized)
+					GameSettings.aos_url = JN_Root["aos_url"].Value;
 				List<mbox_Window_Confirm.OnEndDelegate> list_Ondelegates = new List<mbox_Window_Confirm.OnEndDelegate>();
 				list_Ondelegates.Add(delegate() {
 					Application.OpenURL(GameSettings.aos_url);
@@ -328,7 +335,7 @@ public class SceneManager_Update : MonoBehaviour
 		}
 		else
 		{
-			m_Executor.ExecuteNext();
+			arg_Delegate(true);
 		}
 	}
 

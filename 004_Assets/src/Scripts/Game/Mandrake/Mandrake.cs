@@ -170,7 +170,7 @@ public class Mandrake : Character
 					m_Talk = true;
 
 					m_Talkbox.gameObject.SetActive(true);
-					m_Talkbox.GetComponent<TalkBoxManager>().Setting(m_AI, TalkBoxManager.TABLE.FRIEND_MAND, m_UID);
+					m_Talkbox.GetComponent<TalkBoxManager>().Setting(m_AI, TalkBoxManager.TABLE.FRIEND_MAND, m_UID, true);
 
 					this.m_UserChar.RunToMand(gameObject);
 
@@ -403,7 +403,7 @@ public class Mandrake : Character
 			MessageBoxManager.ShowToastMessageBox(TextConvertor.Load(2743));
 
 			UserCost cost = packet.Data.ChangedCurrency;
-			if (cost.CostType == VELROVIK.CostTypes.COINS)
+			if (cost.CostType == VELROVIK.CostTypes.COIN)
 			{
 				UserInfoManager.prop_Coin = cost.Cost;
 			}

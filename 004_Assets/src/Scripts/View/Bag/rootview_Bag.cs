@@ -1,5 +1,7 @@
 using VELROVIK;
 using VELROVIK.ClientServerPacket.ToClient;
+using VELROVIK.ClientServerPacket.ToServer;
+using VELROVIK.ShareDataFormat;
 using SyleRen;
 using SyleRen.Network.Packet;
 using ShareLogic.GameLogic;
@@ -140,7 +142,7 @@ public class rootview_Bag : View
 
 	private void Open_SaleDesk()
 	{
-		ESCWindowCloser.Register(base.gameObject, Close_SaleDesk, stack: false);
+		ESCWindowCloser.Register(base.gameObject, Close_SaleDesk, arg_CanZoom: false);
 		m_SaleDesk.SetActive(value: true);
 	}
 
@@ -161,7 +163,7 @@ public class rootview_Bag : View
 				break;
 			}
 		}
-		SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Resources", $"uid='{m_Uid}'", returnUniteDistinct: false, "*");
+		SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Resources", $"uid='{m_Uid}'", RequireCache: false, "*");
 		queryResult.Step();
 		pricetime = TimeSpan.Parse(queryResult.GetString("selltime"));
 		m_ResourcePool.SetSprite(m_DeskResourceImg, AssetResourcePool.AtlasType.RESOURCE, m_Uid, false);
@@ -212,7 +214,7 @@ public class rootview_Bag : View
 			ResourceItemSellCompleteResponse data = packet.Data;
 			MessageBoxManager.ShowToastMessageBox(string.Format(arg, data.AcquireCurrency.Cost));
 			CostTypes costType = packet.Data.ChangedCurrency.CostType;
-			if (costType == CostTypes.CostType_Coin)
+			if (costType == CostTypes.COIN)
 			{
 				ResourceItemSellCompleteResponse data2 = packet.Data;
 				UserInfoManager.prop_Coin = data2.ChangedCurrency.Cost;
@@ -241,7 +243,7 @@ public class rootview_Bag : View
 			MessageBoxManager.ShowToastMessageBox(string.Format(arg, data.AcquireCurrency.Cost));
 			for (int i = 0; i < packet.Data.ChangedCurrencyList.Count; i++)
 			{
-				if (packet.Data.ChangedCurrencyList[i].CostType == CostTypes.CostType_Cash)
+				if (packet.Data.ChangedCurrencyList[i].CostType == CostTypes.CASH)
 				{
 					UserInfoManager.prop_Cash = packet.Data.ChangedCurrencyList[i].Cost;
 				}
@@ -270,6 +272,76 @@ public class rootview_Bag : View
 		m_MainContents.ResetChildPositions();
 		m_MainContents.minIndex = -(InventoryManager.m_list_ResourceInfo.Count / 6 + 1);
 		Setting_Bag();
+		ShowSaleState();
+	}
+
+	// 판매 중인 자원이 있으면 판매 상태를 보이고 남은 시간을 센다
+	public void ShowSaleState()
+	{
+		UserSellResourceItem sell = InventoryManager.m_SellResource;
+		if (sell.IsEmpty())
+		{
+			return;
+		}
+		SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Resources", $"uid='{sell.ResourceItemId}'", RequireCache: false, "selltime");
+		queryResult.Step();
+		pricetime = TimeSpan.Parse(queryResult.GetString("selltime"));
+		queryResult.Release();
+		m_ResourcePool.SetSprite(m_StateResourceImg, AssetResourcePool.AtlasType.RESOURCE, sell.ResourceItemId, false);
+		m_StateResourceCount.text = $"x{sell.ResourceItemCount}";
+		m_StateResourceBtnImg.spriteName = "icon_star";
+		aTime = DateTime.Now.Add(sell.LeftTime);
+		time = (float)sell.LeftTime.TotalSeconds;
+		m_SaleState.SetActive(value: true);
+		StopCoroutine("UpdatTime");
+		StartCoroutine("UpdatTime");
+	}
+
+	// 판매 상태의 버튼: 시간이 다 됐으면 코인을 받고, 아니면 캐시로 바로 끝낸다
+	public void OnClick_SaleComplete()
+	{
+		if ((aTime - DateTime.Now).TotalSeconds <= 0.0)
+		{
+			ResourceItemSellCompleteRequest request = new ResourceItemSellCompleteRequest();
+			request.TransactionSerial = Undisposables.m_NetworkManager.prop_TransactionSerial;
+			Undisposables.m_NetworkManager.Send<ResourceItemSellCompleteRequest, ResourceItemSellCompleteResponse>(request, delegate(BinaryPacket<ResourceItemSellCompleteResponse> packet)
+			{
+				response_SellCompleteResponse(packet);
+				if (packet.Data.ResultNumber == 0)
+				{
+					EndSale();
+				}
+			});
+		}
+		else
+		{
+			int needCash = GeneralLogic.CalucateNeedCashWithIntervalPerCash(aTime - DateTime.Now, pricetime);
+			if (!UserInfoManager.CheckCurrencyEnough(CostType.CASH, needCash))
+			{
+				return;
+			}
+			ResourceItemSellCompleteWithCashRequest request = new ResourceItemSellCompleteWithCashRequest();
+			request.TransactionSerial = Undisposables.m_NetworkManager.prop_TransactionSerial;
+			request.CurrentCoin = UserInfoManager.prop_Coin;
+			request.CurrentCash = UserInfoManager.prop_Cash;
+			request.UseCost = new UserCost(CostTypes.CASH, needCash);
+			Undisposables.m_NetworkManager.Send<ResourceItemSellCompleteWithCashRequest, ResourceItemSellCompleteWithCashResponse>(request, delegate(BinaryPacket<ResourceItemSellCompleteWithCashResponse> packet)
+			{
+				response_SellCompleteWithCashResponse(packet);
+				if (packet.Data.ResultNumber == 0)
+				{
+					EndSale();
+				}
+			});
+		}
+	}
+
+	// 판매가 끝나면 판매 상태를 닫는다
+	private void EndSale()
+	{
+		InventoryManager.m_SellResource = default(UserSellResourceItem);
+		StopCoroutine("UpdatTime");
+		m_SaleState.SetActive(value: false);
 	}
 
 	public void Setting_Bag()
@@ -287,7 +359,7 @@ public class rootview_Bag : View
 			m_MainEmpty.SetActive(value: false);
 		}
 		m_SaleState.SetActive(value: false);
-		SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "BagExpansionCost", "1=1 order by level desc limit 1", returnUniteDistinct: false, "*");
+		SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "BagExpansionCost", "1=1 order by level desc limit 1", RequireCache: false, "*");
 		queryResult.Step();
 		if (InventoryManager.m_bagExpansionCurrLevel == queryResult.GetInteger("level"))
 		{
@@ -312,7 +384,7 @@ public class rootview_Bag : View
 	{
 		m_MainCapacityCount.text = $"{InventoryManager.m_Bag_CurrentItemCount} / {InventoryManager.m_Bag_MaxItemCount}";
 		m_MainCapacityCount.transform.parent.GetComponent<UIProgressBar>().value = 1f / (float)InventoryManager.m_Bag_MaxItemCount * (float)InventoryManager.m_Bag_CurrentItemCount;
-		SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "BagExpansionCost", "1=1 order by level desc limit 1", returnUniteDistinct: false, "*");
+		SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "BagExpansionCost", "1=1 order by level desc limit 1", RequireCache: false, "*");
 		queryResult.Step();
 		if (InventoryManager.m_bagExpansionCurrLevel == queryResult.GetInteger("level"))
 		{

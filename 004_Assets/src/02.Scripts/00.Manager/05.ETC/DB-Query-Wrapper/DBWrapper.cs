@@ -9,7 +9,7 @@ public class DBWrapper
 	{
 		Houses,
 		Factories,
-		Decoes
+		Decos
 	}
 
 	public static SQLiteQuery GetRecords(Tables arg_Table, string arg_Condition, params string[] arg_Fields)

@@ -251,7 +251,7 @@ public class view_TreasureStage : MonoBehaviour
 		for (int i = 0; i < this.view_EventPoints.childCount; i++)
 		{
 			this.view_EventPoints.GetChild(i).gameObject.SetActive(i < this.m_MaxIndex);
-			this.view_EventPoints.GetChild(i).localPosition = Vector3.Lerp(this.From, this.To, (1f / (float)(this.m_MaxIndex - 1) * (float)i));
+			this.view_EventPoints.GetChild(i).localPosition = Vector3.Lerp(this.From, this.To, (1f / (float)Mathf.Max(this.m_MaxIndex - 1, 1) * (float)i));
 		}
 		this.view_EventPoints.GetChild(0).gameObject.SetActive(false);
 	}

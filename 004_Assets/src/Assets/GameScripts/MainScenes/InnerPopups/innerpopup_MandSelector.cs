@@ -166,7 +166,7 @@ public class innerpopup_MandSelector : MonoBehaviour
         for (int i = 0; i < m_List.transform.childCount; i++)
         {
             Transform item = m_List.transform.GetChild(i);
-            for (int j = 0; j < m_List.transform.childCount; j++)
+            for (int j = 0; j < item.childCount; j++)
             {
                 view_MandSelectorUnit tmp_View = item.GetChild(j).GetComponent<view_MandSelectorUnit>();
                 tmp_View.SetSelected(m_list_SelectedMand.Contains(tmp_View.prop_Info));

@@ -85,7 +85,7 @@ public class bh_factory_Normal : bh_Factory {
                 m_House.m_OriginPos = m_go_Root.transform.position;
                 m_House.m_go_Handler.GetComponent<Handler>().Show(Handler.HandlerType.MAP, BuildingType.FACTORY);
 
-                m_House.m_go_RegionChecker.Show(true);
+                m_House.m_go_RegionChecker.GetComponent<RegionChecker>().Show(true);
 
                 GameObject tempGo = ObjectFinder.Seek(m_House.gameObject, "AniClip");
                 tempGo.GetComponent<Renderer>().sortingOrder = 24500;
@@ -100,7 +100,7 @@ public class bh_factory_Normal : bh_Factory {
 		DebugHelper.Log("[ResponseResult] : {0} / {1}", "FactoryInsertToInventoryFromMapRequest", response.ResultNumber);
 		ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MainCollider").SetActive(false);
 
-		if (response.ResultNumber == VELROVIK.ClientServerPacket.ToClient.FactoryInsertToInventoryFromMapResponse.Result.SUCCESS) {
+		if (response.ResultNumber == (int)VELROVIK.ClientServerPacket.ToClient.FactoryInsertToInventoryFromMapResponse.Result.SUCCESS) {
 			Undisposables.m_NetworkManager.prop_TransactionSerial = response.TransactionSerial;
 
             var res = response.FactoryOnInventory;
@@ -125,7 +125,7 @@ public class bh_factory_Normal : bh_Factory {
 		DebugHelper.Log("[ResponseResult] : {0} / {1}", "FactoryMoveOnMapRequest", response.ResultNumber);
 		ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MainCollider").SetActive(false);
 		
-		if (response.ResultNumber == VELROVIK.ClientServerPacket.ToClient.FactoryMoveOnMapResponse.Result.SUCCESS) {
+		if (response.ResultNumber == (int)VELROVIK.ClientServerPacket.ToClient.FactoryMoveOnMapResponse.Result.SUCCESS) {
 			Undisposables.m_NetworkManager.prop_TransactionSerial = response.TransactionSerial;
 
 			rootview_MapEditor _MapEditor = GameObject.Find("rootview_MapEditor").GetComponent<rootview_MapEditor>();

@@ -65,14 +65,14 @@ public class bh_factory_SearchingGround : bh_Factory {
 		Debug.Log("* FactoryBuildOnMapFromShopResponse : "+ response.ResultNumber);
 		ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MainCollider").SetActive(false);
 
-		if (response.ResultNumber == VELROVIK.ClientServerPacket.ToClient.FactoryBuildOnMapFromShopResponse.Result.SUCCESS) {
+		if (response.ResultNumber == (int)VELROVIK.ClientServerPacket.ToClient.FactoryBuildOnMapFromShopResponse.Result.SUCCESS) {
 			Undisposables.m_NetworkManager.prop_TransactionSerial = response.TransactionSerial;
 
 			// storageSlotKey 업데이트
 			m_House.m_Info.m_MapStorageSlotKey = response.FactoryOnMap.MapStorageSlotKey;
             
-            bool isCachUsed = response.ChangedCurrency.CostType == VELROVIK.CostTypes.USE_CASH;
-            bool isCoinUsed = response.ChangedCurrency.CostType == VELROVIK.CostTypes.USE_COIN;
+            bool isCachUsed = response.ChangedCurrency.CostType == VELROVIK.CostTypes.CASH;
+            bool isCoinUsed = response.ChangedCurrency.CostType == VELROVIK.CostTypes.COIN;
 
             if (isCachUsed) {
                 UserInfoManager.prop_Cash = response.ChangedCurrency.Cost;
@@ -108,7 +108,7 @@ public class bh_factory_SearchingGround : bh_Factory {
 		Debug.Log("* FactoryBuildOnMapFromInventoryResponse : "+ response.ResultNumber);
 		ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MainCollider").SetActive(false);
 
-		if (response.ResultNumber == VELROVIK.ClientServerPacket.ToClient.FactoryBuildOnMapFromInventoryResponse.Result.SUCCESS) {
+		if (response.ResultNumber == (int)VELROVIK.ClientServerPacket.ToClient.FactoryBuildOnMapFromInventoryResponse.Result.SUCCESS) {
 			Undisposables.m_NetworkManager.prop_TransactionSerial = response.TransactionSerial;
 
 			// mapStorageSlotKey 업데이트

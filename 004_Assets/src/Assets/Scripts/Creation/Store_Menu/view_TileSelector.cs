@@ -54,7 +54,7 @@ public class view_TileSelector : View
     public void onclick_OpenInventory()
     {
         ObjectFinder.Seek(GameObject.Find("UI"), new string[] { "rootview_Inventory" }).SetActive(true);
-        ObjectFinder.Seek(GameObject.Find("UI"), new string[] { "rootview_Inventory" }).GetComponent<rootview_Inventory>().Initialize(Category.HOUSE);
+        ObjectFinder.Seek(GameObject.Find("UI"), new string[] { "rootview_Inventory" }).GetComponent<rootview_Inventory>().Initialize(Category.TILE);
     }
 
     public void onclick_CellSelected(int arg_Uid)

@@ -11,6 +11,7 @@ using UnityEngine;
 using System;
 using SyleRen.Storage;
 using SyleRen.Network;
+using QuestType = VELROVIK.QuestTypes;
 
 public class model_NormalQuest : Model
 {
@@ -75,7 +76,7 @@ public class model_NormalQuest : Model
             {
                 DebugHelper.Log("QuestUID - Running {0}", uid);
 
-                quest_Current.m_State = ValidateCompleteConditions(quest_Current) ? quest_Current.m_State == QuestState.DONE ? QuestState.COMPLETE : QuestState.DONE : QuestState.RUN;
+                quest_Current.m_State = ValidateCompleteConditions(quest_Current) ? QuestState.DONE : QuestState.RUN;
             }
         }
 
@@ -224,7 +225,7 @@ public class model_NormalQuest : Model
             {
                 DebugHelper.Log("QuestUID - Running {0}", uid);
 
-                quest_Current.m_State = ValidateCompleteConditions(quest_Current) ? quest_Current.m_State == QuestState.DONE ? QuestState.COMPLETE : QuestState.DONE : QuestState.RUN;
+                quest_Current.m_State = ValidateCompleteConditions(quest_Current) ? QuestState.DONE : QuestState.RUN;
             }
         }
 
@@ -297,7 +298,7 @@ public class model_NormalQuest : Model
                 quest_Current.m_uid = QuestUID;
                 quest_Current.m_uid_Mandrake = arg_MandrakeUID;
                 quest_Current.m_InstantCash = query.GetInteger("cash_instant");
-                quest_Current.m_State = ValidateCompleteConditions(quest_Current) ? QuestState.COMPLETE : QuestState.RUN;
+                quest_Current.m_State = ValidateCompleteConditions(quest_Current) ? QuestState.DONE : QuestState.RUN;
                 quest_Current.m_Type = (QuestType)System.Enum.Parse(typeof(QuestType), query.GetString("quest_type").ToUpper());
                 quest_Current.m_CanCompleteWithCash = query.GetString("immediately_complete").Equals("Yes");
 
@@ -817,24 +818,25 @@ public class model_NormalQuest : Model
         {
             switch (arg_Group.UserStorageSlots[index].StorageType)
             {
-                case StorageTypes.RESOURCE:
+                case VELROVIK.StorageTypes.RESOURCE_INVENTORY:
                     Debug.Log(string.Format("{0} {1} {2}", arg_Group.UserStorageSlots[index].Id, arg_Group.UserStorageSlots[index].Count, arg_Group.UserStorageSlots[index].StorageSlotKey));
                     InventoryManager.SetResource(arg_Group.UserStorageSlots[index].Id, arg_Group.UserStorageSlots[index].Count, arg_Group.UserStorageSlots[index].StorageSlotKey);
                     break;
-                case StorageTypes.ITEM:
+                case VELROVIK.StorageTypes.CONSUMABLE_ITEM_INVENTORY:
                     break;
-                case StorageTypes.EXP:
+                case VELROVIK.StorageTypes.CHARACTOR_EXP:
                     break;
-                case StorageTypes.COIN:
+                case VELROVIK.StorageTypes.CURRENCY:
                     break;
-                case StorageTypes.CASH:
+                // VELROVIK.StorageTypes keeps coin and cash in CURRENCY and has no QUESTBOOK, MANDRAKE; their cases did nothing.
+                // case StorageTypes.CASH:
+                //     break;
+                // case StorageTypes.QUESTBOOK:
+                //     break;
+                case VELROVIK.StorageTypes.HOUSE_INVENTORY:
                     break;
-                case StorageTypes.QUESTBOOK:
-                    break;
-                case StorageTypes.HOUSE:
-                    break;
-                case StorageTypes.MANDRAKE:
-                    break;
+                // case StorageTypes.MANDRAKE:
+                //     break;
             }
         }
     }

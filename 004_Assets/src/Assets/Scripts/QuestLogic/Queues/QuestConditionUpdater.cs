@@ -98,6 +98,11 @@ public class QuestConditionUpdater : MonoBehaviour
         else
         {
             Debug.Log("NormalQuestConditionUpdateResponse " + (NormalQuestConditionUpdateResponse.Result)packet.Data.ResultNumber);
+
+            // 실패한 요청은 버리고 다음 요청을 보낸다
+            m_List.RemoveAt(0);
+            m_Busy = false;
+            m_Block.SetActive(false);
         }
     }
 }

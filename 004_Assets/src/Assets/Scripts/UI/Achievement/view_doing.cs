@@ -394,7 +394,7 @@ public class view_doing : MonoBehaviour
 		
 		switch (list[0].AcquireRewardSlot.RewardType)
 		{
-		case VELROVIK.RewardTypes.Money:
+		case VELROVIK.RewardTypes.CURRENCY:
 			if (list[0].AcquireRewardSlot.ItemId == 1)
 			{
 				temp = TextConvertor.Load(14);
@@ -404,7 +404,7 @@ public class view_doing : MonoBehaviour
 				temp = TextConvertor.Load(15);
 			}
 			break;
-		case VELROVIK.RewardTypes.MonsterCard:
+		case VELROVIK.RewardTypes.RESOURCE_INVENTORY:
 			query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, 
 			                                      "Resources",
 			                                      string.Format("uid={0}",list[0].AcquireRewardSlot.ItemId),
@@ -416,21 +416,22 @@ public class view_doing : MonoBehaviour
 			
 			query.Release();
 			break;
-		case VELROVIK.RewardTypes.MonsterLevel:
+		// VELROVIK.RewardTypes has no MonsterLevel, MineSlotLevel, InventorySlotLevel, LaboratorySlotLevel, AccountLevel, FarmDeck; their cases set no name.
+		// case VELROVIK.RewardTypes.MonsterLevel:
+		// 	break;
+		case VELROVIK.RewardTypes.CHARACTOR_EXP:
 			break;
-		case VELROVIK.RewardTypes.Exp:
-			break;
-		case VELROVIK.RewardTypes.MineSlotLevel:
-			break;
-		case VELROVIK.RewardTypes.InventorySlotLevel:
-			break;
-		case VELROVIK.RewardTypes.LaboratorySlotLevel:
-			break;
-		case VELROVIK.RewardTypes.AccountLevel:
-			break;
-		case VELROVIK.RewardTypes.FarmDeck:
-			break;
-		case VELROVIK.RewardTypes.ConsumableItem:
+		// case VELROVIK.RewardTypes.MineSlotLevel:
+		// 	break;
+		// case VELROVIK.RewardTypes.InventorySlotLevel:
+		// 	break;
+		// case VELROVIK.RewardTypes.LaboratorySlotLevel:
+		// 	break;
+		// case VELROVIK.RewardTypes.AccountLevel:
+		// 	break;
+		// case VELROVIK.RewardTypes.FarmDeck:
+		// 	break;
+		case VELROVIK.RewardTypes.CONSUMABLE_ITEM_INVENTORY:
 			query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, 
 			                                      "ConsumableItem",
 			                                      string.Format("uid={0}",list[0].AcquireRewardSlot.ItemId),
@@ -442,7 +443,7 @@ public class view_doing : MonoBehaviour
 			
 			query.Release();
 			break;
-		case VELROVIK.RewardTypes.CommonJewel:
+		case VELROVIK.RewardTypes.HOUSE_GACHA_TICKET:
 			query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, 
 			                                      "ConsumableItem",
 			                                      string.Format("uid={0}",list[0].AcquireRewardSlot.ItemId),

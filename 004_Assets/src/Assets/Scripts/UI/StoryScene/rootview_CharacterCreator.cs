@@ -132,15 +132,15 @@ public class rootview_CharacterCreator : MonoBehaviour
 		m_SNSLabel = ObjectFinder.Seek(obj, "img_Box", "lbl_sns").GetComponent<UILabel>();
 		switch (SNSLoginInfo.m_BenderType)
 		{
-		case BenderTypes.Facebook:
+		case BenderTypes.FACEBOOK_ACCOUNT:
 			m_SNSImg.spriteName = "icon_sns_00";
 			m_SNSLabel.text = TextConvertor.Load(1081);
 			break;
-		case BenderTypes.Naver:
+		case BenderTypes.NAVER_ACCOUNT:
 			m_SNSImg.spriteName = "icon_sns_01";
 			m_SNSLabel.text = TextConvertor.Load(1082);
 			break;
-		case BenderTypes.Local:
+		case BenderTypes.NONE:
 			m_SNSImg.spriteName = "icon_sns_03";
 			m_SNSLabel.text = TextConvertor.Load(1083);
 			break;
@@ -220,7 +220,7 @@ public class rootview_CharacterCreator : MonoBehaviour
 	public void Onclick_GenderBack()
 	{
 		UserInfoManager.m_AgreeTerms = true;
-		SNSLoginInfo.m_BenderType = BenderTypes.Local;
+		SNSLoginInfo.m_BenderType = BenderTypes.NONE;
 		SceneManager.LoadScene("2_Title");
 	}
 	
@@ -324,6 +324,7 @@ public class rootview_CharacterCreator : MonoBehaviour
 	{
 		if (m_Confirm)
 		{
+			m_Confirm = false;
 			NickAndTownNameCheckRequest request = new NickAndTownNameCheckRequest();
 			request.NickName = m_NickName;
 			request.TownName = m_TownName;
@@ -622,11 +623,11 @@ public class rootview_CharacterCreator : MonoBehaviour
 
 				if (UserInfoManager.m_Gender == "Male")
 				{
-					request.Gender = CharacterGender.Male;
+					request.Gender = CharacterGender.MALE;
 				}
 				else
 				{
-					request.Gender = CharacterGender.Female;
+					request.Gender = CharacterGender.FEMALE;
 				}
 
 				Undisposables.m_NetworkManager.SendSystemPacket<CreateAccountRequest, CreateAccountResponse>(request, response_CreateAccountResponse);

@@ -209,7 +209,7 @@ public class WanderingMerchant : MonoBehaviour {
         if (packet.Data.ResultNumber == 0) {
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 
-            prop_IsOpen = packet.Data.IsMerchantWandererCome;
+            prop_IsOpen = packet.Data.MerchantWandereOpenType == VELROVIK.MerchantWandererOpenTypes.NOW_COMING;
             if (prop_IsOpen && m_Level > 0) {
                 m_Merchant.transform.position = m_MerchantToPoint;
             }

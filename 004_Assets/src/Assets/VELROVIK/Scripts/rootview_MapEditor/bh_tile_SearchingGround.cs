@@ -104,7 +104,7 @@ public class bh_tile_SearchingGround : bh_Building
                 {
                     map.SetTileUID(tile.prop_MapIndex, tile.prop_UID, tile.prop_Flipped);
                     Destory();
-                    _tileEditor.SelectObject();
+                    _tileEditor.SelectObject(false);
                 }
                 else
                 {
@@ -149,7 +149,7 @@ public class bh_tile_SearchingGround : bh_Building
         if (installType == InstallType.FROM_INVENTORY)
             tileEditor.RestoreSelectedObject();
         else
-            tileEditor.SelectObject();
+            tileEditor.SelectObject(false);
 
         Destory();
     }
@@ -288,7 +288,7 @@ public class bh_tile_SearchingGround : bh_Building
             else
             {
                 Destory();
-                tileEditor.SelectObject();
+                tileEditor.SelectObject(false);
             }
         }
         else
@@ -318,7 +318,7 @@ public class bh_tile_SearchingGround : bh_Building
 
             rootview_MapEditor tileEditor = GameObject.Find("rootview_MapEditor").GetComponent<rootview_MapEditor>();
             tileEditor.RefreshTile();
-            tileEditor.SelectObject();
+            tileEditor.SelectObject(false);
         }
         else
         {
@@ -340,7 +340,7 @@ public class bh_tile_SearchingGround : bh_Building
 
             rootview_MapEditor tileEditor = ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MapEditor").GetComponent<rootview_MapEditor>();
             tileEditor.RefreshTile();
-            tileEditor.SelectObject();
+            tileEditor.SelectObject(false);
 
             Destory();
         }
@@ -367,7 +367,7 @@ public class bh_tile_SearchingGround : bh_Building
 
             rootview_MapEditor tileEditor = GameObject.Find("rootview_MapEditor").GetComponent<rootview_MapEditor>();
             tileEditor.DeselectTile();
-            tileEditor.SelectObject();
+            tileEditor.SelectObject(false);
             UserInfoManager.Refresh();
 
             return;

@@ -1,4 +1,6 @@
 using VELROVIK;
+using ClientServerPacket = VELROVIK.ClientServerPacket;
+using ShareDataFormat = VELROVIK.ShareDataFormat;
 using SyleRen.Network;
 using SyleRen.Network.Packet;
 using SyleRen.Network.Packet.Headers;
@@ -140,11 +142,11 @@ public class view_request : MonoBehaviour
 			Debug.Log((ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result)packet.Data.ResultNumber);
 			base.gameObject.SetActive(true);
 			this.m_TargetNum = -1;
-			if ((ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result)packet.Data.ResultNumber == ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result.FullListError)
+			if ((ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result)packet.Data.ResultNumber == ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result.FriendOverFlow)
 			{
 				MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2767));
 			}
-			else if ((ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result)packet.Data.ResultNumber == ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result.HopeAlreadyWaitingFromTown)
+			else if ((ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result)packet.Data.ResultNumber == ClientServerPacket.ToClient.FriendUserHopeConfirmResponse.Result.DoneFriends)
 			{
 				MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2766));
 			}
@@ -227,7 +229,7 @@ public class view_request : MonoBehaviour
 			UserInfoManager.prop_Cash = packet.Data.CurrentCash;
 			UserInfoManager.Refresh();
 			int countMax = GameSettings.firend_add_plus_count + this.m_Rootview.m_Count_Max;
-			this.m_Rootview.SetFriendsCount(rootview_Friends.TAB.REQUEST, this.m_Rootview.m_Count_Now, countMax);
+			this.m_Rootview.SetFriendsCount(rootview_Friends.TAB.MYFRIEND, this.m_Rootview.m_Count_Now, countMax);
 		}
 		else
 		{

@@ -265,7 +265,7 @@ public class view_MapEditor_Bottom : MonoBehaviour {
 				// 구매 심사 중이거나 미 구매된 데코는 제외.
 				if(!deco.gameObject.name.Equals("Purchasing") && Uid > 0) {
 					VELROVIK.ShareDataFormat.UserMapPiece data = new VELROVIK.ShareDataFormat.UserMapPiece();
-					data.BuildingType = VELROVIK.BuildingTypes.Deco;
+					data.BuildingType = VELROVIK.BuildingTypes.DECO;
 					data.BuildingId = Uid;
 					data.BuildingReverse = deco.prop_Flipped;
 					data.MapPieceIndex = deco.GetMapIndex();
@@ -303,7 +303,7 @@ public class view_MapEditor_Bottom : MonoBehaviour {
 				int Uid = map.GetTileUID(index);
 				if(Uid > 0) {
 					VELROVIK.ShareDataFormat.UserMapPiece data = new VELROVIK.ShareDataFormat.UserMapPiece();
-					data.BuildingType = VELROVIK.BuildingTypes.Tile;
+					data.BuildingType = VELROVIK.BuildingTypes.TILE;
 					data.TileId = Uid;
 					data.TileReverse = map.GetTileFlipped(index);
 					data.MapPieceIndex = tilesets_Transform.GetChild(index).GetComponent<TileSet>().GetMapIndex();
@@ -312,10 +312,10 @@ public class view_MapEditor_Bottom : MonoBehaviour {
 					request.MapPieces.Add(data);
 				}
 				
-				if (request.MapPieces.Count >= 200 || !tilesets_Transform.GetChild(index).gameObject.activeSelf) 
+				if (request.MapPieces.Count >= 200 || !tilesets_Transform.GetChild(index).gameObject.activeSelf || index >= tilesets_Transform.childCount -1) 
 				{
 					StoreAllProcessingIndex_Tile = index+1;
-					StoreAllProcessingContinue_Tile = tilesets_Transform.GetChild(index).gameObject.activeSelf;
+					StoreAllProcessingContinue_Tile = tilesets_Transform.GetChild(index).gameObject.activeSelf && index < tilesets_Transform.childCount -1;
 					break;
 				}
 			}
@@ -365,7 +365,9 @@ public class view_MapEditor_Bottom : MonoBehaviour {
 			} else {
 				Transform decoes_Transform = GameObject.Find("Viewport").Seek("Objects", "Decoes").transform;
 				for(int index = 0; index < StoreAllProcessingIndex_Deco; ++index) {
-					Destroy(decoes_Transform.GetChild(index).gameObject);
+					Deco deco = decoes_Transform.GetChild(index).GetComponent<Deco>();
+					if(!deco.gameObject.name.Equals("Purchasing") && deco.prop_UID > 0)
+						Destroy(deco.gameObject);
 				}
 
 				Refresh();

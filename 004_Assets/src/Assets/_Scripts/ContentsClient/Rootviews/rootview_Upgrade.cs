@@ -93,7 +93,7 @@ public class rootview_Upgrade : View
 		// Gift 버튼을 여기서 확인하자.
 		m_SelectedHouse = arg_House;
 
-		SQLiteQuery qr_IllustData = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Mandrake_PlantBook", "houseid = " + m_SelectedHouse.m_Info.HouseId);
+		SQLiteQuery qr_IllustData = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Mandrake_PlantBook", "houseid = " + m_SelectedHouse.m_Info.HouseId, false);
 		qr_IllustData.Step();
 
 		m_Illustdata.Artist = qr_IllustData.GetString("artist");
@@ -256,7 +256,7 @@ public class rootview_Upgrade : View
 		m_BtnChange.SetActive(false);
 		for (int i = 0; i < InventoryManager.m_list_Consumable.Count; i++)
 		{
-			SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "ConsumableItem", string.Format("uid={0}", InventoryManager.m_list_Consumable[i].Id));
+			SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "ConsumableItem", string.Format("uid={0}", InventoryManager.m_list_Consumable[i].Id), false);
 			query.Step();
 			if (query.IsNULL("enable_mand_id") == false)
 			{
@@ -738,12 +738,12 @@ public class rootview_Upgrade : View
 			InventoryManager.AddItem(packet.Data.UserHouseIncreaseExp, m_SelectedHouse);
 
 			// 통화형 아이템을 검사하여 어떤 통화인지 검사한 후 이를 분류한다.
-			if (packet.Data.AcquiredCurrency.CostType == CostTypes.Cash)
+			if (packet.Data.AcquiredCurrency.CostType == CostTypes.CASH)
 			{
 				UserInfoManager.prop_Cash += packet.Data.AcquiredCurrency.Cost;
 			}
 
-			if (packet.Data.AcquiredCurrency.CostType == CostTypes.Coin)
+			if (packet.Data.AcquiredCurrency.CostType == CostTypes.COIN)
 			{
 				UserInfoManager.prop_Coin += packet.Data.AcquiredCurrency.Cost;
 			}
@@ -789,7 +789,7 @@ public class rootview_Upgrade : View
 			VFXManager.PlayCollectCoin(m_SelectedHouse.transform.position + new Vector3(0, 50));
 			VFXManager.PlayCollectExp(m_SelectedHouse.transform.position + new Vector3(0, 50));
 
-			VFXManager.PlayFXUI(VFXType.DESIRE_COMPLETE);
+			VFXManager.PlayFXUI(VFXType.DESIRE_COMPLETE, Vector2.zero);
 		}
 		else
 		{
@@ -871,7 +871,7 @@ public class rootview_Upgrade : View
 		{
 			ESCWindowCloser.Clear();
 			mbox_Reward l_Box = MessageBoxManager.ShowRewardBox();
-			l_Box.SetReward(RewardTypes.Currency, 1, packet.Data.UserHouseIncreaseExp.AcquireCoin);
+			l_Box.SetReward(RewardTypes.CURRENCY, 1, packet.Data.UserHouseIncreaseExp.AcquireCoin);
 			l_Box.SetTitle(string.Format(TextConvertor.Load(26), m_SelectedHouse.m_Info.Level), dbwrapper_House.GetHouseName(m_SelectedHouse.m_Info.HouseId), true);
 			l_Box.SetContents(TextConvertor.Load(2105), TextConvertor.Load(27));
 			l_Box.SetDelegate(
@@ -898,6 +898,16 @@ public class rootview_Upgrade : View
 			ESCWindowCloser.Clear();
 			ShowRewardCash(packet);
 		}
+		else
+		{
+			// 보상이 없어도 레벨 업은 한다
+			m_SelectedHouse.LevelUp();
+
+			if (packet.Data.UserCharcaterIncreaseExp.IsChangedLevel == true)
+			{
+				UserInfoManager.LevelUp();
+			}
+		}
 	}
 
 	public void ShowRewardCurrency(BinaryPacket<ConsumableItemUseHouseExpTypeResponse> packet)
@@ -906,7 +916,7 @@ public class rootview_Upgrade : View
 		{
 			ESCWindowCloser.Clear();
 			mbox_Reward l_Box = MessageBoxManager.ShowRewardBox();
-			l_Box.SetReward(RewardTypes.Currency, 1, packet.Data.HouseIncreaseExp.AcquireCoin);
+			l_Box.SetReward(RewardTypes.CURRENCY, 1, packet.Data.HouseIncreaseExp.AcquireCoin);
 			l_Box.SetTitle(string.Format(TextConvertor.Load(26), m_SelectedHouse.m_Info.Level), dbwrapper_House.GetHouseName(m_SelectedHouse.m_Info.HouseId), true);
 			l_Box.SetContents(TextConvertor.Load(2105), TextConvertor.Load(27));
 			l_Box.SetDelegate(
@@ -927,12 +937,17 @@ public class rootview_Upgrade : View
 			ESCWindowCloser.Clear();
 			ShowRewardCash(packet);
 		}
+		else
+		{
+			// 보상이 없어도 레벨 업은 한다
+			m_SelectedHouse.LevelUp();
+		}
 	}
 
 	private void ShowRewardCash(BinaryPacket<HouseQuestCompleteResponse> packet)
 	{
 		mbox_Reward l_Box = MessageBoxManager.ShowRewardBox();
-		l_Box.SetReward(RewardTypes.Currency, 2, packet.Data.UserHouseIncreaseExp.AcquireCash);
+		l_Box.SetReward(RewardTypes.CURRENCY, 2, packet.Data.UserHouseIncreaseExp.AcquireCash);
 		l_Box.SetTitle(string.Format(TextConvertor.Load(26), m_SelectedHouse.m_Info.Level), dbwrapper_House.GetHouseName(m_SelectedHouse.m_Info.HouseId), true);
 		l_Box.SetContents(TextConvertor.Load(2105), TextConvertor.Load(27));
 		l_Box.SetDelegate(
@@ -949,7 +964,7 @@ public class rootview_Upgrade : View
 	private void ShowRewardCash(BinaryPacket<ConsumableItemUseHouseExpTypeResponse> packet)
 	{
 		mbox_Reward l_Box = MessageBoxManager.ShowRewardBox();
-		l_Box.SetReward(RewardTypes.Currency, 2, packet.Data.HouseIncreaseExp.AcquireCash);
+		l_Box.SetReward(RewardTypes.CURRENCY, 2, packet.Data.HouseIncreaseExp.AcquireCash);
 		l_Box.SetTitle(string.Format(TextConvertor.Load(26), m_SelectedHouse.m_Info.Level), dbwrapper_House.GetHouseName(m_SelectedHouse.m_Info.HouseId), true);
 		l_Box.SetContents(TextConvertor.Load(2105), TextConvertor.Load(27));
 		l_Box.SetDelegate(

@@ -71,7 +71,7 @@ public class catresolver_store_Factory : catresolver_Store
 
 	public override void Show(GameObject arg_Sender)
 	{
-		base.Purchase(arg_Sender);
+		base.Show(arg_Sender);
 
 		Debug.Log(string.Format("Selected factory's UID => {0}", arg_Sender.GetComponent<tag_Item>().m_uid));
 
@@ -150,9 +150,9 @@ public class catresolver_store_Factory : catresolver_Store
 		{
 			// 유니크 아이템 목록에 추가하고, 아이템 잠금해제 목록에도 추가한다.
 			Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
-			if (packet.Data.ChangedCurrency.CostType == CostTypes.Cash)
+			if (packet.Data.ChangedCurrency.CostType == CostTypes.CASH)
 				UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost;
-			if (packet.Data.ChangedCurrency.CostType == CostTypes.Coin)
+			if (packet.Data.ChangedCurrency.CostType == CostTypes.COIN)
 				UserInfoManager.prop_Coin = packet.Data.ChangedCurrency.Cost;
 			UserInfoManager.Refresh();
 

@@ -41,7 +41,7 @@ public class catresolver_store_Theme : catresolver_Store
 	/// <param name="arg_Sender"></param>
 	public override void Show(GameObject arg_Sender)
 	{
-		base.Purchase(arg_Sender);
+		base.Show(arg_Sender);
 
 		// UID정보를 가져온다.
 		int uid = arg_Sender.GetComponent<tag_Item>().m_setid;

@@ -31,7 +31,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
             StartCoroutine(InitializePurchasing());
         }
 		
-		m_Type = MarketTypes.Android;
+		m_Type = MarketTypes.GOOGLE;
 	}
 	
 	public IEnumerator InitializePurchasing()
@@ -63,7 +63,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
     {
         if (IsInitialized())
         {
-            Product product = m_StoreController.products.WithID(productId);
+            UnityEngine.Purchasing.Product product = m_StoreController.products.WithID(productId);
 
             if (product != null && product.availableToPurchase)
             {
@@ -155,7 +155,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
     }
 
 
-    public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
+    public void OnPurchaseFailed(UnityEngine.Purchasing.Product product, PurchaseFailureReason failureReason)
     {
 		m_Busy = false;
 		

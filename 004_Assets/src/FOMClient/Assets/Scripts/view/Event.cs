@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 
 using SyleRen;
 using VELROVIK;
+using ShareDataFormat = VELROVIK.ShareDataFormat;
 
 public sealed class view_Event : MonoBehaviour
 {

@@ -100,7 +100,7 @@ public class view_ExpandBag : MonoBehaviour
             //最大容量
             InventoryManager.m_Bag_MaxItemCount = packet.Data.MaxResourceItemCountCapacity;
             //お金
-            if(packet.Data.ChangedCurrency.CostType == CostTypes.COINT)
+            if(packet.Data.ChangedCurrency.CostType == CostTypes.COIN)
             {
                 UserInfoManager.prop_Coin = packet.Data.ChangedCurrency.Cost;
             }

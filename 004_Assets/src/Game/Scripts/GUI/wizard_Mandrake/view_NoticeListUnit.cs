@@ -10,7 +10,7 @@ public class view_NoticeListUnit : MonoBehaviour
     public void SetInfo(SystemNotice arg_Notice)
     {
         m_Notice = arg_Notice;
-        isNew = m_Notice.NoticeType == NoticeTypes.New;
+        isNew = m_Notice.NoticeType == NoticeTypes.SPECIAL;
 
         SetText(m_Notice.Message);
         SetDate(m_Notice.NoticeStartTime.ToString("yyyy.MM.dd"));

@@ -79,7 +79,7 @@ public class view_CashEventSection : MonoBehaviour
 
                 if (cTime.TotalSeconds <= 0)
                 {
-                    m_Sschd_City.m_CashBuyRecord.SetEnable(m_EventData.uid - 1);
+                    m_Sschd_City.m_CashBuyRecord.SetEnable(int.Parse(gameObject.name) - 1);
                     m_Sschd_City.SetEventList();
 
                     m_Cashshop.gameObject.SetActive(false);
@@ -141,7 +141,7 @@ public class view_CashEventSection : MonoBehaviour
                         request.CashShopProductTableType = m_EventList[i].CashShopProductTableType;
                         break;
                     }
-                    request.CashShopProductTableType = CashShopProductTableTypes.PACKAGE;
+                    request.CashShopProductTableType = CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE;
                 }
                 request.AcquireCurrency.CostType = CostTypes.NONE;
                 request.UseCurrency.CostType = CostTypes.CASH;
@@ -180,7 +180,7 @@ public class view_CashEventSection : MonoBehaviour
                         request.CashShopProductTableType = m_EventList[i].CashShopProductTableType;
                         break;
                     }
-                    request.CashShopProductTableType = CashShopProductTableTypes.PACKAGE;
+                    request.CashShopProductTableType = CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE;
                 }
                 request.AcquireCurrency.CostType = CostTypes.NONE;
                 request.UseCurrency.CostType = CostTypes.COIN;
@@ -203,18 +203,18 @@ public class view_CashEventSection : MonoBehaviour
         {
             string sheetName = null;
             sheetName = "CashShop_InAppProducts_Google";
-            SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CashShop_RecordType", string.Format("uid = {0}", m_EventData.uid));
+            SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CashShop_RecordType", string.Format("uid = {0}", m_EventData.uid), false);
             queryResult.Step();
 
             SQLiteQuery queryResult2;
-            queryResult2 = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, sheetName, string.Format("cash_shop_product_uid = {0} and cash_shop_product_table_type = 'RECORD'", m_EventData.uid));
+            queryResult2 = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, sheetName, string.Format("cash_shop_product_uid = {0} and cash_shop_product_table_type = 'RECORD'", m_EventData.uid), false);
             queryResult2.Step();
 
 
             var item = new CashShopItem();
 
             item.m_CurrencyType = queryResult.GetString("cost_type").Equals("cash") ? CostTypes.CASH :
-                                  queryResult.GetString("cost_type").Equals("realmoney") ? CostTypes.REAL :
+                                  queryResult.GetString("cost_type").Equals("realmoney") ? CostTypes.REALMONEY :
                                   CostTypes.NONE;
 
             item.m_RewardType = queryResult.GetString("reward_currency_type").Equals("cash") ? CostTypes.CASH :
@@ -223,7 +223,7 @@ public class view_CashEventSection : MonoBehaviour
     
             item.m_RewardList = InventoryManager.GetUserStorageSlotList(m_EventData.reward_item);
             item.m_RewardAmount = queryResult.GetInteger("reward_currency_amount");
-            item.m_TableType = CashShopProductTableTypes.RECORD;
+            item.m_TableType = CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE;
             
             item.m_Uid = m_EventData.uid;
             item.m_Sku = queryResult2.GetString("iap_id");
@@ -265,7 +265,7 @@ public class view_CashEventSection : MonoBehaviour
 
                 Undisposables.m_NetworkManager.SendUserSystemPacket<CashShopBuyCashInAppProductRequestV2, CashShopBuyCashInAppProductResponseV2>(request, response_CashShopBuyCashInAppProductResponse);
 
-                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CashShop_RecordType", string.Format("uid = '{0}'", purchasedItem.m_Uid));
+                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CashShop_RecordType", string.Format("uid = '{0}'", purchasedItem.m_Uid), false);
                 query.Step();
                 IgaworksUnityPluginAOS.Adbrix.purchase(orderId, purchasedItem.m_Uid.ToString(), query.GetString("name"), double.Parse(query.GetString("adbrix_price")), 1, IgaworksUnityPluginAOS.Adbrix.Currency.KR_KRW, string.Format("{0}.", purchasedItem.m_RewardType));
                 query.Release();
@@ -321,7 +321,7 @@ public class view_CashEventSection : MonoBehaviour
             {
                 InventoryManager.AddItem(v);
             }
-            for (int i = 0; i < packet.Data.ChangeCurrencyList.Count; i++)
+            for (int i = 0; i < packet.Data.ChangedResultCurrencyList.Count; i++)
             {
                 switch (packet.Data.ChangedResultCurrencyList[i].CostType)
                 {
@@ -340,7 +340,7 @@ public class view_CashEventSection : MonoBehaviour
         else
         {
             Debug.Log("&& 7777777777777");
-            MessageBoxManager.ShowSimpleCheckBox(string.Format(TextConvertor.Load(1307) + "\n {0}", "CashShopBuyCashInAppProductResponse\n " + (CashShopBuyCashInAppProductResponse.Result)packet.Data.ResultNumber));
+            MessageBoxManager.ShowSimpleCheckBox(string.Format(TextConvertor.Load(1307) + "\n {0}", "CashShopBuyCashInAppProductResponse\n " + (CashShopBuyCashInAppProductResponseV2.Result)packet.Data.ResultNumber));
         }
     }
 
@@ -371,7 +371,7 @@ public class view_CashEventSection : MonoBehaviour
             {
                 InventoryManager.AddItem(v);
             }
-            for (int i = 0; i < packet.Data.ChangeCurrencyList.Count; i++)
+            for (int i = 0; i < packet.Data.ChangedResultCurrencyList.Count; i++)
             {
                 switch (packet.Data.ChangedResultCurrencyList[i].CostType)
                 {

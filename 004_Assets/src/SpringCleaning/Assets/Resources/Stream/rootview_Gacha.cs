@@ -276,7 +276,7 @@ public class rootview_Gacha : View
         {
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 
-            if (packet.Data.ChangedCurrency.CostType == CostTypes.Cash)
+            if (packet.Data.ChangedCurrency.CostType == CostTypes.CASH)
             { UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost; }
             
             else
@@ -311,7 +311,7 @@ public class rootview_Gacha : View
 
             m_GachaResult.SetActive(false);
 
-            if (packet.Data.ChangedCurrency.CostType == CostTypes.Cash)
+            if (packet.Data.ChangedCurrency.CostType == CostTypes.CASH)
             { UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost; }
 
             else
@@ -398,7 +398,7 @@ public class rootview_Gacha : View
             else
             {
                 int houseId = 0;
-                if (m_MulitData[m_MultiSink].AcquireRewardSlot.RewardType == RewardTypes.House)
+                if (m_MulitData[m_MultiSink].AcquireRewardSlot.RewardType == RewardTypes.HOUSE_INVENTORY)
                 {
                     VELROVIK.ShareDataFormat.UserHouseOnInventory house = (VELROVIK.ShareDataFormat.UserHouseOnInventory)m_MulitData[m_MultiSink].AcquireRewardSlot;
                     houseId = house.HouseId;
@@ -412,7 +412,7 @@ public class rootview_Gacha : View
 
                     sqlHouseGrade.Release();
                 }
-                else if (m_MulitData[m_MultiSink].AcquireRewardSlot.RewardType == RewardTypes.AddRandomTableGroupRandomTableResultForUseConsumableItem)
+                else if (m_MulitData[m_MultiSink].AcquireRewardSlot.RewardType == RewardTypes.CONSUMABLE_ITEM_INVENTORY)
                 {
                     SQLiteQuery sqlHouseGrade = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "ConsumableItem",
                         string.Format("uid={0}", m_MulitData[m_MultiSink].AcquireRewardSlot.ItemId), false, new string[] { "*" });
@@ -456,6 +456,7 @@ public class rootview_Gacha : View
         sqlGacha.Step();
         m_CurrencyType = sqlGacha.GetString("multi_cost_type");
         m_CurrencyAmount = sqlGacha.GetInteger("multi_cost_amount");
+        m_MultiCount = sqlGacha.GetInteger("multi_count");
 
         sqlGacha.Release();
 
@@ -474,11 +475,11 @@ public class rootview_Gacha : View
                 VELROVIK.ShareDataFormat.UserCost cost = new VELROVIK.ShareDataFormat.UserCost();
                 if (m_CurrencyType == "cash")
                 {
-                    cost.CostType = VELROVIK.CostTypes.Cash;
+                    cost.CostType = VELROVIK.CostTypes.CASH;
                 }
                 else
                 {
-                    cost.CostType = VELROVIK.CostTypes.Coin;
+                    cost.CostType = VELROVIK.CostTypes.COIN;
                 }
                 cost.Cost = m_CurrencyAmount;
                 request.UseCost = cost;
@@ -583,11 +584,11 @@ public class rootview_Gacha : View
                     VELROVIK.ShareDataFormat.UserCost cost = new VELROVIK.ShareDataFormat.UserCost();
                     if (m_CurrencyType == "cash")
                     {
-                        cost.CostType = VELROVIK.CostTypes.Cash;
+                        cost.CostType = VELROVIK.CostTypes.CASH;
                     }
                     else
                     {
-                        cost.CostType = VELROVIK.CostTypes.Coin;
+                        cost.CostType = VELROVIK.CostTypes.COIN;
                     }
                     cost.Cost = m_CurrencyAmount;
                     request.UseCost = cost;
@@ -702,11 +703,11 @@ public class rootview_Gacha : View
                     VELROVIK.ShareDataFormat.UserCost cost = new VELROVIK.ShareDataFormat.UserCost();
                     if (m_CurrencyType == "cash")
                     {
-                        cost.CostType = VELROVIK.CostTypes.Cash;
+                        cost.CostType = VELROVIK.CostTypes.CASH;
                     }
                     else
                     {
-                        cost.CostType = VELROVIK.CostTypes.Coin;
+                        cost.CostType = VELROVIK.CostTypes.COIN;
                     }
                     cost.Cost = m_CurrencyAmount;
                     request.UseCost = cost;
@@ -735,6 +736,7 @@ public class rootview_Gacha : View
         sqlGacha.Step();
         m_CurrencyType = sqlGacha.GetString("multi_cost_type");
         m_CurrencyAmount = sqlGacha.GetInteger("multi_cost_amount");
+        m_MultiCount = sqlGacha.GetInteger("multi_count");
 
         sqlGacha.Release();
 
@@ -760,11 +762,11 @@ public class rootview_Gacha : View
                 VELROVIK.ShareDataFormat.UserCost cost = new VELROVIK.ShareDataFormat.UserCost();
                 if (m_CurrencyType == "cash")
                 {
-                    cost.CostType = VELROVIK.CostTypes.Cash;
+                    cost.CostType = VELROVIK.CostTypes.CASH;
                 }
                 else
                 {
-                    cost.CostType = VELROVIK.CostTypes.Coin;
+                    cost.CostType = VELROVIK.CostTypes.COIN;
                 }
                 cost.Cost = m_CurrencyAmount;
                 request.UseCost = cost;
@@ -865,7 +867,7 @@ public class rootview_Gacha : View
         {
             switch (m_MulitData[j].AcquireRewardSlot.RewardType)
             {
-                case RewardTypes.House:
+                case RewardTypes.HOUSE_INVENTORY:
                     ObjectFinder.Seek(m_Result.transform.GetChild(j).gameObject, "img_mandface").SetActive(false);
 
                     VELROVIK.ShareDataFormat.UserHouseOnInventory data = (VELROVIK.ShareDataFormat.UserHouseOnInventory)m_MulitData[j].AcquireRewardSlot;
@@ -899,7 +901,7 @@ public class rootview_Gacha : View
 
                     break;
 
-                case RewardTypes.AddRandomTableGroupRandomTableResultForUseConsumableItem:
+                case RewardTypes.CONSUMABLE_ITEM_INVENTORY:
                     ObjectFinder.Seek(m_Result.transform.GetChild(j).gameObject, "[group_rank]").SetActive(false);
 
                     SQLiteQuery qr_Data2 = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "ConsumableItem",
@@ -957,7 +959,7 @@ public class rootview_Gacha : View
         {
             currencyType = 2;
         }
-        m_ResourcePool.SetSprite(ObjectFinder.Seek(group, "img_icon").GetComponent<UISprite>(), StorageTypes.ETC, currencyType, false);
+        m_ResourcePool.SetSprite(ObjectFinder.Seek(group, "img_icon").GetComponent<UISprite>(), StorageTypes.CURRENCY, currencyType, false);
 
         MultiResultOpen();
     }
@@ -969,7 +971,7 @@ public class rootview_Gacha : View
 
         switch (rewardInfo.RewardType)
         {
-            case RewardTypes.House:
+            case RewardTypes.HOUSE_INVENTORY:
 
                 SQLiteQuery qr_Data1 = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Houses", string.Format("uid={0}", rewardInfo.RewardId), false, new string[] { "*" });
                 qr_Data1.Step();
@@ -985,7 +987,7 @@ public class rootview_Gacha : View
 
                 break;
 
-            case RewardTypes.AddRandomTableGroupRandomTableResultForUseConsumableItem:
+            case RewardTypes.CONSUMABLE_ITEM_INVENTORY:
 
                 SettingItems(data, type);
 
@@ -1083,7 +1085,7 @@ public class rootview_Gacha : View
             {
                 currencyType = 2;
             }
-            m_ResourcePool.SetSprite(ObjectFinder.Seek(Do_btn, "img_icon").GetComponent<UISprite>(), StorageTypes.ETC, currencyType, false);
+            m_ResourcePool.SetSprite(ObjectFinder.Seek(Do_btn, "img_icon").GetComponent<UISprite>(), StorageTypes.CURRENCY, currencyType, false);
             ObjectFinder.Seek(m_GachaDo, "[group_btn]", "[btn_confirm]").transform.localPosition = new Vector3(95, 0, 0);
         }
         else
@@ -1238,7 +1240,7 @@ public class rootview_Gacha : View
             {
                 currencyType = 2;
             }
-            m_ResourcePool.SetSprite(ObjectFinder.Seek(Do_btn, "img_icon").GetComponent<UISprite>(), StorageTypes.ETC, currencyType, false);
+            m_ResourcePool.SetSprite(ObjectFinder.Seek(Do_btn, "img_icon").GetComponent<UISprite>(), StorageTypes.CURRENCY, currencyType, false);
             ObjectFinder.Seek(m_GachaDo, "[group_btn]", "[btn_confirm]").transform.localPosition = new Vector3(95, 0, 0);
         }
         else
@@ -1304,7 +1306,7 @@ public class rootview_Gacha : View
 
         if (!data.IsEmpty())
         {
-            if (data.AcquireRewardSlot.RewardType == RewardTypes.House)
+            if (data.AcquireRewardSlot.RewardType == RewardTypes.HOUSE_INVENTORY)
             {
                 VELROVIK.ShareDataFormat.UserHouseOnInventory houseget = (VELROVIK.ShareDataFormat.UserHouseOnInventory)data.AcquireRewardSlot;
                 SQLiteQuery g_Data1 = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Houses", string.Format("uid={0}", houseget.HouseId), false, new string[] { "*" });
@@ -1316,7 +1318,7 @@ public class rootview_Gacha : View
 
                 g_Data1.Release();
             }
-            else if (data.AcquireRewardSlot.RewardType == RewardTypes.AddRandomTableGroupRandomTableResultForUseConsumableItem)
+            else if (data.AcquireRewardSlot.RewardType == RewardTypes.CONSUMABLE_ITEM_INVENTORY)
             {
                 SQLiteQuery sqlHouseGrade = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "ConsumableItem",
                         string.Format("uid={0}", data.AcquireRewardSlot.ItemId), false, new string[] { "*" });
@@ -1719,7 +1721,7 @@ public class rootview_Gacha : View
             {
                 currencyType = 2;
             }
-            m_ResourcePool.SetSprite(ObjectFinder.Seek(Single_btn, "img_icon").GetComponent<UISprite>(), StorageTypes.ETC, currencyType, false);
+            m_ResourcePool.SetSprite(ObjectFinder.Seek(Single_btn, "img_icon").GetComponent<UISprite>(), StorageTypes.CURRENCY, currencyType, false);
 
             GameObject Ticket = ObjectFinder.Seek(obj, "[group_btn]", "[btn_1_free]", "[group_ticket]");
 
@@ -1812,7 +1814,7 @@ public class rootview_Gacha : View
             {
                 currencyType = 2;
             }
-            m_ResourcePool.SetSprite(ObjectFinder.Seek(Multi_btn, "img_icon").GetComponent<UISprite>(), StorageTypes.ETC, currencyType, false);
+            m_ResourcePool.SetSprite(ObjectFinder.Seek(Multi_btn, "img_icon").GetComponent<UISprite>(), StorageTypes.CURRENCY, currencyType, false);
         }
         else
         {
@@ -1837,7 +1839,7 @@ public class rootview_Gacha : View
         while (qr_Gacha_Table.Step())
         {
             if (qr_Gacha_Table.GetString("is_enable_store") != "y")
-                break;
+                continue;
 
             if (qr_Gacha_Table.GetInteger("free_cooldown_slot") == 0)
             {

@@ -125,13 +125,13 @@ public class view_find : MonoBehaviour
     {
         if (m_Input.value.Length < 2 || m_Input.value.Length > 8)
         {
-            MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2765), null);
+            MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2765));
         }
         else
         {
             m_Search = true;
             m_ScrollView.SetDragAmount(0, 0, false);
-            if (m_Input.value != null || m_Input.value != string.Empty)
+            if (m_Input.value != null && m_Input.value != string.Empty)
             {
                 var friendUserSearchRequest = default(VELROVIK.ClientServerPacket.ToServer.FriendUserSearchRequest);
                 friendUserSearchRequest.TransactionSerial = Undisposables.m_NetworkManager.prop_TransactionSerial;
@@ -157,11 +157,10 @@ public class view_find : MonoBehaviour
         }
         if (m_CityFriend.m_MyFriendsList != null)
         {
-            m_CityFriend.m_MyFriendsList.Clear();
             m_CityFriend.m_MyFriendsList = null;
         }
         m_CityFriend.m_SinkNum = index;
-        m_CityFriend.m_MyFriend = true;
+        m_CityFriend.m_MyFriend = false;
         Undisposables.m_NetworkManager.HttpSend<VELROVIK.ClientServerPacket.ToServer.FriendUserTownInfoRequest, VELROVIK.ClientServerPacket.ToClient.FriendUserTownInfoResponse>("FriendTownList_V1", friendUserTownInfoRequest, new FOMHttpRequester.CompleteResponse<VELROVIK.ClientServerPacket.ToClient.FriendUserTownInfoResponse>(this.response_FriendUserTownInfoResponse));
     }
 
@@ -218,19 +217,19 @@ public class view_find : MonoBehaviour
             Debug.Log(((VELROVIK.ClientServerPacket.ToClient.FriendUserHopeResponse.Result)packet.Data.ResultNumber));
             if (packet.Data.ResultNumber == 6601)
             {
-                MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2771), null);
+                MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2771));
             }
             else
             {
                 if (packet.Data.ResultNumber == 6619)
                 {
-                    MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2770), null);
+                    MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2770));
                 }
                 else
                 {
                     if (packet.Data.ResultNumber == 6602)
                     {
-                        MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2766), null);
+                        MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(2766));
                     }
                 }
             }

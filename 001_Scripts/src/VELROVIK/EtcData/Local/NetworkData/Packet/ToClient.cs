@@ -63,6 +63,10 @@ namespace VELROVIK.ClientServerPacket.ToClient
 			Relocate = (int)ErrorNumbers.NEED_RELOCATE_GAME_SERVER,
 			NotFoundAccount = (int)ErrorNumbers.USER_NOT_EXIST,
 			Fail = (int)ErrorNumbers.UNKOWN_FAILED,
+			BlockedUser = (int)ErrorNumbers.USER_BLOCKED,
+			BlockedDevice = (int)ErrorNumbers.USER_DEVICE_BLOCKED,
+			BlockedStoreNotFound = (int)ErrorNumbers.STORE_NOT_FOUND,
+			SameAccount = (int)ErrorNumbers.ACCOUNT_REGEDIT_ALREADY_ID_USER,
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
@@ -188,6 +192,12 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(16)] public UserMerchantWandererHouse MerchantWandererHouse;
 		[ProtoMember(17)] public string SelfIntroduce;
 		[ProtoMember(18)] public List<long> SuddenEventOpenList;
+
+		// 열린 돌발 이벤트 번호의 비트
+		public SyleRen.BitList SuddenEventOpenBitList
+		{
+			get { return new SyleRen.BitList(SuddenEventOpenList); }
+		}
 		[ProtoMember(19)] public UserTreasureHallData TreasureHall;
 		[ProtoMember(20)] public int AchievemenChoice;
 
@@ -390,6 +400,12 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public List<long> CompleteQuestBook;
 
+		// 완료한 퀘스트 번호 - 1 의 비트
+		public SyleRen.BitList CompleteQuesBookBitList
+		{
+			get { return new SyleRen.BitList(CompleteQuestBook); }
+		}
+
         public int packet_id
         {
             get { return (int)ToClientPacketId.USER_GAME_DATA_NORMAL_QUEST_COMPLETE_LIST_RESPONSE; }
@@ -407,6 +423,12 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public List<long> CashShopBuyRecordBookList;
+
+		// 산 적 있는 캐시 상품 번호의 비트
+		public SyleRen.BitList CashShopBuyRecordBookBitList
+		{
+			get { return new SyleRen.BitList(CashShopBuyRecordBookList); }
+		}
 
         public int packet_id
         {
@@ -438,6 +460,12 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public List<long> IllustBook;
+
+		// 모은 도감 번호의 비트
+		public SyleRen.BitList IllustBookBitList
+		{
+			get { return new SyleRen.BitList(IllustBook); }
+		}
 
         public int packet_id
         {
@@ -1982,6 +2010,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		public enum Result
 		{
 			SUCCESS = (int)ErrorNumbers.SUCCESS,
+			FORBIDDEN = (int)ErrorNumbers.INVALID_NICK_NAME,
+			DUPLICATE = (int)ErrorNumbers.NICK_NAME_ALREADY_EXIST,
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
@@ -2058,6 +2088,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		public enum Result
 		{
 			SUCCESS = (int)ErrorNumbers.SUCCESS,
+			FORBIDDEN = (int)ErrorNumbers.INVALID_INPUT_PARAMETER,
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
@@ -2148,6 +2179,9 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		public enum Result
 		{
 			SUCCESS = (int)ErrorNumbers.SUCCESS,
+			AlreadyFriend = (int)ErrorNumbers.FRIEND_HOPE_LIMIT_OVER,
+			DoneFriends = (int)ErrorNumbers.FRIEND_LIMIT_OVER,
+			FriendOverFlow = (int)ErrorNumbers.FRIEND_HOPE_WAIT,
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
@@ -2183,6 +2217,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		public enum Result
 		{
 			SUCCESS = (int)ErrorNumbers.SUCCESS,
+			DoneFriends = (int)ErrorNumbers.FRIEND_LIMIT_OVER,
+			FriendOverFlow = (int)ErrorNumbers.FRIEND_MY_LIMIT_OVER,
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
@@ -2281,6 +2317,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		public enum Result
 		{
 			SUCCESS = (int)ErrorNumbers.SUCCESS,
+			NO_FRIENDS = (int)ErrorNumbers.FRIEND_USER_INVALID_INFO,
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
@@ -2756,6 +2793,12 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public List<long> AchievementCompleteList;
+
+		// 완료한 업적 번호 - 1 의 비트
+		public SyleRen.BitList AchievementCompleteBitList
+		{
+			get { return new SyleRen.BitList(AchievementCompleteList); }
+		}
 		[ProtoMember(4)] public List<AchievementItem> AchievementList;
 
         public int packet_id

@@ -666,6 +666,12 @@ namespace VELROVIK.ClientServerPacket.ToServer
 		[ProtoMember(2)] public long UserKey { get; set; }
 		[ProtoMember(3)] public string UserToken { get; set; }
 
+		[ProtoMember(4)] public int CurrentCoin;
+		[ProtoMember(5)] public int CurrentCash;
+		[ProtoMember(6)] public int FactoryId;
+		[ProtoMember(7)] public int FactoryMapStorageSlotKey;
+		[ProtoMember(8)] public UserCost UseCost;
+
 		public bool IsTransactionable
 		{
 			get { return true; }
@@ -708,6 +714,11 @@ namespace VELROVIK.ClientServerPacket.ToServer
 		[ProtoMember(2)] public long UserKey { get; set; }
 		[ProtoMember(3)] public string UserToken { get; set; }
 
+		[ProtoMember(4)] public int FactoryId;
+		[ProtoMember(5)] public int FactoryMapStorageSlotKey;
+		[ProtoMember(6)] public int MakeResourceItemId;
+		[ProtoMember(7)] public List<UserItem> UseResourceItemList;
+
 		public bool IsTransactionable
 		{
 			get { return true; }
@@ -725,6 +736,10 @@ namespace VELROVIK.ClientServerPacket.ToServer
 		[ProtoMember(1)] public long TransactionSerial { get; set; }
 		[ProtoMember(2)] public long UserKey { get; set; }
 		[ProtoMember(3)] public string UserToken { get; set; }
+
+		[ProtoMember(4)] public int FactoryId;
+		[ProtoMember(5)] public int FactoryMapStorageSlotKey;
+		[ProtoMember(6)] public UserItem AcquireResourceItem;
 
 		public bool IsTransactionable
 		{
@@ -1086,6 +1101,9 @@ namespace VELROVIK.ClientServerPacket.ToServer
 		[ProtoMember(1)] public long TransactionSerial { get; set; }
 		[ProtoMember(2)] public long UserKey { get; set; }
 		[ProtoMember(3)] public string UserToken { get; set; }
+
+		[ProtoMember(4)] public int HouseId;
+		[ProtoMember(5)] public int HouseMapStorageSlotKey;
 
 		public bool IsTransactionable
 		{
@@ -2012,6 +2030,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 		[ProtoMember(1)] public long TransactionSerial { get; set; }
 		[ProtoMember(2)] public long UserKey { get; set; }
 		[ProtoMember(3)] public string UserToken { get; set; }
+		[ProtoMember(4)] public long FriendListKey;
 
 		public bool IsTransactionable
 		{
@@ -2403,6 +2422,10 @@ namespace VELROVIK.ClientServerPacket.ToServer
 		[ProtoMember(2)] public long UserKey { get; set; }
 		[ProtoMember(3)] public string UserToken { get; set; }
 
+		[ProtoMember(4)] public int CurrentCoin;
+		[ProtoMember(5)] public int CurrentCash;
+		[ProtoMember(6)] public CostumeItemData BuyCostumeItem;
+
 		public bool IsTransactionable
 		{
 			get { return true; }
@@ -2438,6 +2461,8 @@ namespace VELROVIK.ClientServerPacket.ToServer
 		[ProtoMember(1)] public long TransactionSerial { get; set; }
 		[ProtoMember(2)] public long UserKey { get; set; }
 		[ProtoMember(3)] public string UserToken { get; set; }
+
+		[ProtoMember(4)] public List<UserAvataChangeData> ChangeAvataList;
 
 		public bool IsTransactionable
 		{

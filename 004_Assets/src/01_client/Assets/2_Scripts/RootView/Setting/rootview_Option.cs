@@ -204,10 +204,10 @@ public class rootview_Option : View
 
 		sending.BenderAccountId = string.Empty;
 		sending.BenderAccountToken = string.Empty;
-		sending.BenderType = FOM.BenderTypes.None;
+		sending.BenderType = BenderTypes.NONE;
 		sending.DressType = 1;
 		sending.FaceType = 1;
-		sending.Gender = FOM.CharacterGender.Female;
+		sending.Gender = CharacterGender.FEMALE;
 		sending.HairType = 1;
 		sending.NickName = UnityEngine.Random.Range(0, 99999999).ToString();
 		sending.TownName = "owltown";
@@ -310,7 +310,7 @@ public class rootview_Option : View
 			{
 				OptionDevicePushRequest sending = new OptionDevicePushRequest();
 				sending.TransactionSerial = Undisposables.m_NetworkManager.prop_TransactionSerial;
-				sending.DeviceType = DeviceTypes.Android;
+				sending.DeviceType = DeviceTypes.ANDROID;
 				sending.IsIgnorePush = m_Methods.m_Push;
 				sending.PushToken = string.Empty;
 				Undisposables.m_NetworkManager.Send<OptionDevicePushRequest, OptionDevicePushResponse>(sending, response_OptionPushResponse);
@@ -355,9 +355,9 @@ public class rootview_Option : View
     /// </summary>
     public void OnClick_Leaderboard()
     {
-        if (SNSLoginInfo.m_BenderType != FOM.BenderTypes.Google) return;
+        if (SNSLoginInfo.m_BenderType != BenderTypes.GOOGLE_PLUS_ACCOUNT) return;
 
-        Social.ReportScore(MinigameManager.GetScore_Best(MiniGameTypes.Dalgona), "LEADERBOARD_ID", (bool success) =>
+        Social.ReportScore(MinigameManager.GetScore_Best(MiniGameTypes.HOTDOG), "LEADERBOARD_ID", (bool success) =>
         {
             if (success)
             {
@@ -553,7 +553,7 @@ public class rootview_Option : View
         bool bender_check = false;
         for (int i = 0; i < rootview_methods.m_OptionBenderTypes.Count; i++)
         {
-            if (rootview_methods.m_OptionBenderTypes[i] == FOM.BenderTypes.Google)
+            if (rootview_methods.m_OptionBenderTypes[i] == BenderTypes.GOOGLE_PLUS_ACCOUNT)
             {
                 bender_check = true;
                 break;
@@ -663,10 +663,10 @@ public class rootview_Option : View
         }
     }
   
-	public void response_CreateAccountResponse(BinaryPacket<global::FOM.ClientServerPacket.ToClient.CreateAccountResponse> packet)
+	public void response_CreateAccountResponse(BinaryPacket<CreateAccountResponse> packet)
 	{
 		DebugHelper.Log("Success[{0}] : result : {1} ", new object[] {
-			packet.PacketID, (global::FOM.ClientServerPacket.ToClient.CreateAccountResponse.Result)packet.Data.ResultNumber
+			packet.Header.PacketID, (CreateAccountResponse.Result)packet.Data.ResultNumber
 		});
 		
 		if (packet.Data.ResultNumber == 0)
@@ -686,7 +686,7 @@ public class rootview_Option : View
 		}
 		else
 		{
-			DebugHelper.Log(((global::FOM.ClientServerPacket.ToClient.CreateAccountResponse.Result)packet.Data.ResultNumber).ToString(), new object[0]);
+			DebugHelper.Log(((CreateAccountResponse.Result)packet.Data.ResultNumber).ToString(), new object[0]);
 			
 			if (packet.Data.ResultNumber == 701)
 			{
@@ -740,7 +740,7 @@ public class rootview_Option : View
             else
             {
                 LoadingIndicator.BlockScene();
-                SNSHelper.Authenticate(BenderTypes.Google, (bool result, FOM.BenderTypes type, string token) => {
+                SNSHelper.Authenticate(BenderTypes.GOOGLE_PLUS_ACCOUNT, (bool result, BenderTypes type, string token) => {
                     if (result)
                     {
                         request_AccountGoogleRegeditRequest(token);
@@ -788,7 +788,7 @@ public class rootview_Option : View
             else
             {
                 LoadingIndicator.BlockScene();
-                SNSHelper.Authenticate(BenderTypes.Facebook, (bool result, FOM.BenderTypes type, string token) => {
+                SNSHelper.Authenticate(BenderTypes.FACEBOOK_ACCOUNT, (bool result, BenderTypes type, string token) => {
                     if (result)
                     {
                         request_AccountFacebookRegeditRequest(token);
@@ -816,17 +816,17 @@ public class rootview_Option : View
         MessageBoxManager.ShowMessageBox(MessageBoxManager.Type.CONFIRM, message, end_Delegate);
     }
 
-	public void SetBenderUI(FOM.BenderTypes type, bool active)
+	public void SetBenderUI(BenderTypes type, bool active)
 	{
 		GameObject _place_holder = ObjectFinder.Seek(gameObject, "Root", "[group_normal]", "[option]", "[account]");
 		switch(type)
 		{
-		case FOM.BenderTypes.Google:
+		case BenderTypes.GOOGLE_PLUS_ACCOUNT:
             m_Google_Linked = active;
             ObjectFinder.Seek(_place_holder, "[google]","[check]").SetActive(active);
             ObjectFinder.Seek(_place_holder, "[google]", "sprite_google").GetComponent<UISprite>().GrayScale(!active);
 			break;
-		case FOM.BenderTypes.Facebook:
+		case BenderTypes.FACEBOOK_ACCOUNT:
             m_Facebook_Linked = active;
             ObjectFinder.Seek(_place_holder, "[facebook]", "[check]").SetActive(active);
             ObjectFinder.Seek(_place_holder, "[facebook]", "sprite_facebook").GetComponent<UISprite>().GrayScale(!active);
@@ -870,12 +870,12 @@ public class rootview_Option : View
         {
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 
-            if (!m_Methods.m_OptionBenderTypes.Contains(FOM.BenderTypes.Google))
+            if (!m_Methods.m_OptionBenderTypes.Contains(BenderTypes.GOOGLE_PLUS_ACCOUNT))
             {
-                m_Methods.m_OptionBenderTypes.Add(FOM.BenderTypes.Google);
+                m_Methods.m_OptionBenderTypes.Add(BenderTypes.GOOGLE_PLUS_ACCOUNT);
             }
 
-            SetBenderUI(FOM.BenderTypes.Google, true);
+            SetBenderUI(BenderTypes.GOOGLE_PLUS_ACCOUNT, true);
             
             GameObject leaderboard = ObjectFinder.Seek(m_View[1], "[group_btn]", "btn_leaderboard");
             leaderboard.SetActive(true);
@@ -907,12 +907,12 @@ public class rootview_Option : View
         {
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 
-            if (!m_Methods.m_OptionBenderTypes.Contains(FOM.BenderTypes.Facebook))
+            if (!m_Methods.m_OptionBenderTypes.Contains(BenderTypes.FACEBOOK_ACCOUNT))
             {
-                m_Methods.m_OptionBenderTypes.Add(FOM.BenderTypes.Facebook);
+                m_Methods.m_OptionBenderTypes.Add(BenderTypes.FACEBOOK_ACCOUNT);
             }
 
-            SetBenderUI(FOM.BenderTypes.Facebook, true);
+            SetBenderUI(BenderTypes.FACEBOOK_ACCOUNT, true);
 
             MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(1060));
 
@@ -947,12 +947,12 @@ public class rootview_Option : View
         {
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 
-            if (m_Methods.m_OptionBenderTypes.Contains(FOM.BenderTypes.Google))
+            if (m_Methods.m_OptionBenderTypes.Contains(BenderTypes.GOOGLE_PLUS_ACCOUNT))
             {
-                m_Methods.m_OptionBenderTypes.Remove(FOM.BenderTypes.Google);
+                m_Methods.m_OptionBenderTypes.Remove(BenderTypes.GOOGLE_PLUS_ACCOUNT);
             }
 
-            SetBenderUI(FOM.BenderTypes.Google, false);
+            SetBenderUI(BenderTypes.GOOGLE_PLUS_ACCOUNT, false);
 
 
             GameObject leaderboard = ObjectFinder.Seek(m_View[1], "[group_btn]", "btn_leaderboard");
@@ -982,12 +982,12 @@ public class rootview_Option : View
         {
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 
-            if (m_Methods.m_OptionBenderTypes.Contains(FOM.BenderTypes.Facebook))
+            if (m_Methods.m_OptionBenderTypes.Contains(BenderTypes.FACEBOOK_ACCOUNT))
             {
-                m_Methods.m_OptionBenderTypes.Remove(FOM.BenderTypes.Facebook);
+                m_Methods.m_OptionBenderTypes.Remove(BenderTypes.FACEBOOK_ACCOUNT);
             }
 
-            SetBenderUI(FOM.BenderTypes.Facebook, false);
+            SetBenderUI(BenderTypes.FACEBOOK_ACCOUNT, false);
 
             MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(1065));
 

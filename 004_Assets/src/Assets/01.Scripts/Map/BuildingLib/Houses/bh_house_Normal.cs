@@ -179,7 +179,7 @@ public class bh_house_Normal : bh_House
 				m_House.m_OriginPos = m_go_Root.transform.position;
 
 				// MAP 타입의 핸들러를 출력
-				m_House.m_go_Handler.GetComponent<Handler>().Show( Handler.HandlerType.MAP, m_House.m_IsTownHall ? BuildingType.Town : BuildingType.House);
+				m_House.m_go_Handler.GetComponent<Handler>().Show( Handler.HandlerType.MAP, m_House.m_IsTownHall ? BuildingType.TOWNHALL : BuildingType.HOUSE);
 
 				// 배치 확인 오브젝트 활성화 및 출력
 				m_House.m_go_RegionChecker.GetComponent<RegionChecker>().Show(true);
@@ -281,7 +281,7 @@ public class bh_house_Normal : bh_House
 			// 집 오브젝트 삭제
 			GameObject.DestroyImmediate(m_go_Root);
 
-			Mandrake _Mand = MandrakeManager.GetMandrakeInfoByHouseId(packet.Data.HouseId);
+			MandrakeInfo _Mand = MandrakeManager.GetMandrakeInfoByHouseId(packet.Data.HouseId);
 			MandrakeManager.Disable(_Mand.m_Uid);
 		}
 		else

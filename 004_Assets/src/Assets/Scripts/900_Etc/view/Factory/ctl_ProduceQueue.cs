@@ -444,8 +444,8 @@ public class ctl_ProduceQueue : MonoBehaviour
         if (packet.Data.ResultNumber == 0 )
         {
 			Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
-			bool isTakeCash = packet.Data.ChangedCurrency.CostType == CostTypes.Cash;
-			bool isTakeCoin = packet.Data.ChangedCurrency.CostType == CostTypes.Coin;
+			bool isTakeCash = packet.Data.ChangedCurrency.CostType == CostTypes.CASH;
+			bool isTakeCoin = packet.Data.ChangedCurrency.CostType == CostTypes.COIN;
 			
 			if(isTakeCash)
             {
@@ -457,7 +457,7 @@ public class ctl_ProduceQueue : MonoBehaviour
 			}
 			UserInfoManager.Refresh();
 			factory.m_Info.m_QueueSize = packet.Data.ChangedMakeItemQueueCount;
-			int y = factory.m_Info.m_QueueSize - factory.unCollectedItems.Count - 1;
+			int y = factory.m_Info.m_QueueSize - factory.unCollectedItems.Count;
 			if (factory.uidList.Count > 0)
 			{
 				y = y - 1;
@@ -501,7 +501,7 @@ public class ctl_ProduceQueue : MonoBehaviour
 							packet.FactoryId = factory.m_Info.m_UID;
 							packet.FactoryMapStorageSlotKey = factory.m_Info.m_MapStorageSlotKey;
 							packet.MakeResourceItemId = produceNowUid;
-							packet.UseCost = new UserCost(CostTypes.Cash ,m_ProduceNowCost);
+							packet.UseCost = new UserCost(CostTypes.CASH ,m_ProduceNowCost);
 							Undisposables.m_NetworkManager.Send<FactoryMakeItemCompleteWithCashRequest,FactoryMakeItemCompleteWithCashResponse>(packet ,new PacketParserObjectEx<BinaryPacket<VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemCompleteWithCashResponse>,PacketBinaryHeader,VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemCompleteWithCashResponse>.PacketHandler(response_FactoryMakeItemCompleteWithCashResponse));
 							
 							Debug.Log("* FactoryMakeItemCompleteWithCashRequest sent *");
@@ -522,8 +522,8 @@ public class ctl_ProduceQueue : MonoBehaviour
         if (packet.Data.ResultNumber == 0)
         {
 			Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
-			bool isTakeCash = packet.Data.ChangedCurrency.CostType == CostTypes.Cash;
-			bool isTakeCoin = packet.Data.ChangedCurrency.CostType == CostTypes.Coin;
+			bool isTakeCash = packet.Data.ChangedCurrency.CostType == CostTypes.CASH;
+			bool isTakeCoin = packet.Data.ChangedCurrency.CostType == CostTypes.COIN;
 			
 			if(isTakeCash)
             {

@@ -202,6 +202,10 @@ public class innerpopup_MandrakeLevelContents : MonoBehaviour
 
     void SetCell(int arg_Index, int arg_Level, int arg_State, string arg_Desc, Type arg_Type)
     {
+        // 레벨이 0 인 보상은 목록에 없다 (칸 없음)
+        if (arg_Index < 0)
+            return;
+
         Transform tf_cell = ObjectFinder.Seek(this.gameObject, "scrview", "view_Cells").transform.GetChild(arg_Index);
         view_MandrakeCell cell = tf_cell.GetComponent<view_MandrakeCell>();
 

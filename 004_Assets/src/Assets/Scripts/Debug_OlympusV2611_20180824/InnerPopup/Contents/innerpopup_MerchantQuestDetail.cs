@@ -1,4 +1,5 @@
 using UnityEngine;
+using VELROVIK.ShareDataFormat;
 
 public class innerpopup_MerchantQuestDetail : MonoBehaviour 
 {	

@@ -20,7 +20,9 @@ public class innerpopup_QuestRewardDetail : MonoBehaviour
             {
                 view_FactoryDetailUnit unit = Items[i];
                 unit.gameObject.SetActive(i<= m_MaxIndex);
-                unit.gameObject.transform.localPosition = new Vector2(m_ItemPosX[m_MaxIndex, i], unit.gameObject.transform.localPosition.y);
+                // 자리는 보이는 항목(m_MaxIndex + 1 개)만 정한다
+                if (i <= m_MaxIndex)
+                    unit.gameObject.transform.localPosition = new Vector2(m_ItemPosX[m_MaxIndex, i], unit.gameObject.transform.localPosition.y);
             }
         }
     }

@@ -49,7 +49,7 @@ public class innerpopup_TownhallLevelContents : MonoBehaviour
             {
                 TownhallLevelInfo info = new TownhallLevelInfo();
                 info.m_Level = query.GetInteger("nextlv");
-                info.m_Type = query.GetString("preani").Equals(query.GetString("nextani")) ? TownhallLevelInfo.Type.BUDGET : TownhallLevelInfo.Type.BUILDING;
+                info.m_Type = query.GetString("preani").Equals(query.GetString("nextani")) ? TownhallLevelInfo.Type.TILE : TownhallLevelInfo.Type.BUILDING;
                 info.m_AniName = query.GetString("nextani");
 
                 string[] before = query.GetString("presize").Split('x');

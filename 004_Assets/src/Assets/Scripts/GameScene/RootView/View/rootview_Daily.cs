@@ -6,6 +6,7 @@ using SyleRen.Network.Packet;
 using VELROVIK.ClientServerPacket.ToServer;
 using VELROVIK.ClientServerPacket.ToClient;
 using VELROVIK;
+using VELROVIK.ShareDataFormat;
 public class rootview_Daily : View
 {
     AssetResourcePool m_ResourcePool;
@@ -142,7 +143,7 @@ public class rootview_Daily : View
 
             GameObject.Find("AudioManager").GetComponent<AudioManager>().PlayFX("10_FXS_item_candy");
 
-            if (packet.Data.RewardUnitList[0].AcquireRewardSlot.RewardType == RewardTypes.NONPACKAGE)
+            if (packet.Data.RewardUnitList[0].AcquireRewardSlot.RewardType == RewardTypes.NONE)
             {
                 MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(6015));
 
@@ -184,7 +185,7 @@ public class rootview_Daily : View
 
         switch (list[0].AcquireRewardSlot.RewardType)
         {
-            case RewardTypes.GRID:
+            case RewardTypes.CURRENCY:
                 if (list[0].AcquireRewardSlot.ItemId == 1)
                 {
                     tmpName = TextConvertor.Load(14);
@@ -195,7 +196,7 @@ public class rootview_Daily : View
                 }
                 break;
 
-            case RewardTypes.RESOURCE:
+            case RewardTypes.RESOURCE_INVENTORY:
                 query = LocalDBManager.GetQueryResult(
                     QueryBuilder.Style.SELECT,
                     "Resources",
@@ -207,23 +208,24 @@ public class rootview_Daily : View
                 query.Release();
                 break;
 
-            case RewardTypes.STONE:
-                break;
-            case RewardTypes.INGOT:
-                break;
-            case RewardTypes.SAPPHIRE:
-                break;
-            case RewardTypes.REDRUBY:
-                break;
-            case RewardTypes.METAL_BOX:
-                break;
-            case RewardTypes.LOG:
-                break;
-            case RewardTypes.WOOD:
-                break;
-            case RewardTypes.BOX:
-                break;
-            case RewardTypes.CONSUMABLE:
+            // VELROVIK.RewardTypes has no STONE, INGOT, SAPPHIRE, REDRUBY, METAL_BOX, LOG, WOOD, BOX (they are RESOURCE_INVENTORY items); their cases set no name.
+            // case RewardTypes.STONE:
+            //     break;
+            // case RewardTypes.INGOT:
+            //     break;
+            // case RewardTypes.SAPPHIRE:
+            //     break;
+            // case RewardTypes.REDRUBY:
+            //     break;
+            // case RewardTypes.METAL_BOX:
+            //     break;
+            // case RewardTypes.LOG:
+            //     break;
+            // case RewardTypes.WOOD:
+            //     break;
+            // case RewardTypes.BOX:
+            //     break;
+            case RewardTypes.CONSUMABLE_ITEM_INVENTORY:
                 query = LocalDBManager.GetQueryResult(
                    QueryBuilder.Style.SELECT,
                    "ConsumableItem",
@@ -234,7 +236,7 @@ public class rootview_Daily : View
                 tmpName = query.GetString("name");
                 query.Release();
                 break;
-            case RewardTypes.REQUIRE_GET_ITEM:
+            case RewardTypes.HOUSE_GACHA_TICKET:
                 query = LocalDBManager.GetQueryResult(
                    QueryBuilder.Style.SELECT,
                    "ConsumableItem",

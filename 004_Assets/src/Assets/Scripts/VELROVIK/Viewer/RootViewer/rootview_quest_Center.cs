@@ -4,6 +4,7 @@ using FOM.StaticDataFormat;
 using VELROVIK.ShareDataFormat;
 using System.Collections.Generic;
 using System;
+using QuestType = VELROVIK.QuestTypes;
 
 public class rootview_quest_Center : View
 {
@@ -137,7 +138,7 @@ public class rootview_quest_Center : View
 	public void onclick_InstantWork()
 	{
 		List<mbox_Window_Confirm.OnEndDelegate> listCallback = new List<mbox_Window_Confirm.OnEndDelegate>();
-		bool bool_IsEnoughCash = UserInfoManager.CheckCurrencyEnough(VELROVIK.CostType.CASH, m_qr_QuestInfo.GetInteger("cash_instant"));
+		bool bool_IsEnoughCash = UserInfoManager.CheckCurrencyEnough(CostType.CASH, m_qr_QuestInfo.GetInteger("cash_instant"));
 
 		if (bool_IsEnoughCash)
 		{
@@ -370,8 +371,9 @@ public class rootview_quest_Center : View
 
 			switch (rewarditem.StorageType)
 			{
-				case StorageTypes.FUSION_ITEM:
-				case StorageTypes.GIFT:
+				// VELROVIK.StorageTypes has no FUSION_ITEM; GIFT is the consumable (gift) inventory.
+				// case StorageTypes.FUSION_ITEM:
+				case StorageTypes.CONSUMABLE_ITEM_INVENTORY:
 					spr_ItemImage.spriteName = "icon_gift_accept";
 					break;
 				default:

@@ -1,6 +1,7 @@
 using UnityEngine;
 using VELROVIK;
 using System;
+using QuestType = VELROVIK.QuestTypes;
 
 public class rootview_quest_LeftSide : View
 {

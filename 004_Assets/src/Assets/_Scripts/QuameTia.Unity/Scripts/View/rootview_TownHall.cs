@@ -167,8 +167,8 @@ public void response_TownHallUpgradeStartResponse(SyleRen.Network.Packet.BinaryP
 			TownHallManager.prop_UpgradeLeftTime = (int)packet.Data.UpgradeTownHallLeftTime.TotalSeconds;
 			Debug.Log (string.Format("{0} seconds left", packet.Data.UpgradeTownHallLeftTime.TotalSeconds));
 
-			bool cash_used = (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.Cash);
-			bool coin_used = (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.Coin);
+			bool cash_used = (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.CASH);
+			bool coin_used = (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.COIN);
 			if( cash_used )
 				UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost;
 
@@ -270,7 +270,7 @@ public void response_TownHallUpgradeStartResponse(SyleRen.Network.Packet.BinaryP
 					
 					GameObject go_list = ObjectFinder.Seek( page , string.Format("list_{0}", j ));
 
-					int listIdx = -( i *6) + j;
+					int listIdx = ( i *6) + j;
 
 					if( listIdx >= EcoPointManager.GetEcoPointCount())
 					{

@@ -54,7 +54,7 @@ public class view_CashShop : MonoBehaviour
 			Init();
 		}
 
-		if (state == CashCategory.CASH)
+		if (state == CashCategory.STAR)
 		{
 			m_Flag = "cash";
 		}

@@ -75,11 +75,11 @@ public class view_CashShopSection : MonoBehaviour
 				query1.Step();
 
 				CashShopItem item = new CashShopItem();
-				item.m_CurrencyType  = currencytype.Equals("cash") ? CostTypes.CASH : currencytype.Equals("realmoney") ? CostTypes.REAL : CostTypes.NON;
-				item.m_RewardType    = rewardCurrencyType.Equals("cash") ? CostTypes.CASH : rewardCurrencyType.Equals("coin") ? CostTypes.COIN : CostTypes.NON;
+				item.m_CurrencyType  = currencytype.Equals("cash") ? CostTypes.CASH : currencytype.Equals("realmoney") ? CostTypes.REALMONEY : CostTypes.NONE;
+				item.m_RewardType    = rewardCurrencyType.Equals("cash") ? CostTypes.CASH : rewardCurrencyType.Equals("coin") ? CostTypes.COIN : CostTypes.NONE;
 				item.m_RewardList    = InventoryManager.GetUserStorageSlotList(rewardItem);
 				item.m_RewardAmount = RewardAmount;
-				item.m_TableType    = CashShopProductTableTypes.RECORD;
+				item.m_TableType    = CashShopProductTableTypes.RECORD_PRODUCT_TYPE_TABLE;
 				item.m_Uid          = 1;
 				item.m_Sku          = query1.GetString("iap_id");
 				
@@ -96,9 +96,9 @@ public class view_CashShopSection : MonoBehaviour
 
 			UserStorageSlot RewardStorage = InventoryManager.GetUserStorageSlotList(rewardItem)[0];
 
-			string RewardString = string.Format("{0} {1}", RewardStorage.Count, RewardStorage.Id == 1 ? TextConvertor.Load(14) : TextConvertor.Load(15));
+			string LimitedRewardString = string.Format("{0} {1}", RewardStorage.Count, RewardStorage.Id == 1 ? TextConvertor.Load(14) : TextConvertor.Load(15));
 
-			MessageBoxManager.ShowMessageBox(MessageBoxManager.Type.CONFIRM, string.Format(TextConvertor.Load(1310), RewardString), response);
+			MessageBoxManager.ShowMessageBox(MessageBoxManager.Type.CONFIRM, string.Format(TextConvertor.Load(1310), LimitedRewardString), response);
 
 			return;
 		}
@@ -146,7 +146,7 @@ public class view_CashShopSection : MonoBehaviour
 				buyCoinRequest.CurrentCash = UserInfoManager.prop_Cash;
 				buyCoinRequest.CurrentCoin = UserInfoManager.prop_Coin;
 				buyCoinRequest.CashShopProductId = _Uid;
-				buyCoinRequest.CashShopProductTableType = CashShopProductTableTypes.NORMAL;
+				buyCoinRequest.CashShopProductTableType = CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE;
 				buyCoinRequest.AcquireCurrency.CostType = CostTypes.COIN;
 				buyCoinRequest.UseCurrency.CostType = CostTypes.CASH;
 				buyCoinRequest.AcquireRewardStorageSlotList = new List<UserStorageSlot>();
@@ -175,11 +175,11 @@ public class view_CashShopSection : MonoBehaviour
 				cquery.Step();
 				
 				CashShopItem item = new CashShopItem();
-				item.m_CurrencyType  = CostType.Equals("cash") ? CostTypes.CASH : CostType.Equals("realmoney") ? CostTypes.REAL : CostTypes.NON;
-				item.m_RewardType    = query.GetString("reward_currency_type").Equals("cash") ? CostTypes.CASH : query.GetString("reward_currency_type").Equals("coin") ? CostTypes.COIN : CostTypes.NON;                  
+				item.m_CurrencyType  = CostType.Equals("cash") ? CostTypes.CASH : CostType.Equals("realmoney") ? CostTypes.REALMONEY : CostTypes.NONE;
+				item.m_RewardType    = query.GetString("reward_currency_type").Equals("cash") ? CostTypes.CASH : query.GetString("reward_currency_type").Equals("coin") ? CostTypes.COIN : CostTypes.NONE;                  
 				item.m_RewardList    = InventoryManager.GetUserStorageSlotList(query.GetString("reward_item"));
 				item.m_RewardAmount = query.GetInteger("reward_currency_amount");
-				item.m_TableType    = CashShopProductTableTypes.NORMAL;
+				item.m_TableType    = CashShopProductTableTypes.NORMAL_PRODUCT_TYPE_TABLE;
 				item.m_Uid          = _Uid;
 				item.m_Sku          = cquery.GetString("iap_id");
 				
@@ -217,7 +217,7 @@ public class view_CashShopSection : MonoBehaviour
 		{
 			Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 			
-			for(int i=0; i< packet.Data.ChangeCurrencyList.Count; i++)
+			for(int i=0; i< packet.Data.ChangedResultCurrencyList.Count; i++)
 			{
 				switch (packet.Data.ChangedResultCurrencyList[i].CostType)
 				{
@@ -230,10 +230,10 @@ public class view_CashShopSection : MonoBehaviour
 						MessageBoxManager.ShowToastMessageBox(string.Format(TextConvertor.Load(1514), packet.Data.ChangeCurrencyList[i].Cost));
 						break;
 
-					case CostTypes.REAL:
+					case CostTypes.REALMONEY:
 						break;
 
-					case CostTypes.NON:
+					case CostTypes.NONE:
 						break;
 				}
 			}

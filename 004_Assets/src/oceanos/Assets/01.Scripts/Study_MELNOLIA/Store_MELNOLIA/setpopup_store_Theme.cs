@@ -249,6 +249,7 @@ public class setpopup_store_Theme : setpopup_Store {
     }
 
     private void DisplaySlot_Factory(SQLiteQuery arg_Query, GameObject arg_Cell, bool arg_Unlocked) {
+        arg_Cell.GetComponent<tag_Item>().m_uid = arg_Query.GetInteger("uid");
         ObjectFinder.Seek(arg_Cell, "lbl_SetName").GetComponent<UILabel>().text = arg_Query.GetString("name");
 
         ObjectFinder.Seek(arg_Cell, "view_Locker").SetActive(!arg_Unlocked);

@@ -208,8 +208,8 @@ public class catresolver_store_Deco : catresolver_Store
         {
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
 
-            bool is_cash = packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.Cash;
-            bool is_coin = packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.Coin;
+            bool is_cash = packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.CASH;
+            bool is_coin = packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.COIN;
 
             if (is_cash)
                 UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost;

@@ -968,7 +968,7 @@ public class rootview_MapEditor : View
 				ShowNoImportant(true);
 				ShowBuildings(true);
 				m_Colorized = false;
-				prop_CallerForInstalling = InstallType.FROM_NONE;
+				prop_CallerForInstalling = InstallType.NONE;
 				MapManager.EnableQuestButton(true, true);
 				MapManager.ToggleTileCollider(false);
 				MapManager.ToggleMapLandCollider(false);

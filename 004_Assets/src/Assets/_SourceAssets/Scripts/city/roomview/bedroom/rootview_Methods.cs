@@ -176,25 +176,25 @@ public class rootview_Methods : MonoBehaviour
 			cur = (int)UserInfoManager.m_TreasureCount;
 			break;
 		case "ecoP_sun":
-			pInfo = EcoPointManager.GetEcoPointByIndex((int)EcoPointManager.Types.SUN);
+			pInfo = EcoPointManager.GetEcoPointByUid((int)EcoPointManager.Types.SUN);
 			if(rv <= pInfo.m_Amount)
 				enable = true;
 			cur = pInfo.m_Amount;
 			break;
 		case "ecoP_moon":
-			pInfo = EcoPointManager.GetEcoPointByIndex((int)EcoPointManager.Types.MOON);
+			pInfo = EcoPointManager.GetEcoPointByUid((int)EcoPointManager.Types.MOON);
 			if(rv <= pInfo.m_Amount)
 				enable = true;
 			cur = pInfo.m_Amount;
 			break;
 		case "ecoP_cloud":
-			pInfo = EcoPointManager.GetEcoPointByIndex((int)EcoPointManager.Types.CLOUD);
+			pInfo = EcoPointManager.GetEcoPointByUid((int)EcoPointManager.Types.CLOUD);
 			if(rv <= pInfo.m_Amount)
 				enable = true;
 			cur = pInfo.m_Amount;
 			break;
 		case "ecoP_land":
-			pInfo = EcoPointManager.GetEcoPointByIndex((int)EcoPointManager.Types.LAND);
+			pInfo = EcoPointManager.GetEcoPointByUid((int)EcoPointManager.Types.LAND);
 			if(rv <= pInfo.m_Amount)
 				enable = true;
 			cur = pInfo.m_Amount;

@@ -48,7 +48,7 @@ public class rootview_Notice : View
                 notice_root = _DevSettingsSO.m_url_resserver_Live; break;
             default: break;
         }
-        string language = (UserInfoManager.m_Language == LanguageTypes.KOREAN) ? "Korean" : "English";
+        string language = (UserInfoManager.m_Language == LanguageTypes.KOREA) ? "Korean" : "English";
         notice_root = Path.Combine(notice_root, "Notice");
         notice_root = Path.Combine(notice_root, language);
         Debug.Log(notice_root);

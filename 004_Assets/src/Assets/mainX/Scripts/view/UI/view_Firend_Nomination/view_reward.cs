@@ -191,7 +191,7 @@ public class view_reward : MonoBehaviour {
 			for(int i = 0; i < packet.Data.RewardUnitList.Count; i++)
 			{
 				InventoryManager.AddItem(packet.Data.RewardUnitList[i]);
-				if(packet.Data.RewardUnitList[i].AcquireRewardSlot.RewardType == RewardTypes.Resource)
+				if(packet.Data.RewardUnitList[i].AcquireRewardSlot.RewardType == RewardTypes.CURRENCY)
 				{
 					MessageBoxManager.ShowSimpleCheckBox(string.Format(TextConvertor.Load(2772), packet.Data.RewardUnitList[i].AcquireRewardSlot.ItemCount));
 				}				
@@ -242,6 +242,7 @@ public class view_reward : MonoBehaviour {
 					if(!m_NominationList[j].IsGet)
 					{
 						m_Num = j;
+						break;
 					}
 				}
 
@@ -275,7 +276,7 @@ public class view_reward : MonoBehaviour {
 	{
 		switch(list[0].RewardType)
 		{
-		case RewardTypes.Resource:
+		case RewardTypes.CURRENCY:
 			if(list[0].ItemId == 1)
 			{
 				UserInfoManager.prop_Coin = UserInfoManager.prop_Coin + list[0].ItemCount;
@@ -286,24 +287,24 @@ public class view_reward : MonoBehaviour {
 			}
 			UserInfoManager.Refresh();
 			break;
-		case RewardTypes.Collection_Object:
+		case RewardTypes.RESOURCE_INVENTORY:
 			InventoryManager.AddResource(list[0].ItemId, list[0].ItemCount, list[0].StorageSlotKey);
 			break;
-		case RewardTypes.Collection_Creature:
+		case RewardTypes.HOUSE_INVENTORY:
 			break;
-		case RewardTypes.Collection_Skin:
+		case RewardTypes.DRESS_INVENTORY:
 			break;
-		case RewardTypes.Collection_Card:
+		case RewardTypes.ILLUST_BOOK:
 			break;
-		case RewardTypes.Collection_Pack:
+		case RewardTypes.CONSUMABLE_ITEM_INVENTORY:
 			break;
-		case RewardTypes.Collection_Blueprint:
+		case RewardTypes.FACTORY_INVENTORY:
 			break;
-		case RewardTypes.Exp_Fury:
+		case RewardTypes.HOUSE_EXP:
 			break;
-		case RewardTypes.Exp_User:
+		case RewardTypes.CHARACTOR_EXP:
 			break;
-		case RewardTypes.Collection_Background:
+		case RewardTypes.TILE_INVENTORY:
 			break;
 		}
 	}

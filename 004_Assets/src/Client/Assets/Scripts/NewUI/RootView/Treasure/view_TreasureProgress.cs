@@ -217,7 +217,7 @@ public class view_TreasureProgress : MonoBehaviour {
 		
 		//--체크박스
 		bool	enough	= InventoryManager.GetResourceAmount(m_Point.m_PayItemUid) >= m_Point.m_PayItemCount;
-		ObjectFinder.Seek(item_Parent, new string[]{"icon_check"}).SetActive(!enough);
+		ObjectFinder.Seek(item_Parent, new string[]{"icon_check"}).SetActive(enough);
 	}
 	
 	public void		Onclick_StartExplore()

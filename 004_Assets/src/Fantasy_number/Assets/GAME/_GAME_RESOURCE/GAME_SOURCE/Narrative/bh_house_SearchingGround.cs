@@ -126,11 +126,11 @@ public class bh_house_SearchingGround : bh_House
             this.m_House.m_Info.m_MapStorageSlotKey = packet.Data.HouseOnMap.MapStorageSlotKey;
             
             //Update Gold 
-            if (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.Cash)
+            if (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.CASH)
             {
                 UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost;
             }
-            if (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.Coin)
+            if (packet.Data.ChangedCurrency.CostType == VELROVIK.CostTypes.COIN)
             {
                 UserInfoManager.prop_Coin = packet.Data.ChangedCurrency.Cost;
             }
@@ -202,7 +202,7 @@ public class bh_house_SearchingGround : bh_House
             this.m_House.m_Info.Level = packet.Data.HouseOnMap.Level;
             this.m_House.m_Info.m_Desirability = packet.Data.HouseOnMap.Exp;
             this.m_House.m_Side = ((true == packet.Data.IsReverse) ?
-                                        Side.FLIPPED : Side.NORMAL);
+                                        Side.FLIPPED : Side.ORIGINAL);
             this.m_House.m_Info.m_MapStorageSlotKey = packet.Data.HouseOnMap.MapStorageSlotKey;
 
             //House Info Fixed
@@ -228,7 +228,6 @@ public class bh_house_SearchingGround : bh_House
                 
                 // Update Property
                 this.m_go_Root.GetComponent<House>().GrowUp();
-                InventoryManager.RemoveItem(ItemCategory.HOUSE, m_House.m_Info.HouseId, 1);
 
 
             };

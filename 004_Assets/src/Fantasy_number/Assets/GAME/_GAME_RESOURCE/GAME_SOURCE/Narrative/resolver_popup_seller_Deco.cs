@@ -96,11 +96,11 @@ public class resolver_popup_seller_Deco : resolver_popup_Seller
 			switch ( packet.Data.ChangedCurrency.CostType ) 
 			{
 		
-			case VELROVIK.CostTypes.Coin:
+			case VELROVIK.CostTypes.COIN:
 				UserInfoManager.prop_Coin = packet.Data.ChangedCurrency.Cost;
 				break;
 		
-			case VELROVIK.CostTypes.Cash:
+			case VELROVIK.CostTypes.CASH:
 				UserInfoManager.prop_Cash = packet.Data.ChangedCurrency.Cost;
 				break;
 		

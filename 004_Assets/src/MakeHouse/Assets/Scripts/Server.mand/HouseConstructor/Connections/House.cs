@@ -499,7 +499,7 @@ public class House : MonoBehaviour {
 				request.CurrentCoin = UserInfoManager.prop_Coin;
 				CostTypes c_type = BuildNowType.Equals ("cash")? CostTypes.CASH :
 								   BuildNowType.Equals("coin")? CostTypes.COIN :
-																CostTypes.EMPTY;
+																CostTypes.NONE;
                 request.UseCost = new VELROVIK.ShareDataFormat.UserCost(c_type, m_BuildNowCost);
 				request.HouseMapStorageSlotKey = m_Info.m_MapStorageSlotKey;
 				Undisposables.m_NetworkManager.Send<HouseBuildCompleteWithCashRequest, HouseBuildCompleteWithCashResponse> (request, response_HouseBuildCompleteWithCashResponse);
@@ -639,7 +639,7 @@ public class House : MonoBehaviour {
         GameObject go2 = ObjectFinder.Seek(GameObject.Find("UI"), "rootview_MapEditor");
         rootview_MapEditor rv = go2.GetComponent<rootview_MapEditor>();
         rv.Show();
-        m_go_Handler.GetComponent<Handler>().Show(Handler.HandlerType.MAP, m_IsTownHall ? BuildingType.Townhall : BuildingType.None);
+        m_go_Handler.GetComponent<Handler>().Show(Handler.HandlerType.MAP, m_IsTownHall ? BuildingType.TOWNHALL : BuildingType.HOUSE);
         rv.SelectObject(true, this.gameObject);
 
         m_OriginPos = this.transform.position;

@@ -55,7 +55,7 @@ public  class bh_tile_Normal : bh_Building
 
         if(SystemStatus.IsEditMode())
         {
-            MapManager.m_Editor.ShowMapEditor(true);
+            MapManager.m_Editor.Show(true);
         }
 
     }
@@ -65,7 +65,7 @@ public  class bh_tile_Normal : bh_Building
     {
         if (SystemStatus.IsEditMode())
         {
-            MapManager.m_Editor.ShowMapEditor(true);
+            MapManager.m_Editor.Show(true);
             Destory();
         }
     }

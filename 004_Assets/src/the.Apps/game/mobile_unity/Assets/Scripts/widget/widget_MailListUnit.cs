@@ -100,17 +100,17 @@ public class view_MailListUnit : MonoBehaviour
 
 	private void SetItem(RewardTypes arg_Type, int arg_Id, int arg_Count)
 	{
-		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item").GetComponent<UIButton>().enabled = (arg_Type != RewardTypes.None);
+		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item").GetComponent<UIButton>().enabled = (arg_Type != RewardTypes.NONE);
 		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "view_Costume").SetActive(false);
-		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "view_Resource").SetActive(arg_Type != RewardTypes.None && arg_Type != RewardTypes.Consumable);
-		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "view_Consumable").SetActive(arg_Type == RewardTypes.Consumable);
-		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "lbl_Background").SetActive(arg_Type != RewardTypes.None);
+		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "view_Resource").SetActive(arg_Type != RewardTypes.NONE && arg_Type != RewardTypes.CONSUMABLE_ITEM_INVENTORY);
+		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "view_Consumable").SetActive(arg_Type == RewardTypes.CONSUMABLE_ITEM_INVENTORY);
+		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "lbl_Background").SetActive(arg_Type != RewardTypes.NONE);
 
 		ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "lbl_Background", "lbl_Normal").GetComponent<UILabel>().text = arg_Count.ToString("#,##0");
 
 		switch( arg_Type )
 		{
-		case RewardTypes.Consumable:
+		case RewardTypes.CONSUMABLE_ITEM_INVENTORY:
 		{
 			GameObject item_frame = ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "view_Consumable");
 			
@@ -135,12 +135,12 @@ public class view_MailListUnit : MonoBehaviour
 			break;
 		}
 			
-		case RewardTypes.RareCostumeGirl:
-		case RewardTypes.RareCostumeBoy:
-		case RewardTypes.NormalCostumeGirl:
-		case RewardTypes.NormalCostumeBoy:
-		case RewardTypes.SpecialCostumeGirl:
-		case RewardTypes.SpecialCostumeBoy:
+		case RewardTypes.COSTUME_ITEM_WEAPON_INVENTORY:
+		case RewardTypes.COSTUME_ITEM_HAT_INVENTORY:
+		case RewardTypes.COSTUME_ITEM_HAIR_INVENTORY:
+		case RewardTypes.COSTUME_ITEM_GLASSES_INVENTORY:
+		case RewardTypes.COSTUME_ITEM_FACE_INVENTORY:
+		case RewardTypes.COSTUME_ITEM_DRESS_INVENTORY:
 		{
 			ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "view_Resource").SetActive(false);
 			ObjectFinder.Seek(this.gameObject, "view_Enabled", "view_Item", "view_Costume").SetActive(true);

@@ -28,7 +28,7 @@ public class resolver_itemselector_inven_Deco : Resolver
         m_go_SlotView.GetComponent<tag_Item>().m_uid = m_SelectedUID;
         SQLiteQuery qr_Deco = dbwrapper_DecoSet.GetSingleRecord(
             arg_UID : m_SelectedUID,
-            arg_ColumnElements : new string[]
+            arg_Fields: new string[]
             {
                     "setid",
                     "name",

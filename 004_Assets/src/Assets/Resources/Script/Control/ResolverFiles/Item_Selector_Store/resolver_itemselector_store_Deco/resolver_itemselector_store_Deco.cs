@@ -27,7 +27,7 @@ public class resolver_itemselector_store_Deco : Resolver
         
             SQLiteQuery qr_Deco = dbwrapper_DecoSet.GetSingleRecord(
             arg_UID: m_SelectedUID,
-            arg_ColumnElements: new string[]
+            arg_Fields: new string[]
             {
                     "uid",
                     "setid",

@@ -89,7 +89,7 @@ public class view_Gift : MonoBehaviour
                 packet.TransactionSerial = Undisposables.m_NetworkManager.prop_TransactionSerial;
                 packet.HouseId = this.m_House.m_Info.HouseId;
                 packet.CurrentConsumableItem = InventoryManager.m_list_Consumable[i];
-                packet.HouseStorageSlotPosition = new UserStorageSlotPosition(VELROVIK.StorageTypes.Expirable_HouseStorage, this.m_House.m_Info.m_MapStorageSlotKey);
+                packet.HouseStorageSlotPosition = new UserStorageSlotPosition(VELROVIK.StorageTypes.HOUSE_MAP_STORAGE, this.m_House.m_Info.m_MapStorageSlotKey);
                 Undisposables.m_NetworkManager.Send<ConsumableItemUseHouseExpTypeRequest, ConsumableItemUseHouseExpTypeResponse>(packet, new PacketParserObjectEx<BinaryPacket<ConsumableItemUseHouseExpTypeResponse>, PacketBinaryHeader, ConsumableItemUseHouseExpTypeResponse>.PacketHandler(this.response_ConsumableItemUseHouseExpTypeResponse));
                 break;
             }
@@ -104,7 +104,7 @@ public class view_Gift : MonoBehaviour
     private void response_ConsumableItemUseHouseExpTypeResponse(BinaryPacket<ConsumableItemUseHouseExpTypeResponse> packet)
     {
         DebugHelper.Log(packet.Data.ResultNumber.ToString());
-        if (packet.Data.ResultNumber == ConsumableItemUseHouseExpTypeResponse.Result.Success)
+        if ((ConsumableItemUseHouseExpTypeResponse.Result)packet.Data.ResultNumber == ConsumableItemUseHouseExpTypeResponse.Result.Success)
         {
             this.m_Using = false;
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;

@@ -83,7 +83,7 @@ public class view_detailfriend : MonoBehaviour
 		m_TownName.text = list.TownName;
 
 
-		if(list.Gender == 2)
+		if(list.Gender == 1)
 		{
 			m_Gender.text = TextConvertor.Load(1215);
 		}
@@ -151,7 +151,7 @@ public class view_detailfriend : MonoBehaviour
 		m_TownName.text = list.TownName;
 
 		
-		if(list.Gender == 2)
+		if(list.Gender == 1)
 		{
 			m_Gender.text = TextConvertor.Load(1215);
 		}
