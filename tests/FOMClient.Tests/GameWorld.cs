@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using FOM.GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace FOMClient.Tests
+{
+	/// the engine stand-in is one global world: its tests run one at a time
+	[CollectionDefinition("Engine", DisableParallelization = true)]
+	public class EngineCollection
+	{
+	}
+
+	/// <summary>
+	/// A fresh engine with what every scene has: the game server stand-in on the ports DevSettings names, the "UI" root
+	/// with its input blocker, the message box prefab (the tests press its buttons), Undisposables with the network
+	/// manager, and the local data loaded through its bundle. Scenes are not written: a test builds the objects its
+	/// script seeks.
+	/// </summary>
+	public sealed class GameWorld : IDisposable
+	{
+		public readonly GameServerStandIn Server;
+		public readonly GameObject UI;
+
+		public GameWorld(bool arg_LocalDB = true)
+		{
+			PlayerLoopStandIn.Reset();
+			ObjectFinder.ClearObjectLookupTable();
+			PlayerLoopStandIn.LogToConsole = false;
+			PlayerLoopStandIn.PersistentDataPath = Path.Combine(Path.GetTempPath(), "FOMClientTests", Guid.NewGuid().ToString("N"));
+			Server = new GameServerStandIn(9000, 9080);
+
+			UI = new GameObject("UI");
+			new GameObject("rootview_MainCollider").transform.SetParent(UI.transform);
+			GameObject box = new GameObject("mbox_Window_Confirm");
+			box.AddComponent<Animator>();
+			box.AddComponent<mbox_Window_Confirm>();
+			GameObject view = new GameObject("view_mbox");
+			view.transform.SetParent(box.transform);
+			new GameObject("lbl_Normal", typeof(UILabel)).transform.SetParent(view.transform);
+			new GameObject("btn_Text_Cancel").transform.SetParent(view.transform);
+			new GameObject("lbl_Background_Resource").transform.SetParent(view.transform);
+			Resources.Register("Prefabs/MessageBoxes/mbox_Window_Confirm", box);
+
+			new GameObject("Undisposables").AddComponent<Undisposables>();
+			Undisposables.m_NetworkManager.Initialize();
+
+			if (arg_LocalDB)
+				LoadLocalDB();
+		}
+
+		/// the bundles come from the patch server (after the download box's OK), then LocalDBManager opens its bundle
+		void LoadLocalDB()
+		{
+			AssetBundleManager bundles = new GameObject("AssetBundleManager").AddComponent<AssetBundleManager>();
+			bool downloaded = false;
+			bundles.Initialize(() => { }, () => downloaded = true, arg_Message => { throw new InvalidOperationException(arg_Message); });
+			Step(() => downloaded || ConfirmBox != null);
+			if (!downloaded)
+				ConfirmBox.Confirm();
+			Step(() => downloaded);
+
+			bool loaded = false;
+			LocalDBManager.Initialize((arg_Result, arg_Params) => loaded = arg_Result);
+			Step(() => loaded);
+		}
+
+		public mbox_Window_Confirm ConfirmBox
+		{
+			get { return UI.GetComponentInChildren<mbox_Window_Confirm>(); }
+		}
+
+		/// steps frames until the condition holds
+		public static void Step(Func<bool> arg_Until, float arg_TimeoutSeconds = 20f)
+		{
+			Assert.True(PlayerLoopStandIn.RunUntil(arg_Until, arg_TimeoutSeconds), "the frames ran out before the condition held");
+		}
+
+		public void Dispose()
+		{
+			Server.Dispose();
+			PlayerLoopStandIn.Reset();
+			ObjectFinder.ClearObjectLookupTable();
+		}
+	}
+}
