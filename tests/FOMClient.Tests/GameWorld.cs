@@ -13,7 +13,8 @@ namespace FOMClient.Tests
 	}
 
 	/// <summary>
-	/// A fresh engine with what every scene has: the game server stand-in on the ports DevSettings names, the "UI" root
+	/// A fresh engine with what every scene has: the game server stand-in on free ports of this machine (the shipped
+	/// DevSettings pointed at them), the "UI" root
 	/// with its input blocker, the message box prefab (the tests press its buttons), Undisposables with the network
 	/// manager, and the local data loaded through its bundle. Scenes are not written: a test builds the objects its
 	/// script seeks.
@@ -29,7 +30,12 @@ namespace FOMClient.Tests
 			ObjectFinder.ClearObjectLookupTable();
 			PlayerLoopStandIn.LogToConsole = false;
 			PlayerLoopStandIn.PersistentDataPath = Path.Combine(Path.GetTempPath(), "FOMClientTests", Guid.NewGuid().ToString("N"));
-			Server = new GameServerStandIn(9000, 9080);
+			Server = new GameServerStandIn(0, 0);
+			DevSettingsSO settings = Resources.Load("DevSettings/DevSettings") as DevSettingsSO;
+			settings.m_url_gameserver_Private = string.Format("127.0.0.1:{0}", Server.TcpPort);
+			settings.m_url_webserver_Private = string.Format("http://127.0.0.1:{0}", Server.HttpPort);
+			settings.m_url_resserver_Private = string.Format("http://127.0.0.1:{0}/Patch", Server.HttpPort);
+			Resources.Register("DevSettings/DevSettings", settings);
 
 			UI = new GameObject("UI");
 			new GameObject("rootview_MainCollider").transform.SetParent(UI.transform);
