@@ -1,5 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using FOM.GameServer;
 using UnityEngine;
 using Xunit;
@@ -24,13 +28,17 @@ namespace FOMClient.Tests
 		public readonly GameServerStandIn Server;
 		public readonly GameObject UI;
 
+		public static readonly string ContentRoot = typeof(GameWorld).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(arg_Attribute => arg_Attribute.Key == "ContentRoot").Value;
+
 		public GameWorld(bool arg_LocalDB = true)
 		{
 			PlayerLoopStandIn.Reset();
 			ObjectFinder.ClearObjectLookupTable();
+			PlayerLoopStandIn.ContentRoot = ContentRoot;
 			PlayerLoopStandIn.LogToConsole = false;
 			PlayerLoopStandIn.PersistentDataPath = Path.Combine(Path.GetTempPath(), "FOMClientTests", Guid.NewGuid().ToString("N"));
 			Server = new GameServerStandIn(0, 0);
+			Server.PatchFolder = Path.Combine(ContentRoot, "004_Assets", "src", "AssetBundle", "Patch");
 			DevSettingsSO settings = Resources.Load("DevSettings/DevSettings") as DevSettingsSO;
 			settings.m_url_gameserver_Private = string.Format("127.0.0.1:{0}", Server.TcpPort);
 			settings.m_url_webserver_Private = string.Format("http://127.0.0.1:{0}", Server.HttpPort);
@@ -77,10 +85,20 @@ namespace FOMClient.Tests
 			get { return UI.GetComponentInChildren<mbox_Window_Confirm>(); }
 		}
 
-		/// steps frames until the condition holds
+		/// steps frames until the condition holds, each frame as long as the real time it took (as the player does:
+		/// network answers arrive in real time)
 		public static void Step(Func<bool> arg_Until, float arg_TimeoutSeconds = 20f)
 		{
-			Assert.True(PlayerLoopStandIn.RunUntil(arg_Until, arg_TimeoutSeconds), "the frames ran out before the condition held");
+			Stopwatch watch = Stopwatch.StartNew();
+			TimeSpan last = TimeSpan.Zero;
+			while (!arg_Until())
+			{
+				Assert.True(watch.Elapsed.TotalSeconds < arg_TimeoutSeconds, "the frames ran out before the condition held");
+				Thread.Sleep(2);
+				TimeSpan now = watch.Elapsed;
+				PlayerLoopStandIn.Step((float)(now - last).TotalSeconds);
+				last = now;
+			}
 		}
 
 		public void Dispose()
