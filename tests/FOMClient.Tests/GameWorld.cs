@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -32,8 +33,12 @@ namespace FOMClient.Tests
 
 		public GameWorld(bool arg_LocalDB = true)
 		{
+			GameStatics.Restore();
 			PlayerLoopStandIn.Reset();
 			ObjectFinder.ClearObjectLookupTable();
+			// a box a failed test left open must not hold back this world's boxes
+			typeof(MessageBoxManager).GetField("m_Waiting", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+			((System.Collections.Generic.Queue<Action>)typeof(MessageBoxManager).GetField("m_queue_Waiting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 			PlayerLoopStandIn.ContentRoot = ContentRoot;
 			PlayerLoopStandIn.LogToConsole = false;
 			PlayerLoopStandIn.PersistentDataPath = Path.Combine(Path.GetTempPath(), "FOMClientTests", Guid.NewGuid().ToString("N"));
@@ -80,9 +85,10 @@ namespace FOMClient.Tests
 			Step(() => loaded);
 		}
 
+		/// the newest message box (an answered one stays: nothing plays its closing animation)
 		public mbox_Window_Confirm ConfirmBox
 		{
-			get { return UI.GetComponentInChildren<mbox_Window_Confirm>(); }
+			get { return UI.GetComponentsInChildren<mbox_Window_Confirm>().LastOrDefault(); }
 		}
 
 		/// steps frames until the condition holds, each frame as long as the real time it took (as the player does:
@@ -106,6 +112,50 @@ namespace FOMClient.Tests
 			Server.Dispose();
 			PlayerLoopStandIn.Reset();
 			ObjectFinder.ClearObjectLookupTable();
+		}
+	}
+
+	/// <summary>
+	/// The game keeps its state in static fields (user, inventory, managers). Each world starts from their first values:
+	/// the first world records them, later worlds put them back (collections that started empty are emptied again;
+	/// tables filled from the start are kept).
+	/// </summary>
+	static class GameStatics
+	{
+		static List<KeyValuePair<FieldInfo, object>> m_First;
+
+		public static void Restore()
+		{
+			if (m_First == null)
+			{
+				m_First = new List<KeyValuePair<FieldInfo, object>>();
+				foreach (Type type in typeof(UserInfoManager).Assembly.GetTypes())
+				{
+					if (type.ContainsGenericParameters || type.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false) || type.IsEnum)
+						continue;
+					foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						if (field.IsLiteral || field.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false))
+							continue;
+						try { m_First.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null))); }
+						catch (Exception) { }
+					}
+				}
+				return;
+			}
+			foreach (KeyValuePair<FieldInfo, object> first in m_First)
+			{
+				object now = first.Key.GetValue(null);
+				System.Collections.ICollection firstCollection = first.Value as System.Collections.ICollection;
+				if (firstCollection != null && firstCollection.Count > 0)
+					continue;
+				if (ReferenceEquals(now, first.Value) && now is System.Collections.IList && !((System.Collections.IList)now).IsFixedSize && !((System.Collections.IList)now).IsReadOnly)
+					((System.Collections.IList)now).Clear();
+				else if (ReferenceEquals(now, first.Value) && now is System.Collections.IDictionary && !((System.Collections.IDictionary)now).IsReadOnly)
+					((System.Collections.IDictionary)now).Clear();
+				else if (!first.Key.IsInitOnly && !ReferenceEquals(now, first.Value))
+					first.Key.SetValue(null, first.Value);
+			}
 		}
 	}
 }

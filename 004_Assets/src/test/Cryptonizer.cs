@@ -58,7 +58,7 @@ public class Cryptonizer
 			CryptoStream T_CryptoStream = new CryptoStream(T_FileStream, T_RM.CreateDecryptor(T_Key, T_Key), CryptoStreamMode.Read);
 			
 			byte[] T_Source = new byte[T_FileStream.Length];
-			int T_ReadPosition = T_CryptoStream.Read (T_Source, 0, (int)T_FileStream.Length);
+			int T_ReadPosition = T_CryptoStream.ReadAtLeast (T_Source, T_Source.Length, false); // Read may stop after one block
 			
 			T_CryptoStream.Close();
 			T_FileStream.Close ();

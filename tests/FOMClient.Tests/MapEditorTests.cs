@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Spine.Unity;
+using UnityEngine;
+using VELROVIK.ClientServerPacket.ToClient;
+using VELROVIK.ClientServerPacket.ToServer;
+using VELROVIK.ShareDataFormat;
+using Xunit;
+
+namespace FOMClient.Tests
+{
+	[Collection("Engine")]
+	public class MapEditorTests
+	{
+		/// finds or makes each object of the path under the root (a scene root when null); the last gets the components
+		static GameObject Make(GameObject arg_Root, string arg_Path, params Type[] arg_Components)
+		{
+			GameObject current = arg_Root;
+			foreach (string name in arg_Path.Split('/'))
+			{
+				Transform found = current == null ? GameObject.Find(name)?.transform : current.transform.Find(name);
+				GameObject next = found != null ? found.gameObject : new GameObject(name);
+				if (found == null && current != null)
+					next.transform.SetParent(current.transform);
+				current = next;
+			}
+			foreach (Type type in arg_Components)
+				current.AddComponent(type);
+			return current;
+		}
+
+		/// what the town scene holds for the map editor: the map of 16x16 empty tiles, the object groups,
+		/// the editor with its bottom bar and right panel, the HUD money labels, the tools
+		static rootview_MapEditor BuildTown(GameWorld arg_World)
+		{
+			// the art bundles the update scene downloads are not in the repo: bundles without the art stand for them
+			foreach (string bundle in new[] { "deco_1", "house_101", "tilesets_tk2d" })
+				using (var zip = new ZipArchive(File.Create(Path.Combine(PlayerLoopStandIn.PersistentDataPath, bundle + ".unity3d")), ZipArchiveMode.Create))
+					zip.CreateEntry("readme.txt");
+
+			GameObject tile = new GameObject("TileSet_1");
+			foreach (string child in new[] { "MainCollider", "PathCollider", "PathCollider_x", "PathCollider_y" })
+				Make(tile, child);
+			tile.AddComponent<TileSet>();
+			tile.AddComponent<tk2dSprite>();
+			Resources.Register("Prefabs/TileSet_1", tile);
+
+			GameObject deco = new GameObject("Deco");
+			Make(deco, "Handler", typeof(Handler));
+			Make(deco, "RegionChecker", typeof(RegionChecker));
+			Make(deco, "LandCollider", typeof(BoxCollider2D));
+			Make(deco, "AniClip/MainCollider", typeof(BoundingBoxFollower));
+			Make(deco, "AniClip", typeof(SkeletonAnimation), typeof(MeshRenderer));
+			deco.AddComponent<Deco>();
+			Resources.Register("Prefabs/Deco", deco);
+
+			GameObject viewport = Make(null, "Viewport");
+			Make(viewport, "LandCollider_Map", typeof(BoxCollider2D));
+			foreach (string group in new[] { "Houses", "Factories", "Decoes", "VFXs" })
+				Make(viewport, "Objects/" + group);
+			Make(viewport, "Objects/Characters/FriendCharacter/aniclip_Front", typeof(SkeletonAnimation));
+			Make(viewport, "UIFX/VFX");
+			Make(viewport, "Map", typeof(Map)).GetComponent<Map>().Generate(16);
+			Make(null, "Cameras/cam_Main");
+			Make(null, "AudioManager", typeof(AudioManager)).GetComponent<AudioManager>().Fx_BuiltIn = new AudioClip[0];
+			Make(null, "Undisposables/MakeCity_Friend", typeof(MakeCity_Friend));
+			Undisposables.m_ResourcePool = Make(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
+			Make(null, "System/Tools/SceneScheduler");
+			Make(null, "System/Tools/Purchaser");
+			Make(null, "Tools/Rootview_Methods", typeof(rootview_Methods)).GetComponent<rootview_Methods>().m_Data = new List<rootview_Achievement.AChieve>();
+
+			// the house prefab seeks the scene's camera and friend-visit state when it wakes
+			GameObject seed = new GameObject("Seed");
+			Make(seed, "Handler", typeof(Handler));
+			Make(seed, "RegionChecker", typeof(RegionChecker));
+			foreach (string collider in new[] { "LandCollider", "PathCollider", "MainCollider_colorized" })
+				Make(seed, collider, typeof(BoxCollider2D));
+			Make(seed, "AniClip/MainCollider", typeof(BoundingBoxFollower), typeof(collider_TouchEventSender));
+			Make(seed, "AniClip", typeof(SkeletonAnimation), typeof(MeshRenderer));
+			Make(seed, "view_BuildInfo/tag_Time", typeof(ctl_Tag));
+			Make(seed, "view_BuildInfo", typeof(UIPanel));
+			Make(seed, "view_Eco", typeof(UIPanel), typeof(view_HouseEco));
+			Make(seed, "btn_Quest");
+			seed.AddComponent<House>();
+			Resources.Register("Prefabs/Seed", seed);
+
+			GameObject ui = arg_World.UI;
+			GameObject info = Make(ui, "rootview_UserInfo");
+			foreach (string label in new[] { "[group_user_info]/lbl_name", "[group_user_info]/lbl_town", "[group_user_info]/lbl_level_value", "[group_inven]/lbl_value", "[group_star]/lbl_value", "[group_coin]/lbl_value" })
+				Make(info, label, typeof(UILabel));
+			foreach (string icon in new[] { "[group_inven]/img_icon", "[group_star]/img_icon", "[group_coin]/img_icon" })
+				Make(info, icon);
+			Make(info, "[group_inven]/[pb]", typeof(UIProgressBar));
+			Make(info, "[group_user_info]/[pb_exp]", typeof(UIProgressBar));
+			Make(info, "[group_user_info]", typeof(view_UserProfile));
+			info.AddComponent<rootview_UserInfo>().init();
+
+			GameObject shop = Make(ui, "rootview_Cashshop");
+			for (int i = 0; i < 4; i++)
+				Make(shop, "Root/view_Tabs/tab_" + i + "/img_Foreground");
+			foreach (string path in new[] { "Root/lbl_DescBlack", "Root/view_CashShop", "Root/view_Event/view_empty", "Root/view_Event/view_SlotContainer", "Root/[btn_group]/Btn_StarFree", "Root/[btn_group]/Btn_PointStar" })
+				Make(shop, path);
+			Make(shop, "Money/[group_star]/lbl_value", typeof(UILabel));
+			Make(shop, "Money/[group_coin]/lbl_value", typeof(UILabel));
+			shop.AddComponent<rootview_Cashshop>();
+			// nor are the VFX prefabs: the player answers the box of the bundle that cannot hold them
+			VFXManager.Initialize();
+			GameWorld.Step(() => LastBox(arg_World).GetComponentInChildren<UILabel>().text.StartsWith(StringBeforeDownloadingAssets.GetMessage(7)));
+			LastBox(arg_World).Confirm();
+			NewManager.Initilize();
+
+			GameObject editor = Make(ui, "rootview_MapEditor");
+			Make(editor, "view_OptionBar/toggle_Transparent", typeof(UIToggle));
+			Make(editor, "view_OptionBar/toggle_Colorized", typeof(UIToggle));
+			GameObject bottom = Make(editor, "view_Contents/view_bot");
+			GameObject store = Make(bottom, "[group_store]");
+			foreach (string label in new[] { "lbl_name", "lbl_value", "[cost]/lbl_value" })
+				Make(store, "[group_object]/" + label, typeof(UILabel));
+			Make(store, "[group_object]/[cost]/img_icon", typeof(UISprite));
+			Make(store, "[group_object]/spine_obj/collider");
+			Make(store, "[group_object]/spine_obj", typeof(SkeletonAnimation));
+			Make(store, "[group_tile]/lbl_name", typeof(UILabel));
+			Make(store, "[group_tile]/img_obj", typeof(UISprite));
+			Make(store, "btn_store");
+			store.AddComponent<view_MapEditor_StoreUnit>();
+			foreach (string list in new[] { "[group_store]/[group_object]", "[group_store]/[group_tile]", "[group_inven]/[group_mode_object]/[group_list]",
+				"[group_inven]/[group_mode_object]/[btn_change_mode]", "[group_inven]/[group_mode_tile]/[btn_change_mode]" })
+				Make(bottom, list, typeof(Animator), typeof(MapEditor_AnimationCallback));
+			foreach (string list in new[] { "[list_house]", "[list_factory]", "[list_deco]" })
+				Make(bottom, "[group_inven]/[group_mode_object]/[group_list]/" + list + "/[list]");
+			Make(bottom, "[group_inven]/[group_mode_object]/[group_list]/[group_store]");
+			foreach (string list in new[] { "[list_house]", "[list_factory]", "[list_deco]" })
+				Make(bottom, "[group_inven]/[group_mode_object]/[group_list]/" + list, typeof(view_MapEditor_List));
+			Make(bottom, "[group_inven]/[group_mode_tile]/[group_list]/[list]");
+			Make(bottom, "[group_inven]/[group_mode_tile]/[group_list]", typeof(Animator), typeof(MapEditor_AnimationCallback), typeof(view_MapEditor_List));
+			GameObject tab = Make(bottom, "[group_inven]/[group_mode_object]/[group_tab]", typeof(Animator), typeof(MapEditor_AnimationCallback));
+			foreach (string button in new[] { "[btn_house]", "[btn_factory]", "[btn_deco]" })
+			{
+				Make(tab, button + "/img_toggle");
+				Make(tab, button + "/img_icon", typeof(UISprite));
+				Make(tab, button + "/lbl", typeof(UILabel));
+			}
+			tab.AddComponent<view_MapEditorTab>();
+			bottom.AddComponent<view_MapEditor_Bottom>();
+			foreach (string group in new[] { "[group_inven]", "[group_store]" })
+			{
+				Make(editor, "view_Contents/view_right/" + group + "/[list]");
+				Make(editor, "view_Contents/view_right/" + group, typeof(Animator), typeof(MapEditor_AnimationCallback), typeof(view_MapEditor_List));
+			}
+			Make(editor, "view_Contents/view_right", typeof(view_MapEditor_Right));
+			Make(editor, "view_Contents", typeof(view_Contents));
+			rootview_MapEditor mapEditor = editor.AddComponent<rootview_MapEditor>();
+			mapEditor.Initialize();
+			return mapEditor;
+		}
+
+		/// the deco the editor put on the map to be placed (the store's purchase calls InstallObject), dragged to the index
+		static Deco Placing(int arg_MapIndex)
+		{
+			Deco deco = ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", "Purchasing").GetComponent<Deco>();
+			deco.transform.localPosition = deco.GetPosition(arg_MapIndex);
+			return deco;
+		}
+
+		/// the confirm box opened last
+		static mbox_Window_Confirm LastBox(GameWorld arg_World)
+		{
+			return arg_World.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last();
+		}
+
+		[Fact]
+		public void DecoBoughtFromTheShopStandsOnTheMapWithTheAnsweredCoin()
+		{
+			using (var world = new GameWorld())
+			{
+				rootview_MapEditor editor = BuildTown(world);
+				UserInfoManager.prop_Coin = 500;
+				world.Server.On<DecoBuildOnMapFromShopRequest>((request, paired) =>
+				{
+					var answer = (DecoBuildOnMapFromShopResponse)paired;
+					answer.ChangedCurrency = new UserCost(VELROVIK.CostTypes.COIN, 450);
+					return answer;
+				});
+
+				editor.InstallObject(Category.DECO, 1, InstallType.FROM_STORE);
+				Placing(40).OnClick_Handler("[btn_confirm]");
+				GameWorld.Step(() => ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", "40") != null);
+
+				var sent = world.Server.Received.OfType<DecoBuildOnMapFromShopRequest>().Single();
+				Assert.Equal(40, sent.MapIndex);
+				Assert.Equal(VELROVIK.CostTypes.COIN, sent.UseBuyCost.CostType);
+				Assert.Equal(50, sent.UseBuyCost.Cost);
+				Assert.Equal(1, ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", "40").GetComponent<Deco>().prop_UID);
+				Assert.Equal(450, UserInfoManager.prop_Coin);
+				Assert.Equal("450", ObjectFinder.Seek(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value").GetComponent<UILabel>().text);
+			}
+		}
+
+		[Fact]
+		public void StoringAllTilesMovesThemToTheInventoryInBatchesOf200()
+		{
+			using (var world = new GameWorld())
+			{
+				BuildTown(world);
+				InventoryManager.m_list_TileInfo.Clear();
+				Map map = GameObject.Find("Map").GetComponent<Map>();
+				for (int i = 0; i < 250; i++)
+					map.SetTileUID(i, 1, false, false);
+				int stored = 0;
+				world.Server.On<TileSelectMoveInventoryRequest>((request, paired) =>
+				{
+					var answer = (TileSelectMoveInventoryResponse)paired;
+					stored += request.MapPieces.Count;
+					answer.ChangedTileItem = new List<UserItem> { new UserItem { Id = 1, Count = stored, StorageSlotKey = 7 } };
+					return answer;
+				});
+
+				ObjectFinder.Seek(world.UI, "view_Contents").GetComponent<view_Contents>().ChangeToTileMode();
+				ObjectFinder.Seek(world.UI, "view_bot").GetComponent<view_MapEditor_Bottom>().OnClick_StoreAll();
+				LastBox(world).Confirm();
+				GameWorld.Step(() => map.GetTileUID(249) == 0);
+
+				var sent = world.Server.Received.OfType<TileSelectMoveInventoryRequest>().ToList();
+				Assert.Equal(new[] { 200, 50 }, sent.Select(x => x.MapPieces.Count));
+				Assert.Equal(Enumerable.Range(0, 250), sent.SelectMany(x => x.MapPieces).Select(x => x.MapPieceIndex));
+				Assert.Equal(250, InventoryManager.m_list_TileInfo.Single(x => x.m_UID == 1).m_Count);
+				Assert.All(Enumerable.Range(0, 256), i => Assert.Equal(0, map.GetTileUID(i)));
+			}
+		}
+
+		[Fact]
+		public void HouseMovedFromTheInventoryOntoTheMapLeavesTheInventoryOnce()
+		{
+			using (var world = new GameWorld())
+			{
+				rootview_MapEditor editor = BuildTown(world);
+				InventoryManager.m_list_HouseInfo.Clear();
+				InventoryManager.m_list_HouseInfo.Add(new HouseInfo { HouseId = 1, Level = 1, StorageSlotKey = 7 });
+				InventoryManager.m_list_HouseInfo.Add(new HouseInfo { HouseId = 1, Level = 1, StorageSlotKey = 8 });
+
+				world.Server.On<HouseBuildOnMapFromInventoryRequest>((request, paired) =>
+				{
+					var answer = (HouseBuildOnMapFromInventoryResponse)paired;
+					answer.HouseOnMap = new UserHouseOnMap { HouseId = 1, Level = 1, MapStorageSlotKey = 21, BuildCompleteLeftTime = TimeSpan.FromMinutes(10) };
+					return answer;
+				});
+
+				editor.InstallObject(Category.HOUSE, 1, InstallType.FROM_INVENTORY);
+				House house = ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Houses", "1").GetComponent<House>();
+				house.transform.localPosition = house.GetPosition(60);
+				house.OnClick_Handler("[btn_confirm]");
+				GameWorld.Step(() => house.m_CurrentState == HouseState.GROWING_UP);
+
+				var sent = world.Server.Received.OfType<HouseBuildOnMapFromInventoryRequest>().Single();
+				Assert.Equal(60, sent.MapIndex);
+				Assert.Equal(7, sent.HouseInventoryStorageSlotKey);
+				Assert.Equal(8, InventoryManager.m_list_HouseInfo.Single(x => x.HouseId == 1).StorageSlotKey);
+			}
+		}
+
+		[Fact]
+		public void PlacementWithTooLittleCoinIsRefusedBeforeAnyRequest()
+		{
+			using (var world = new GameWorld())
+			{
+				rootview_MapEditor editor = BuildTown(world);
+				UserInfoManager.prop_Coin = 10;
+
+				editor.InstallObject(Category.DECO, 1, InstallType.FROM_STORE);
+				Placing(40).OnClick_Handler("[btn_confirm]");
+				mbox_Window_Confirm box = LastBox(world);
+
+				Assert.Equal(TextConvertor.Load(24), ObjectFinder.Seek(box.gameObject, "lbl_Normal").GetComponent<UILabel>().text);
+				box.Cancel();
+				Assert.Empty(world.Server.Received.OfType<DecoBuildOnMapFromShopRequest>());
+				Assert.Equal(10, UserInfoManager.prop_Coin);
+			}
+		}
+	}
+}
