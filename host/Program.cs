@@ -47,7 +47,22 @@ namespace FOM.Host
 		static int Main(string[] args)
 		{
 			Start(args.Length > 0 ? args[0] : "0_Logo");
-			PlayerLoopStandIn.RunUntil(() => MissingScene != null || PlayerLoopStandIn.QuitRequested, args.Length > 1 ? float.Parse(args[1]) : 600f);
+
+			// run until a scene cannot be built, the game quits, or nothing has moved on for a while
+			float idleSeconds = args.Length > 1 ? float.Parse(args[1]) : 30f;
+			string scene = null;
+			float since = 0f;
+			PlayerLoopStandIn.RunUntil(() =>
+			{
+				if (SceneManager.GetActiveScene().name != scene)
+				{
+					scene = SceneManager.GetActiveScene().name;
+					since = Time.time;
+				}
+				return MissingScene != null || PlayerLoopStandIn.QuitRequested || Time.time - since > idleSeconds;
+			}, float.MaxValue);
+
+			Console.WriteLine("host: stopped in scene {0}{1}", scene, MissingScene != null ? " (its script is not in the build)" : PlayerLoopStandIn.QuitRequested ? " (the game quit)" : string.Format(" (no scene change for {0} s: the scene's objects are not written)", idleSeconds));
 			return 0;
 		}
 	}
