@@ -209,5 +209,74 @@ namespace FOMClient.Tests
 				Assert.True(EcoPointManager.HouseEcoPointEnough(1));
 			}
 		}
+		/// the dessert list of the raising screen (two cells, the three filters) with a carrot cake (house 1's) and a radish pudding (house 2's) in the bag
+		static view_Gift BuildGift(rootview_Upgrade arg_Screen)
+		{
+			InventoryManager.Initialize();
+			InventoryManager.AddItem(ItemCategory.CONSUMABLE, 3, 2, 11);
+			InventoryManager.AddItem(ItemCategory.CONSUMABLE, 4, 1, 12);
+			string g = "Root/view_gift/";
+			Build(arg_Screen.gameObject, "Root/view_ecoinfo", g + "[group_list]=UIScrollView", g + "[group_list]/[list]=UIWrapContent", g + "empty");
+			ObjectFinder.Seek(arg_Screen.gameObject, "[group_list]").GetComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			for (int i = 0; i < 2; i++)
+				Build(arg_Screen.gameObject, g + "[group_list]/[list]/cell_" + i + "/lbl_item_name=UILabel", g + "[group_list]/[list]/cell_" + i + "/[group_icon]/img_mandface=UISprite",
+					g + "[group_list]/[list]/cell_" + i + "/[group_icon]/img_icon=UISprite", g + "[group_list]/[list]/cell_" + i + "/[group_icon]/[value]/lbl_value=UILabel",
+					g + "[group_list]/[list]/cell_" + i + "/[group_exp]/lbl_value=UILabel");
+			for (int i = 1; i <= 3; i++)
+				Build(arg_Screen.gameObject, g + "[filter]/filter_" + i + "/Background=UISprite", g + "[filter]/filter_" + i + "/img=UISprite");
+			return ObjectFinder.Seek(arg_Screen.gameObject, "view_gift").GetComponent<view_Gift>();
+		}
+
+		static string GiftExp(view_Gift arg_Gift)
+		{
+			// the cell is named after the dessert it shows
+			return ObjectFinder.Seek(FirstCell(arg_Gift), "[group_exp]", "lbl_value").GetComponent<UILabel>().text;
+		}
+
+		static GameObject FirstCell(view_Gift arg_Gift)
+		{
+			return ObjectFinder.Seek(arg_Gift.gameObject, "[list]").transform.GetChild(0).gameObject;
+		}
+
+		[Fact]
+		public void GivingADessertShowsItsExpAndKeepsTheDesirabilityTheServerGives()
+		{
+			using (var world = new GameWorld())
+			{
+				rootview_Upgrade upgrade = OpenUpgrade(1, 101);
+				view_Gift gift = BuildGift(upgrade);
+				AcceptQuest(world, upgrade, 1, 2);
+				upgrade.OnClick_Balloon();
+				Assert.True(gift.gameObject.activeSelf);
+				// own dessert: its exp as it is; another house's (house 2, normal class): CalculateDessertExp with the normal percent
+				Assert.Equal("40", GiftExp(gift));
+				gift.OnClick_Filter(ObjectFinder.Seek(gift.gameObject, "filter_3"));
+				Assert.Equal(GeneralLogic.CalculateDessertExp(50, GameSettings.dessert_normal_percent).ToString(), GiftExp(gift));
+
+				int answers = 0;
+				world.Server.On<ConsumableItemUseHouseExpTypeRequest>((request, paired) =>
+				{
+					var answer = (ConsumableItemUseHouseExpTypeResponse)paired;
+					// the first gift fails: the next one must still go
+					if (answers++ == 0)
+						answer.ResultNumber = (int)ErrorNumbers.CONSUMABLE_ITEM_NOT_ENOUGH;
+					answer.ConsumableItemConsumUnit = new ConsumableItemConsumUnit(new UserItem(12, 4, 1), null);
+					answer.HouseIncreaseExp = new UserHouseIncreaseExp { HouseOnMap = new UserHouseOnMap { HouseId = 1, Level = 1, Exp = 35 }, AcquireExp = 35 };
+					return answer;
+				});
+				GameObject cell = FirstCell(gift);
+				gift.OnClick_ConsumableItem(cell);
+				GameWorld.Step(() => answers == 1);
+				DateTime until = DateTime.Now.AddSeconds(0.3);
+				GameWorld.Step(() => DateTime.Now > until);
+				gift.OnClick_ConsumableItem(cell);
+				GameWorld.Step(() => upgrade.m_SelectedHouse.m_Info.m_Desirability == 35);
+
+				var sent = world.Server.Received.OfType<ConsumableItemUseHouseExpTypeRequest>().Last();
+				Assert.Equal(new object[] { 2, 1, 4, 7 }, new object[] { answers, sent.HouseId, sent.CurrentConsumableItem.Id, sent.HouseStorageSlotPosition.StorageSlotKey });
+				Assert.DoesNotContain(InventoryManager.m_list_Consumable, x => x.Id == 4);
+				Assert.Equal(2, InventoryManager.m_list_Consumable.Single().Count);
+			}
+		}
 	}
 }

@@ -165,6 +165,30 @@ namespace FOMClient.Tests
 			return deco;
 		}
 
+		/// the deco standing on the map under the name its index gives it
+		static Deco OnMap(int arg_MapIndex)
+		{
+			GameObject deco = ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", arg_MapIndex.ToString());
+			return deco != null ? deco.GetComponent<Deco>() : null;
+		}
+
+		/// decos the town loads onto the map (uid 1: a 1x1 flower pot)
+		static void Decos(params int[] arg_MapIndexes)
+		{
+			foreach (int index in arg_MapIndexes)
+				GameObject.Find("Map").GetComponent<Map>().CreateBuilding(VELROVIK.BuildingTypes.DECO, index, 1, false);
+		}
+
+		/// the price the confirm box prefab shows when there is one to pay: currency icon and amount
+		static void PriceOnConfirmBox()
+		{
+			GameObject price = Make(Resources.Load("Prefabs/MessageBoxes/mbox_Window_Confirm") as GameObject, "view_mbox/lbl_Background_Resource");
+			Make(price, "icon_Normal", typeof(UISprite));
+			Make(price, "lbl_Normal", typeof(UILabel));
+			Make(price, "spr_Background", typeof(UISprite));
+			price.AddComponent<lbl_Background>();
+		}
+
 		/// the confirm box opened last
 		static mbox_Window_Confirm LastBox(GameWorld arg_World)
 		{
@@ -277,6 +301,130 @@ namespace FOMClient.Tests
 				box.Cancel();
 				Assert.Empty(world.Server.Received.OfType<DecoBuildOnMapFromShopRequest>());
 				Assert.Equal(10, UserInfoManager.prop_Coin);
+			}
+		}
+
+		[Fact]
+		public void DecoMovedAndFlippedOnTheMapSendsItsOldAndNewPlace()
+		{
+			using (var world = new GameWorld())
+			{
+				rootview_MapEditor editor = BuildTown(world);
+				Decos(40);
+				Deco deco = OnMap(40);
+
+				deco.OnClick_MainCollider();
+				deco.OnClick_Handler("[btn_rotate]");
+				deco.transform.localPosition = deco.GetPosition(60);
+				deco.OnClick_Handler("[btn_confirm]");
+				GameWorld.Step(() => editor.prop_CanSelectObject);
+
+				var sent = world.Server.Received.OfType<DecoMoveOnMapRequest>().Single();
+				Assert.Equal((1, 40, 60, true), (sent.DecoId, sent.CurrentMapIndex, sent.TargetMapIndex, sent.IsReverse));
+				Assert.Equal(60, deco.GetMapIndex());
+				Assert.True(deco.prop_Flipped);
+			}
+		}
+
+		[Fact]
+		public void DecoMovedAndFlippedThenCancelledGoesBackWithoutARequest()
+		{
+			using (var world = new GameWorld())
+			{
+				rootview_MapEditor editor = BuildTown(world);
+				Decos(40);
+				Deco deco = OnMap(40);
+
+				deco.OnClick_MainCollider();
+				deco.OnClick_Handler("[btn_rotate]");
+				deco.transform.localPosition = deco.GetPosition(60);
+				deco.OnClick_Handler("[btn_cancel]");
+
+				Assert.Equal(40, deco.GetMapIndex());
+				Assert.False(deco.prop_Flipped);
+				Assert.True(editor.prop_CanSelectObject);
+				Assert.Empty(world.Server.Received.OfType<DecoMoveOnMapRequest>());
+			}
+		}
+
+		[Fact]
+		public void DecoSoldFromTheMapLeavesItWithTheAnsweredCoin()
+		{
+			using (var world = new GameWorld())
+			{
+				BuildTown(world);
+				PriceOnConfirmBox();
+				// the town hall, whose upgrade the eco points of the town decide
+				GameObject hall = Make(GameObject.Find("Viewport"), "Objects/Houses/TownHall");
+				Make(hall, "btn_BuildComplete");
+				hall.AddComponent<Townhall>();
+				UserInfoManager.prop_Coin = 500;
+				Decos(40);
+				world.Server.On<DecoSellFromMapRequest>((request, paired) =>
+				{
+					var answer = (DecoSellFromMapResponse)paired;
+					answer.ChangedCurrency = new UserCost(VELROVIK.CostTypes.COIN, 510);
+					return answer;
+				});
+
+				OnMap(40).OnClick_MainCollider();
+				var pf = Resources.Load("Prefabs/MessageBoxes/mbox_Window_Confirm") as GameObject;
+				OnMap(40).OnClick_Handler("btn_Sell");
+				Assert.Equal(TextConvertor.Load(1710), ObjectFinder.Seek(LastBox(world).gameObject, "view_mbox", "lbl_Normal").GetComponent<UILabel>().text);
+				Assert.Equal("10", ObjectFinder.Seek(LastBox(world).gameObject, "lbl_Background_Resource", "lbl_Normal").GetComponent<UILabel>().text);
+				LastBox(world).Confirm();
+				GameWorld.Step(() => OnMap(40) == null);
+
+				var sent = world.Server.Received.OfType<DecoSellFromMapRequest>().Single();
+				Assert.Equal((40, 1, 500), (sent.MapIndex, sent.SellDecoId, sent.CurrentCoin));
+				Assert.Equal(510, UserInfoManager.prop_Coin);
+				Assert.Equal("510", ObjectFinder.Seek(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value").GetComponent<UILabel>().text);
+			}
+		}
+
+		[Fact]
+		public void StoringAllDecosMovesThemToTheInventory()
+		{
+			using (var world = new GameWorld())
+			{
+				BuildTown(world);
+				InventoryManager.m_list_DecoInfo.Clear();
+				Decos(40, 41, 60);
+				world.Server.On<DecoSelectMoveInventoryRequest>((request, paired) =>
+				{
+					var answer = (DecoSelectMoveInventoryResponse)paired;
+					answer.ChangedDecoItem = new List<UserItem> { new UserItem { Id = 1, Count = request.MapPieces.Count, StorageSlotKey = 7 } };
+					return answer;
+				});
+				Transform decoes = ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes").transform;
+
+				view_MapEditor_Bottom bottom = ObjectFinder.Seek(world.UI, "view_bot").GetComponent<view_MapEditor_Bottom>();
+				bottom.Inven_Deco();
+				bottom.OnClick_StoreAll();
+				Assert.Equal(TextConvertor.Load(1712), ObjectFinder.Seek(LastBox(world).gameObject, "lbl_Normal").GetComponent<UILabel>().text);
+				LastBox(world).Confirm();
+				GameWorld.Step(() => decoes.childCount == 0);
+
+				var sent = world.Server.Received.OfType<DecoSelectMoveInventoryRequest>().Single();
+				Assert.Equal(new[] { 40, 41, 60 }, sent.MapPieces.Select(x => x.MapPieceIndex));
+				Assert.All(sent.MapPieces, x => Assert.Equal((VELROVIK.BuildingTypes.DECO, 1), (x.BuildingType, x.BuildingId)));
+				Assert.Equal(3, InventoryManager.m_list_DecoInfo.Single(x => x.m_UID == 1).m_Count);
+			}
+		}
+
+		[Fact]
+		public void StoringAllDecosWithNoneOnTheMapSaysSoWithoutARequest()
+		{
+			using (var world = new GameWorld())
+			{
+				BuildTown(world);
+				view_MapEditor_Bottom bottom = ObjectFinder.Seek(world.UI, "view_bot").GetComponent<view_MapEditor_Bottom>();
+				bottom.Inven_Deco();
+				bottom.OnClick_StoreAll();
+				LastBox(world).Confirm();
+
+				Assert.Equal(TextConvertor.Load(1714), ObjectFinder.Seek(LastBox(world).gameObject, "lbl_Normal").GetComponent<UILabel>().text);
+				Assert.Empty(world.Server.Received.OfType<DecoSelectMoveInventoryRequest>());
 			}
 		}
 	}

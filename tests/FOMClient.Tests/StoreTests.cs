@@ -126,6 +126,42 @@ namespace FOMClient.Tests
 		}
 
 		[Fact]
+		public void SellingTilesFromTheInventoryRemovesThemAndSetsTheCoinFromTheAnswer()
+		{
+			using (var world = new GameWorld())
+			{
+				Fresh();
+				Hud();
+				new GameObject("AudioManager").AddComponent<AudioManager>();
+				InventoryManager.AddItem(ItemCategory.TILE, 2, 5, 9);
+				RegisterSeller();
+				world.Server.On<TileSellFromInventoryRequest>((request, paired) =>
+				{
+					var answer = (TileSellFromInventoryResponse)paired;
+					answer.ChangedCurrency = new UserCost(CostTypes.COIN, 1012);
+					return answer;
+				});
+				bool sold = false;
+
+				PopupManager.showpopup_Seller(PopupManager.SellerType.TILE, 2, (arg_Result, arg_UID, arg_Count, arg_Price) => sold = arg_Result);
+				GameObject seller = ObjectFinder.Seek(world.UI, "popup_Seller");
+				Assert.Equal("Flower grass tile", Label(seller, "lbl_ItemName"));
+				slider_Normal slider = ObjectFinder.Seek(seller, "slider_Counter").GetComponent<slider_Normal>();
+				for (int i = 0; i < 3; i++)
+					slider.onclick_Add();
+				Assert.Equal("12", Label(seller, "btn_Sell", "lbl_Normal"));
+				seller.GetComponent<popup_Seller>().onclick_Sell();
+				GameWorld.Step(() => sold);
+
+				UserItem sent = world.Server.Received.OfType<TileSellFromInventoryRequest>().Single().SellTileItem;
+				Assert.Equal((2, 3, 9), (sent.Id, sent.Count, sent.StorageSlotKey));
+				Assert.Equal(2, InventoryManager.GetMaxCount(ItemCategory.TILE, 2));
+				Assert.Equal(1012, UserInfoManager.prop_Coin);
+				Assert.Equal("1,012", Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
+			}
+		}
+
+		[Fact]
 		public void BuyingFromAThemeWithTooLittleCashIsRefusedBeforeAnyRequest()
 		{
 			using (var world = new GameWorld())

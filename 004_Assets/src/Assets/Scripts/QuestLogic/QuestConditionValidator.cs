@@ -114,6 +114,14 @@ public static class QuestConditionValidator
 		int open = arg_Condition.IndexOf('(');
 		string body = arg_Condition.Substring(open + 1, arg_Condition.LastIndexOf(')') - open - 1);
 		int close = body.IndexOf(')');
+		if (body.IndexOf('(') < 0)
+		{
+			// achievement conditions have no operator: Func(args,value)
+			condition.m_Function = arg_Condition.Substring(0, open).Trim();
+			condition.m_Arguments = body.Split(',');
+			condition.m_Value = int.Parse(condition.m_Arguments[condition.m_Arguments.Length - 1].Trim());
+			return condition;
+		}
 
 		condition.m_Operator = arg_Condition.Substring(0, open).Trim();
 		condition.m_Function = body.Substring(0, body.IndexOf('(')).Trim();

@@ -104,9 +104,9 @@ public class view_Gift : MonoBehaviour
     private void response_ConsumableItemUseHouseExpTypeResponse(BinaryPacket<ConsumableItemUseHouseExpTypeResponse> packet)
     {
         DebugHelper.Log(packet.Data.ResultNumber.ToString());
+        this.m_Using = false;
         if ((ConsumableItemUseHouseExpTypeResponse.Result)packet.Data.ResultNumber == ConsumableItemUseHouseExpTypeResponse.Result.Success)
         {
-            this.m_Using = false;
             Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
             //음성 재생
 
