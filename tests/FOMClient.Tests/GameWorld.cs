@@ -122,13 +122,14 @@ namespace FOMClient.Tests
 	/// </summary>
 	static class GameStatics
 	{
-		static List<KeyValuePair<FieldInfo, object>> m_First;
+		// each static field, its first value, and whether that value was a collection holding something
+		static List<Tuple<FieldInfo, object, bool>> m_First;
 
 		public static void Restore()
 		{
 			if (m_First == null)
 			{
-				m_First = new List<KeyValuePair<FieldInfo, object>>();
+				m_First = new List<Tuple<FieldInfo, object, bool>>();
 				foreach (Type type in typeof(UserInfoManager).Assembly.GetTypes())
 				{
 					if (type.ContainsGenericParameters || type.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false) || type.IsEnum)
@@ -137,24 +138,26 @@ namespace FOMClient.Tests
 					{
 						if (field.IsLiteral || field.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false))
 							continue;
-						try { m_First.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null))); }
+						try
+						{
+							object value = field.GetValue(null);
+							m_First.Add(Tuple.Create(field, value, value is System.Collections.ICollection && ((System.Collections.ICollection)value).Count > 0));
+						}
 						catch (Exception) { }
 					}
 				}
 				return;
 			}
-			foreach (KeyValuePair<FieldInfo, object> first in m_First)
+			foreach (Tuple<FieldInfo, object, bool> first in m_First)
 			{
-				object now = first.Key.GetValue(null);
-				System.Collections.ICollection firstCollection = first.Value as System.Collections.ICollection;
-				if (firstCollection != null && firstCollection.Count > 0)
+				if (first.Item3)
 					continue;
-				if (ReferenceEquals(now, first.Value) && now is System.Collections.IList && !((System.Collections.IList)now).IsFixedSize && !((System.Collections.IList)now).IsReadOnly)
-					((System.Collections.IList)now).Clear();
-				else if (ReferenceEquals(now, first.Value) && now is System.Collections.IDictionary && !((System.Collections.IDictionary)now).IsReadOnly)
-					((System.Collections.IDictionary)now).Clear();
-				else if (!first.Key.IsInitOnly && !ReferenceEquals(now, first.Value))
-					first.Key.SetValue(null, first.Value);
+				if (first.Item2 is System.Collections.IList && !((System.Collections.IList)first.Item2).IsFixedSize && !((System.Collections.IList)first.Item2).IsReadOnly)
+					((System.Collections.IList)first.Item2).Clear();
+				else if (first.Item2 is System.Collections.IDictionary && !((System.Collections.IDictionary)first.Item2).IsReadOnly)
+					((System.Collections.IDictionary)first.Item2).Clear();
+				if (!first.Item1.IsInitOnly && !ReferenceEquals(first.Item1.GetValue(null), first.Item2))
+					first.Item1.SetValue(null, first.Item2);
 			}
 		}
 	}

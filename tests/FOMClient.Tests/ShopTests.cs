@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using Spine.Unity;
 using UnityEngine;
@@ -260,5 +262,343 @@ namespace FOMClient.Tests
 				Assert.Empty(world.Server.Received);
 			}
 		}
-	}
+	
+		/// the art bundles are not served: bundles without the art stand for them
+		internal static void ArtBundles()
+		{
+			foreach (string bundle in new[] { "_asset_mandrake_", "_asset_gacha", "_asset_resourcesicon", "_asset_ui_house_100", "_asset_ui_house_200", "_asset_mandface" })
+				using (var zip = new ZipArchive(File.Create(Path.Combine(PlayerLoopStandIn.PersistentDataPath, bundle + ".unity3d")), ZipArchiveMode.Create))
+					zip.CreateEntry("readme.txt");
+		}
+
+		/// the gacha prefab the menu bar loads (machines 101 and 103 in the list, the draw and result views), the HUD and
+		/// cash shop a purchase redraws, the methods object that keeps the cool-down slots, the timer, the audio and the resource pool
+		static GameObject BuildGacha(GameWorld arg_World)
+		{
+			ArtBundles();
+			BuildCashShop(arg_World);
+			InventoryManager.m_list_HouseInfo.Clear();	// GameWorld keeps a list an earlier world filled
+			InventoryManager.m_list_Consumable.Clear();
+			Undisposables.m_ResourcePool = Add(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
+			Add(null, "System/Tools/Rootview_Methods", typeof(rootview_Methods));
+			Add(null, "Timer", typeof(Timer));
+			NewManager.Initilize();
+			Add(null, "AudioManager", typeof(AudioSource), typeof(AudioManager));
+			GameObject gacha = new GameObject("rootview_Gacha");
+			gacha.SetActive(false);
+			GameObject view = Add(gacha, "Root/view_Gacha");
+			foreach (string direction in new[] { "Direction_Normal", "Direction_Premium", "Direction_Five" })
+				Add(view, direction + "/DirectionSpine", typeof(SkeletonAnimation));
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject machine = Add(view, "view_gacha_list/[group_list]/" + i);
+				Add(machine, "img_gacha", typeof(UISprite));
+				Add(machine, "[group_info]/[group_time_value]/lbl_value", typeof(UILabel));
+				Add(machine, "[group_btn]/[btn_1_free]/lbl_value", typeof(UILabel));
+				Add(machine, "[group_btn]/[btn_1_free]/[group_ticket]/img_icon", typeof(UISprite));
+				Add(machine, "[group_btn]/[btn_1_free]/[group_ticket]/[value]/lbl_value", typeof(UILabel));
+				foreach (string button in new[] { "[btn_1]", "[btn_2]" })
+				{
+					Add(machine, "[group_btn]/" + button + "/lbl_value", typeof(UILabel));
+					Add(machine, "[group_btn]/" + button + "/img_icon", typeof(UISprite));
+				}
+				Add(machine, "[group_btn]/[btn_2]/[group_desc]/lbl", typeof(UILabel));
+				machine.AddComponent<view_GachaList>();
+			}
+			Add(view, "view_mand_tooltip/spine_character", typeof(SkeletonAnimation), typeof(CharacterLoader));
+			Add(view, "view_gacha_info/[group_window]", typeof(UIScrollView));
+			Add(view, "view_gacha_info/[group_window]/[group_list]", typeof(UIWrapContent));
+			GameObject draw = Add(view, "view_gatcha_do");
+			Add(draw, "[btn_skip]");
+			Add(draw, "[group_btn]/[btn_confirm]");
+			Add(draw, "[group_btn]/[group_desc]/lbl", typeof(UILabel));
+			Add(draw, "[group_btn]/[btn_retry]/lbl_value", typeof(UILabel));
+			Add(draw, "[group_btn]/[btn_retry]/img_icon", typeof(UISprite));
+			Add(draw, "[group_btn]/[btn_retry]/[group_ticket]/img_icon", typeof(UISprite));
+			Add(draw, "[group_btn]/[btn_retry]/[group_ticket]/[value]/lbl_value", typeof(UILabel));
+			GameObject got = Add(draw, "[group_get]/[group_info]");
+			Add(got, "img_mandface", typeof(UISprite));
+			Add(got, "img_icon", typeof(UISprite));
+			Add(got, "lbl_name", typeof(UILabel));
+			Add(got, "[group_class]/Sprite", typeof(UISprite));
+			for (int i = 0; i < 5; i++)
+				Add(got, "[group_rank]/" + i, typeof(UISprite));
+			GameObject result = Add(view, "view_gatcha_result/[group_get_list]");
+			Add(result, "[group_desc]/lbl", typeof(UILabel));
+			Add(result, "[btn_retry]/lbl_value", typeof(UILabel));
+			Add(result, "[btn_retry]/img_icon", typeof(UISprite));
+			for (int i = 0; i < 5; i++)
+			{
+				GameObject slot = Add(result, "[list]/" + i);
+				foreach (string sprite in new[] { "img_mandface", "img_icon", "[group_class]/img_icon" })
+					Add(slot, sprite, typeof(UISprite));
+				Add(slot, "lbl_name", typeof(UILabel));
+				for (int j = 0; j < 5; j++)
+					Add(slot, "[group_rank]/" + j, typeof(UISprite));
+			}
+			Add(gacha, "Root/[group_fg]/[btn_close]");
+			Add(gacha, "Root/view_Tabs/view_toggle_Gacha/img_Foreground");
+			Add(gacha, "Root/view_Tabs/view_toggle_MandShop/img_Foreground");
+			Add(gacha, "Root/view_MandShop");
+			gacha.AddComponent<rootview_Gacha>();
+			Resources.Register("Prefabs/RootViews/rootview_Gacha", gacha);
+			return gacha;
+		}
+
+		/// the menu bar's gacha button: the cool-down list comes first, then the gacha opens with it
+		static GameObject OpenGacha(GameWorld arg_World, TimeSpan arg_FreeIn)
+		{
+			BuildGacha(arg_World);
+			Reply<UserGameDataHouseGachaFreeCoolDownListRequest, UserGameDataHouseGachaFreeCoolDownListResponse>(arg_World, (ref UserGameDataHouseGachaFreeCoolDownListResponse arg_Answer) =>
+				arg_Answer.HouseGachaFreeCoolDownSlotList = new List<UserCoolDownSlotData> { new UserCoolDownSlotData(1, arg_FreeIn) });
+			GameObject bar = new GameObject("rootview_MenuBar");
+			bar.SetActive(false);
+			bar.AddComponent<rootview_MenuBar>().OnClick_Gacha();
+			GameObject gacha = null;
+			GameWorld.Step(() => (gacha = ObjectFinder.Seek(arg_World.UI, "rootview_Gacha(Clone)")) != null && gacha.activeSelf);
+			return gacha;
+		}
+
+		/// answers every request of the type with the paired response as the test sets it
+		static void Reply<TRequest, TResponse>(GameWorld arg_World, Setter<TResponse> arg_Set)
+		{
+			arg_World.Server.On<TRequest>((request, paired) =>
+			{
+				var answer = (TResponse)paired;
+				arg_Set(ref answer);
+				return answer;
+			});
+		}
+
+		delegate void Setter<T>(ref T arg_Answer);
+
+		static int m_SlotKey = 50;
+
+		static RewardNormalTypeResultUnit HouseReward(int arg_HouseId)
+		{
+			return new RewardNormalTypeResultUnit(new UserRewardInfo(RewardTypes.HOUSE_INVENTORY, arg_HouseId, 1),
+				new UserRewardSlot(RewardTypes.HOUSE_INVENTORY, ++m_SlotKey, arg_HouseId, 1, 0), null, 0);
+		}
+
+		static GameObject Machine(GameObject arg_Gacha, string arg_Name)
+		{
+			return ObjectFinder.Seek(arg_Gacha, "Root", "view_Gacha", "view_gacha_list", "[group_list]", arg_Name);
+		}
+
+		[Fact]
+		public void AFreeDrawStartsItsCoolDownAndASecondFreeDrawIsRefused()
+		{
+			using (var world = new GameWorld())
+			{
+				GameObject gacha = OpenGacha(world, TimeSpan.Zero);
+				Assert.Equal("101", ObjectFinder.Seek(gacha, "Root", "view_Gacha", "view_gacha_list", "[group_list]").transform.GetChild(0).name);
+				Reply<HouseGachaShopBuyWithFreeRequest, HouseGachaShopBuyWithFreeResponse>(world, (ref HouseGachaShopBuyWithFreeResponse arg_Answer) =>
+				{
+					arg_Answer.LeftHouseGachaFreeCoolDownSlot = new UserCoolDownSlotData(1, TimeSpan.FromHours(24));
+					arg_Answer.HouseGachaResultUnit = HouseReward(1);
+				});
+				UserInfoManager.prop_Coin = 0;
+				rootview_Gacha view = gacha.GetComponent<rootview_Gacha>();
+				view.OnClick_Single(Machine(gacha, "101"));
+				Answer(world);
+				GameWorld.Step(() => InventoryManager.m_list_HouseInfo.Count == 1);
+
+				var sent = Sent<HouseGachaShopBuyWithFreeRequest>(world);
+				Assert.Equal(1, sent.HouseGachaShopProductUid);
+				Assert.Equal(1, sent.FreeCoolDownSlotId);
+				Assert.Equal(TimeSpan.FromHours(24), ObjectFinder.Seek(GameObject.Find("Tools"), "Rootview_Methods").GetComponent<rootview_Methods>().m_CoolDownSlotData[0].CoolDownLeftTime);
+				Assert.False(Machine(gacha, "101").GetComponent<view_GachaList>().Use_TimeFree());
+
+				int received = world.Server.Received.Count;
+				view.OnClick_Single(Machine(gacha, "101"));
+				Answer(world);
+				Assert.Equal(received, world.Server.Received.Count);
+			}
+		}
+
+		[Fact]
+		public void ASingleDrawSpendsATicketFirstThenStars()
+		{
+			using (var world = new GameWorld())
+			{
+				GameObject gacha = OpenGacha(world, TimeSpan.FromHours(1));
+				InventoryManager.m_list_Consumable.Add(new UserItem(7, 1, 1));
+				UserInfoManager.prop_Cash = 100;
+				Reply<HouseGachaShopBuyWithConsumableItemRequest, HouseGachaShopBuyWithConsumableItemResponse>(world, (ref HouseGachaShopBuyWithConsumableItemResponse arg_Answer) =>
+				{
+					arg_Answer.ConsumableItemConsumUnit = new ConsumableItemConsumUnit { UsedConsumableItem = new UserItem(7, 1, 1) };
+					arg_Answer.HouseGachaResultUnit = HouseReward(2);
+				});
+				Reply<HouseGachaShopBuyWithCurrencyForSingleRequest, HouseGachaShopBuyWithCurrencyForSingleResponse>(world, (ref HouseGachaShopBuyWithCurrencyForSingleResponse arg_Answer) =>
+				{
+					arg_Answer.ChangedCurrency = new UserCost(CostTypes.CASH, 90);
+					arg_Answer.HouseGachaResultUnit = HouseReward(1);
+				});
+				rootview_Gacha view = gacha.GetComponent<rootview_Gacha>();
+				view.OnClick_Single(Machine(gacha, "103"));
+				Answer(world);
+				GameWorld.Step(() => InventoryManager.m_list_HouseInfo.Count == 1);
+				Assert.Equal(1, Sent<HouseGachaShopBuyWithConsumableItemRequest>(world).CurrentConsumableItem.Id);
+				Assert.Empty(InventoryManager.m_list_Consumable);
+
+				view.OnClick_SingleResultClose();
+				view.OnClick_Single(Machine(gacha, "103"));
+				Answer(world);
+				GameWorld.Step(() => UserInfoManager.prop_Cash == 90);
+				var sent = Sent<HouseGachaShopBuyWithCurrencyForSingleRequest>(world);
+				Assert.Equal(3, sent.HouseGachaShopProductUid);
+				Assert.Equal(CostTypes.CASH, sent.UseCost.CostType);
+				Assert.Equal(10, sent.UseCost.Cost);
+				Assert.Equal(2, InventoryManager.m_list_HouseInfo.Count);
+			}
+		}
+
+		[Fact]
+		public void AMultiDrawPaysTheMachinesPriceAndListsEveryHouse()
+		{
+			using (var world = new GameWorld())
+			{
+				GameObject gacha = OpenGacha(world, TimeSpan.FromHours(1));
+				UserInfoManager.prop_Cash = 100;
+				Reply<HouseGachaShopBuyWithCurrencyForMultiRequest, HouseGachaShopBuyWithCurrencyForMultiResponse>(world, (ref HouseGachaShopBuyWithCurrencyForMultiResponse arg_Answer) =>
+				{
+					arg_Answer.ChangedCurrency = new UserCost(CostTypes.CASH, 55);
+					arg_Answer.HouseGachaResultUnitList = Enumerable.Range(0, 5).Select(arg_Index => HouseReward(1 + arg_Index % 2)).ToList();
+				});
+				rootview_Gacha view = gacha.GetComponent<rootview_Gacha>();
+				view.OnClick_Multi(Machine(gacha, "103"));
+				Answer(world);
+				GameWorld.Step(() => UserInfoManager.prop_Cash == 55);
+				var sent = Sent<HouseGachaShopBuyWithCurrencyForMultiRequest>(world);
+				Assert.Equal(3, sent.HouseGachaShopProductUid);
+				Assert.Equal(45, sent.UseCost.Cost);
+				Assert.Equal(5, InventoryManager.m_list_HouseInfo.Count);
+
+				view.OnClick_SkipMultiResult();
+				GameObject result = ObjectFinder.Seek(gacha, "Root", "view_Gacha", "view_gatcha_result");
+				Assert.True(result.activeSelf);
+				Assert.Equal(5, Enumerable.Range(0, 5).Count(arg_Index => ObjectFinder.Seek(result, "[group_get_list]", "[list]").transform.GetChild(arg_Index).gameObject.activeSelf));
+				Assert.Equal("45", Label(result, "[group_get_list]", "[btn_retry]", "lbl_value"));
+			}
+		}
+
+		/// the hot-dog stand: its title, the queue of four walking mandrakes, the pair to serve, the score and the reward
+		/// bands of MiniGameList; the reward box prefab and the HUD it redraws
+		static rootview_HotdogShop BuildHotdogShop(GameWorld arg_World)
+		{
+			ArtBundles();
+			BuildCashShop(arg_World);
+			Undisposables.m_ResourcePool = Add(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
+			GameObject audio = Add(null, "AudioManager", typeof(AudioSource));
+			audio.GetComponent<AudioSource>().clip = new AudioClip { name = "Morning" };
+			audio.AddComponent<AudioManager>().Audio_Init();	// as the boot does
+			audio.GetComponent<AudioManager>().Fx_BuiltIn = new AudioClip[0];
+			Add(null, "Viewport/Objects/Houses");
+			Add(null, "Cameras/cam_Main", typeof(Camera));
+			GameObject box = ObjectFinder.Seek((GameObject)Resources.Load("Prefabs/MessageBoxes/mbox_Window_Confirm"), "view_mbox");
+			Add(box, "btn_Text_OK/lbl_Normal", typeof(UILabel));
+			Add(box, "btn_Text_Cancel/lbl_Normal", typeof(UILabel));
+			GameObject shop = Add(arg_World.UI, "rootview_HotdogShop");
+			GameObject root = Add(shop, "Root");
+			Add(root, "view_title");
+			GameObject game = Add(root, "view_game");
+			for (int i = 0; i < 4; i++)
+				Add(game, "characters/" + i, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(CharacterLoader), typeof(character));
+			game.AddComponent<view_game>();
+			GameObject info = Add(root, "view_info");
+			for (int i = 0; i < 2; i++)
+				Add(info, "pair/" + i + "/character", typeof(SkeletonAnimation), typeof(CharacterLoader));
+			Add(info, "talk/bg/lbl", typeof(UILabel));
+			for (int i = 0; i < 4; i++)
+				Add(info, "score/" + i, typeof(UISprite));
+			Add(info, "score", typeof(Animator), typeof(view_score));
+			Add(info, "view_reward/[window]/frame_Normal", typeof(UISprite));
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject band = Add(info, "view_reward/[list]/" + i);
+				foreach (string sprite in new[] { "[group_icon]/img_icon", "[group_icon]/img_bg", "img_icon", "img_bg" })
+					Add(band, sprite, typeof(UISprite));
+				Add(band, "[group_icon]/lbl_value", typeof(UILabel));
+				Add(band, "lbl_score", typeof(UILabel));
+			}
+			info.AddComponent<view_info>();
+
+			GameObject reward = new GameObject("mbox_Reward");
+			foreach (string label in new[] { "[group_title]/lbl_title", "[group_title]/lbl_desc", "[group_contents]/[window]/[window_header]/lbl_title", "[group_contents]/[window]/[contents]/lbl_desc", "[group_contents]/[window]/[contents]/[value]/lbl_value" })
+				Add(reward, "Root/" + label, typeof(UILabel));
+			Add(reward, "Root/[group_contents]/[window]/[contents]/img_item", typeof(UISprite));
+			Add(reward, "Root/[group_contents]/[window]/[contents]/[value]/img_icon", typeof(UISprite));
+			reward.AddComponent<mbox_Reward>();
+			Resources.Register("Prefabs/MessageBoxes/mbox_Reward", reward);
+
+			// the town asks for today's scores as it boots
+			Reply<MiniGameCheckRequest, MiniGameCheckResponse>(arg_World, (ref MiniGameCheckResponse arg_Answer) =>
+			{
+				arg_Answer.MiniGameList = new List<MiniGame> { new MiniGame { GameType = MiniGameTypes.HOTDOG, TodayMaxScore = 10, MaxScore = 41 } };
+				arg_Answer.NextInitTime = TimeSpan.FromHours(5);
+			});
+			MinigameManager.Refresh();	// an earlier world's scores are out of date
+			MinigameManager.request_MiniGameCheckRequest();
+			GameWorld.Step(() =>
+			{
+				try { return MinigameManager.GetScore_Today(MiniGameTypes.HOTDOG) == 10; }
+				catch (KeyNotFoundException) { return false; }	// not answered yet
+			});
+			rootview_HotdogShop hotdog = shop.AddComponent<rootview_HotdogShop>();
+			int frames = 0;
+			GameWorld.Step(() => ++frames > 2);
+			return hotdog;
+		}
+
+		static bool ReceivedAny<T>(GameWorld arg_World)
+		{
+			return arg_World.Server.Received.OfType<T>().Any();
+		}
+
+		[Fact]
+		public void AMiniGameScoreGivesTheRewardOfItsBand()
+		{
+			using (var world = new GameWorld())
+			{
+				rootview_HotdogShop hotdog = BuildHotdogShop(world);
+				UserInfoManager.prop_Coin = 0;
+				Reply<MiniGameCompleteRequest, MiniGameCompleteResponse>(world, (ref MiniGameCompleteResponse arg_Answer) =>
+				{
+					arg_Answer.MiniGame = new MiniGame { GameType = MiniGameTypes.HOTDOG, TodayMaxScore = 35, MaxScore = 40, LastRewardScore = 30 };
+					arg_Answer.NextInitTime = TimeSpan.FromHours(5);
+					arg_Answer.RewardUnitList = new List<RewardNormalTypeResultUnit> { new RewardNormalTypeResultUnit { AcquireRewardSlot = new UserRewardSlot(RewardTypes.CURRENCY, -1, 1, 300, 0) } };
+				});
+				hotdog.OnClick_Game();
+				Assert.Equal(3, ObjectFinder.Seek(hotdog.gameObject, "Root", "view_info", "view_reward", "[list]").GetComponentsInChildren<UILabel>().Count(arg_Label => arg_Label.name == "lbl_score"));
+				hotdog.Score(35);
+				Assert.True(ObjectFinder.Seek(hotdog.gameObject, "Root", "view_info", "view_reward", "[list]").transform.GetChild(1).Find("img_icon").gameObject.activeSelf);
+				Assert.False(ObjectFinder.Seek(hotdog.gameObject, "Root", "view_info", "view_reward", "[list]").transform.GetChild(2).Find("img_icon").gameObject.activeSelf);
+
+				hotdog.Result();
+				GameWorld.Step(() => UserInfoManager.prop_Coin == 300);
+				Assert.Equal(35, Sent<MiniGameCompleteRequest>(world).Score);
+				Assert.Equal(35, MinigameManager.GetScore_Today(MiniGameTypes.HOTDOG));
+				Assert.Equal("300", Label(world.UI.GetComponentInChildren<mbox_Reward>().gameObject, "Root", "[group_contents]", "[window]", "[contents]", "[value]", "lbl_value"));
+			}
+		}
+
+		[Fact]
+		public void AScoreNotAboveTodaysAsksNothingAndTheResultBoxPlaysAgain()
+		{
+			using (var world = new GameWorld())
+			{
+				rootview_HotdogShop hotdog = BuildHotdogShop(world);
+				hotdog.OnClick_Game();
+				hotdog.Score(5);
+				hotdog.Result();
+				Assert.False(ReceivedAny<MiniGameCompleteRequest>(world));
+				hotdog.Click_Hotdog(new GameObject("0"));	// the game is over
+				Assert.False(ObjectFinder.Seek(hotdog.gameObject, "Root", "view_info", "score").activeSelf);
+
+				Answer(world);	// play again
+				hotdog.Click_Hotdog(new GameObject("0"));
+				Assert.True(ObjectFinder.Seek(hotdog.gameObject, "Root", "view_info", "score").activeSelf);
+			}
+		}
+}
 }

@@ -28,6 +28,7 @@ public class rootview_HotdogShop : View
 		info = transform.Find("Root").Find("view_info").GetComponent<view_info>();
 
 		MinigameManager.Initialize(null);
+		RootviewDictionary.HotdogShop = this;
 	}
 
 	public void NewGame()
