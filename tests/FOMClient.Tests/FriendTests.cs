@@ -182,8 +182,9 @@ namespace FOMClient.Tests
 			Scene.Make(reward, "[group_input_reward]/icon_item", typeof(UISprite));
 			Scene.Make(reward, "[group_invite_reward]/[pb_count]", typeof(UIProgressBar));
 			Scene.Make(reward, "[group_invite_reward]/[group_reward_list]");
-			Scene.Make(reward, "[group_btn]");
+			Scene.Make(reward, "[group_btn]/btn_code");
 			Scene.Make(root, "Root/[view_popup]/[pop_input_code]/[group_input]", typeof(UIInput));
+			Scene.Make(root, "Root/[view_popup]").SetActive(false);
 			reward.SetActive(false);
 			reward.AddComponent<view_reward>();
 
@@ -344,6 +345,256 @@ namespace FOMClient.Tests
 				find.GetComponent<view_find>().OnClick_Find();
 				Assert.Equal(TextConvertor.Load(2765), Scene.AnswerBox(world));
 				Assert.Empty(world.Server.Received.OfType<FriendUserSearchRequest>());
+			}
+		}
+
+		[Fact]
+		public void ExtendingTheFriendListPaysItsStarsAndRaisesMyFriendsMaximum()
+		{
+			using (var world = new GameWorld())
+			{
+				Scene.Town();
+				Scene.Hud();
+				GameSettings.Initialize();
+				UserInfoManager.prop_Cash = 100;
+				world.Server.On<FriendUserMaxCountPlusRequest>((request, paired) =>
+				{
+					var answer = (FriendUserMaxCountPlusResponse)paired;
+					answer.CurrentCash = request.CurrentCash - GameSettings.firend_add_plus_with_cash;
+					return answer;
+				});
+				rootview_Friends friends = OpenFriends(world);
+				GameObject view = View(friends, "[view_request]");
+				friends.ChangeTab(GameObject.Find("view_toggle_request"));
+				GameWorld.Step(() => view.activeSelf);
+
+				view.GetComponent<view_request>().OnClick_Extend();
+				Assert.Equal(string.Format(TextConvertor.Load(2732), 10), Scene.AnswerBox(world));
+				GameWorld.Step(() => friends.m_Count_Max == 25);
+				Assert.Equal(100, world.Server.Received.OfType<FriendUserMaxCountPlusRequest>().Single().CurrentCash);
+				Assert.Equal(90, UserInfoManager.prop_Cash);
+				Assert.Equal("1 / 25", View(friends, "[view_myfriend]").GetComponent<view_myfriend>().m_FriendsCount.text);
+			}
+		}
+
+		[Fact]
+		public void AFriendListAtItsLimitIsNotExtended()
+		{
+			using (var world = new GameWorld())
+			{
+				Scene.Town();
+				GameSettings.Initialize();
+				rootview_Friends friends = OpenFriends(world);
+				friends.m_Count_Max = GameSettings.friend_list_limit_count;
+
+				View(friends, "[view_myfriend]").GetComponent<view_myfriend>().OnClick_Extend();
+				Assert.Equal(TextConvertor.Load(2733), Scene.AnswerBox(world));
+				GameWorld.Step(() => world.Server.Received.OfType<FriendUserMyFriendRequest>().Any());
+				Assert.Empty(world.Server.Received.OfType<FriendUserMaxCountPlusRequest>());
+			}
+		}
+
+		/// the invite tab opened, the code popup open with the code typed
+		static view_reward InviteCode(rootview_Friends arg_Friends, string arg_Code)
+		{
+			GameObject view = View(arg_Friends, "[view_reward]");
+			arg_Friends.ChangeTab(GameObject.Find("view_toggle_reward"));
+			GameWorld.Step(() => view.activeSelf);
+			view_reward reward = view.GetComponent<view_reward>();
+			reward.OnClick_Code();
+			ObjectFinder.Seek(arg_Friends.gameObject, "[pop_input_code]", "[group_input]").GetComponent<UIInput>().value = arg_Code;
+			reward.OnClick_Nomination();
+			return reward;
+		}
+
+		[Fact]
+		public void AFriendsInviteCodeSendsTheCodeAndGivesTheAnswersStars()
+		{
+			using (var world = new GameWorld())
+			{
+				Scene.Town();
+				Scene.Hud();
+				UserInfoManager.prop_Cash = 100;
+				world.Server.On<FriendUserNominationRequest>((request, paired) =>
+				{
+					var answer = (FriendUserNominationResponse)paired;
+					answer.CurrentCash = 130;
+					return answer;
+				});
+				rootview_Friends friends = OpenFriends(world);
+				view_reward reward = InviteCode(friends, "424242");
+
+				GameWorld.Step(() => UserInfoManager.prop_Cash == 130);
+				Assert.Equal(424242, world.Server.Received.OfType<FriendUserNominationRequest>().Single().NominationKey);
+				Assert.Equal(string.Format(TextConvertor.Load(2734), 30), Scene.AnswerBox(world));
+				Assert.True(ObjectFinder.Seek(reward.gameObject, "icon_check").activeSelf);
+				Assert.False(ObjectFinder.Seek(reward.gameObject, "btn_code").activeSelf);
+				Assert.False(reward.m_InputPopup.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void AnInviteCodeAlreadyUsedIsRefusedWithItsMessage()
+		{
+			using (var world = new GameWorld())
+			{
+				Scene.Town();
+				world.Server.On<FriendUserNominationRequest>((request, paired) =>
+				{
+					var answer = (FriendUserNominationResponse)paired;
+					answer.ResultNumber = 6620;
+					return answer;
+				});
+				rootview_Friends friends = OpenFriends(world);
+				view_reward reward = InviteCode(friends, "424242");
+
+				GameWorld.Step(() => Scene.Box(world) != null && Scene.Text(Scene.Box(world).gameObject, "lbl_Normal") == TextConvertor.Load(2763));
+				Assert.True(reward.m_InputPopup.activeSelf);
+				Assert.False(ObjectFinder.Seek(reward.gameObject, "icon_check").activeSelf);
+			}
+		}
+
+		/// what scene 4_GamePlay holds under the friends window and scene 5_Friend keeps: the map, the town's object groups and
+		/// buildings, the tools, the train, the HUD's friend card and the menu bar's friend menu
+		static void FriendTownScene()
+		{
+			// the town's objects first: the scripts find "Objects" by name
+			GameObject viewport = Scene.Root("Viewport");
+			Scene.Make(viewport, "Objects");
+			Scene.Root("Cameras/cam_Main", typeof(Camera), typeof(tk2dCamera));
+			Scene.Town();
+			Scene.Hud();
+			UserInfoManager.m_CharacterIdentity = new CharacterIdentity { m_SkinNum_Hair = 1, m_SkinNum_Face = 1, m_SkinNum_Dress = 1 };
+			GameObject undisposables = GameObject.Find("Undisposables");
+			Scene.Labels(undisposables, "LoadingMonitor/lbl_CurrentTaskDescription");
+			Scene.Make(undisposables, "LoadingMonitor/img_Background", typeof(UITexture));
+			Scene.Make(undisposables, "LoadingMonitor/indicator_Loading");
+			LoadingMonitor.Initialize();
+			using (var zip = new System.IO.Compression.ZipArchive(System.IO.File.Create(System.IO.Path.Combine(Application.persistentDataPath, "_asset_mandrake_.unity3d")), System.IO.Compression.ZipArchiveMode.Create))
+			using (var writer = new System.IO.StreamWriter(zip.CreateEntry("1_Stand_SkeletonData.asset").Open()))
+				writer.Write("{\"$type\": \"Spine.Unity.SkeletonDataAsset\"}");
+
+			Scene.Make(viewport, "LandCollider_Map", typeof(BoxCollider2D));
+			Scene.Make(viewport, "LandCollider_Map/RandomIndicator");
+			Scene.Make(viewport, "UIFX/VFX");
+			GameObject tile = new GameObject("TileSet_1", typeof(TileSet), typeof(tk2dSprite));
+			foreach (string child in new[] { "MainCollider", "PathCollider", "PathCollider_x", "PathCollider_y" })
+				Scene.Make(tile, child);
+			Resources.Register("Prefabs/TileSet_1", tile);
+			Scene.Make(viewport, "Map", typeof(Map)).GetComponent<Map>().Generate(8);
+			foreach (string group in new[] { "VFXs", "Factories", "Decoes", "BasicFactories", "Characters/UserCharacter/aniclip_Front", "Characters/Walkers", "Characters/Mandrakes", "Dandelion" })
+				Scene.Make(viewport, "Objects/" + group);
+			Scene.Make(viewport, "Objects/Characters/UserCharacter/aniclip_Front", typeof(Spine.Unity.SkeletonAnimation));
+			Scene.Make(viewport, "Objects/Characters/UserCharacter", typeof(UserCharacter), typeof(Seeker), typeof(BehaviorDesigner.Runtime.BehaviorTree));
+			Scene.Make(viewport, "Objects/Characters/FriendCharacter/aniclip_Front", typeof(Spine.Unity.SkeletonAnimation), typeof(CharacterLoader));
+			Scene.Make(viewport, "Objects/Characters/FriendCharacter", typeof(UserCharacter), typeof(Seeker), typeof(BehaviorDesigner.Runtime.BehaviorTree));
+			// the town hall as its prefab holds it (inactive until placed, so House.Awake sees m_IsTownHall)
+			GameObject hall = Scene.Make(viewport, "Objects/Houses/TownHall");
+			hall.SetActive(false);
+			foreach (string part in new[] { "LandCollider", "PathCollider", "MainCollider_colorized" })
+				Scene.Make(hall, part, typeof(BoxCollider2D));
+			Scene.Make(hall, "Handler", typeof(Handler));
+			Scene.Make(hall, "RegionChecker", typeof(RegionChecker));
+			Scene.Make(hall, "AniClip/MainCollider", typeof(collider_TouchEventSender), typeof(Spine.Unity.BoundingBoxFollower));
+			Scene.Make(hall, "AniClip", typeof(Spine.Unity.SkeletonAnimation), typeof(MeshRenderer));
+			foreach (string button in new[] { "[buildcomplete]", "[complete]", "[normal]", "[accept]" })
+				Scene.Make(hall, "btn_Quest/button/" + button);
+			Scene.Make(hall, "btn_Quest", typeof(Animator));
+			Scene.Make(hall, "view_BuildInfo/tag_Time/lbl_Text", typeof(UILabel));
+			Scene.Make(hall, "view_BuildInfo/tag_Time", typeof(ctl_Tag));
+			Scene.Make(hall, "view_BuildInfo/tbtn_BuildNow/lbl_Text", typeof(UILabel));
+			Scene.Make(hall, "view_BuildInfo", typeof(UIPanel));
+			Scene.Make(hall, "view_Eco", typeof(UIPanel), typeof(view_HouseEco));
+			Scene.Make(hall, "btn_BuildComplete");
+			Scene.Make(hall, "Products");
+			hall.AddComponent<House>().m_IsTownHall = true;
+			hall.AddComponent<Townhall>();
+			hall.SetActive(true);
+			foreach (string building in new[] { "Tavern", "WanderingMerchant" })
+			{
+				GameObject go = Scene.Make(viewport, "Objects/Buildings/" + building);
+				Scene.Make(go, "AniClip", typeof(Spine.Unity.SkeletonAnimation));
+				Scene.Make(go, "btn_UpgradeComplete");
+				Scene.Make(go, "Upgrade");
+			}
+			GameObject merchant = Scene.Make(viewport, "Objects/Buildings/WanderingMerchant");
+			Scene.Make(merchant, "Merchant", typeof(Merchant));
+			Scene.Make(merchant, "Routes/MerchantFromPoint");
+			Scene.Make(merchant, "Routes/MerchantToPoint");
+			merchant.AddComponent<WanderingMerchant>();
+			Scene.Make(viewport, "Objects/Buildings/Tavern", typeof(Tavern));
+			Scene.Root("Tools/Rootview_Methods", typeof(rootview_Methods));
+			Scene.Root("Timer", typeof(Timer));
+			Scene.Root("AStar", typeof(AstarPath));
+			Scene.Root("ObjectsReference", typeof(ObjectsReference));
+			Scene.Root("Board", typeof(Board));
+			Scene.Make(Scene.Root("Misc/Train", typeof(Train)), "AnimationClip", typeof(Spine.Unity.SkeletonAnimation));
+
+			foreach (string icon in new[] { "[group_inven]/img_icon", "[group_coin]/img_icon", "[group_star]/img_icon" })
+				Scene.Root("UI/rootview_UserInfo/" + icon);
+			GameObject card = Scene.Root("UI/rootview_UserInfo/view_Friend");
+			Scene.Labels(card, "lbl_name;lbl_town_name");
+			Scene.Make(card, "img_class", typeof(UISprite));
+			GameObject menu = Scene.Root("UI/rootview_MenuBar");
+			Scene.Make(menu, "view_UserTown", typeof(Animator));
+			foreach (string path in new[] { "view_UserTown/[group_center]/[btn_show_menu]", "view_UserTown/[group_left]/[btn_achieve]", "view_UserTown/[group_right]", "view_FriendMenu/[btn_friend_list]",
+				"view_FriendMenu/[group_default]/[group_center]/[btn_addfriend]", "view_FriendMenu/[group_default]/[group_center]/[btn_guestbook]", "view_FriendMenu/[group_default]/[group_left]/[group_next]" })
+				Scene.Make(menu, path);
+			Scene.Make(menu, "view_FriendMenu/img_shadow", typeof(TweenPosition));
+			Scene.Make(menu, "view_FriendMenu/[group_friend_list]", typeof(UIScrollView));
+			Scene.Make(menu, "view_FriendMenu/[group_friend_list]/[group_list]", typeof(UIWrapContent));
+			Scene.Labels(menu, "view_FriendMenu/[group_default]/[group_left]/[group_prev]/[group_name]/lbl_name;view_FriendMenu/[group_default]/[group_left]/[group_prev]/[group_name]/lbl_lv");
+			Scene.Make(menu, "view_FriendMenu/[group_default]/[group_left]/[group_prev]/[group_check]");
+			Scene.Make(menu, "view_FriendMenu/[group_default]/[group_left]/[group_prev]/img_class", typeof(UISprite));
+			Scene.Root("UI/rootview_MapEditor");
+			menu.AddComponent<rootview_MenuBar>();
+			Scene.Root("System/Tools/GlobalTouchEventHandler", typeof(globaltouchenvethandler_City));
+		}
+
+		[Fact]
+		public void VisitingAFriendBuildsHisTownFromTheUnzippedTownData()
+		{
+			using (var world = new GameWorld())
+			{
+				FriendTownScene();
+				var town = new UserTownInfomation
+				{
+					MapPieces = new List<UserMapPiece> { new UserMapPiece(5, 3, true, BuildingTypes.NONE, 0, false), new UserMapPiece(6, 2, false, BuildingTypes.NONE, 0, false) },
+					TownHallData = new UserTownHallData { Level = 3 },
+					MapSize = new UserTileSize { Width = 8, Height = 8 },
+					MerchantWandererHouse = new UserMerchantWandererHouse { Level = 1 },
+					TreasureHallData = new UserTreasureHallData { Level = 1 },
+				};
+				world.Server.On<FriendUserTownInfoRequest>((request, paired) =>
+				{
+					var answer = (FriendUserTownInfoResponse)paired;
+					var zipped = new System.IO.MemoryStream();
+					using (var zip = new ICSharpCode.SharpZipLib.GZip.GZipOutputStream(zipped))
+						ProtoBuf.Serializer.Serialize(zip, town);
+					answer.UserTownInfomationBytes = zipped.ToArray();
+					return answer;
+				});
+				rootview_Friends friends = OpenFriends(world);
+				GameObject my = View(friends, "[view_myfriend]");
+
+				MakeCity_Friend city = ObjectFinder.Seek(GameObject.Find("Undisposables"), "MakeCity_Friend").GetComponent<MakeCity_Friend>();
+				my.GetComponent<view_myfriend>().OnClick_Visit(ObjectFinder.Seek(my, "1"));
+				GameWorld.Step(() => !friends.gameObject.activeSelf);
+				Assert.Equal(77, world.Server.Received.OfType<FriendUserTownInfoRequest>().Single().FriendUserKey);
+				Assert.True(city.m_FriendInvite);
+				Assert.Equal(3, city.m_FriendTownInfo.TownHallData.Level);
+
+				// the train brings the player to scene 5_Friend
+				new GameObject("StartFriend").AddComponent<StartFriend>();
+				GameWorld.Step(() => Scene.Text(world.UI, "view_Friend", "lbl_name") == "Lv.5 Bella");
+				Assert.Equal(3, TownHallManager.prop_Level);
+				Map map = GameObject.Find("Map").GetComponent<Map>();
+				Assert.Equal(3, map.GetTileUID(5));
+				Assert.True(map.GetTileFlipped(5));
+				Assert.Equal(2, map.GetTileUID(6));
+				Assert.Equal(77, city.m_FriendUserKey);
+				Assert.Equal("Bellaville", Scene.Text(world.UI, "view_Friend", "lbl_town_name"));
+				Assert.Equal(77, world.Server.Received.OfType<FriendUserMandGiveHelpCheckRequest>().Single().FriendUserKey);
 			}
 		}
 

@@ -297,7 +297,7 @@ namespace FOMClient.Tests
 		}
 
 		[Fact]
-		public void TownChainFillsTheUserAndTheInventoryFromTheAnswers()
+		public void TownChainRunsToItsLastStepFillingTheUserTheMapAndTheInventory()
 		{
 			using (var world = new GameWorld())
 			{
@@ -308,13 +308,136 @@ namespace FOMClient.Tests
 					return answer;
 				});
 				StartTown(world, 0);
-				// the step after the inventory sends the cash-shop buy records
-				GameWorld.Step(() => world.Server.Received.OfType<UserGameDataCashShopBuyRecordListRequest>().Any());
+				LaterSteps(world);
+				// the last step (PlayOpenning) sets the train running
+				Spine.Unity.SkeletonAnimation train = GameObject.Find("Train").transform.Find("AnimationClip").GetComponent<Spine.Unity.SkeletonAnimation>();
+				GameWorld.Step(() => train.state.GetCurrent(0)?.ToString() == "running");
 
 				Assert.Equal(new[] { 3, 1234, 56 }, new[] { UserInfoManager.prop_Level, UserInfoManager.prop_Coin, UserInfoManager.prop_Cash });
+				Assert.Equal("1,234", GameObject.Find("rootview_UserInfo").transform.Find("[group_coin]/lbl_value").GetComponent<UILabel>().text);
 				Assert.Equal(7, InventoryManager.GetResourceAmount(2));
-				Assert.True(MapManager.m_Init);
+				Map map = GameObject.Find("Map").GetComponent<Map>();
+				Assert.Equal(3, map.GetTileUID(5));
+				Assert.Equal(10, HouseOnMap(2).GetMapIndex());
 			}
+		}
+
+		/// what the steps after the inventory read: the answers (one of each list, since an empty list comes as null)
+		/// and the objects of the top bar, the menu bar and the train
+		static void LaterSteps(GameWorld arg_World)
+		{
+			arg_World.Server.On<CashShopEventListRequest>((request, paired) =>
+			{
+				var answer = (CashShopEventListResponse)paired;
+				answer.CashShopEventProductList = new List<UserCashShopEventProduct> { new UserCashShopEventProduct { CashShopProductUid = 9999 } };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataConsumableItemInventoryListRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataConsumableItemInventoryListResponse)paired;
+				answer.ConsumableItemInventoryList = new List<UserItem> { new UserItem(1, 2, 1) };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataBasicFactoryRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataBasicFactoryResponse)paired;
+				answer.BasicFactories = new List<UserBasicFactoryData> { new UserBasicFactoryData { BasicFactoryId = 99 } };
+				return answer;
+			});
+			arg_World.Server.On<FriendUserHopeListViewRequest>((request, paired) =>
+			{
+				var answer = (FriendUserHopeListViewResponse)paired;
+				answer.UserFriendHopeList = new List<UserFriendHopeList> { new UserFriendHopeList() };
+				return answer;
+			});
+			arg_World.Server.On<FriendUserMyFriendRequest>((request, paired) =>
+			{
+				var answer = (FriendUserMyFriendResponse)paired;
+				answer.MyFriendList = new List<UserFriendMyFriendList> { new UserFriendMyFriendList() };
+				return answer;
+			});
+			arg_World.Server.On<FriendUserMandAcceptHelpCheckListRequest>((request, paired) =>
+			{
+				var answer = (FriendUserMandAcceptHelpCheckListResponse)paired;
+				answer.FriendMandAcceptHelpList = new List<UserFriendMandAcceptHelpList> { new UserFriendMandAcceptHelpList() };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataAchievementListRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataAchievementListResponse)paired;
+				answer.AchievementList = new List<AchievementItem> { new AchievementItem() };
+				return answer;
+			});
+			arg_World.Server.On<OptionStateRequest>((request, paired) =>
+			{
+				var answer = (OptionStateResponse)paired;
+				answer.LoginList = new List<BenderTypes> { BenderTypes.NONE };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataHouseGachaFreeCoolDownListRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataHouseGachaFreeCoolDownListResponse)paired;
+				answer.HouseGachaFreeCoolDownSlotList = new List<UserCoolDownSlotData> { new UserCoolDownSlotData(999, TimeSpan.Zero) };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataMapPieceRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataMapPieceResponse)paired;
+				answer.MapPieces = new List<UserMapPiece> { new UserMapPiece(5, 3, true, BuildingTypes.NONE, 0, false), new UserMapPiece(10, 1, false, BuildingTypes.MANDRAKE_HOUSE, 2, false), new UserMapPiece(49, 1, false, BuildingTypes.FACTORY, 1, false) };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataHouseOnMapRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataHouseOnMapResponse)paired;
+				answer.HousesOnMap = new List<UserHouseOnMap> { new UserHouseOnMap { HouseId = 2, Level = 1, MapStorageSlotKey = 4 } };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataFactoryOnMapRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataFactoryOnMapResponse)paired;
+				answer.FactoriesOnMap = new List<UserFactoryOnMap> { new UserFactoryOnMap { FactoryId = 1, MapStorageSlotKey = 6 } };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataNormalQuestRunningListRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataNormalQuestRunningListResponse)paired;
+				answer.RunningQuestList = new List<UserRunningQuest> { new UserRunningQuest { QuestId = 2, CompleteConditionState = new List<int> { 0 } } };
+				return answer;
+			});
+			GameObject balloon = new GameObject("Balloon", typeof(BalloonPresent));
+			Add(balloon, "Label", typeof(UILabel));
+			Resources.Register("Prefabs/Balloon", balloon);
+			// the top bar (rootview_UserInfo.init) and the menu bar (rootview_MenuBar.Init)
+			GameObject info = GameObject.Find("rootview_UserInfo");
+			GameObject profile = info.transform.Find("[group_user_info]").gameObject;
+			profile.AddComponent<view_UserProfile>();
+			profile.transform.Find("[pb_exp]").gameObject.AddComponent<UIProgressBar>();
+			foreach (string label in new[] { "lbl_name", "lbl_town", "lbl_level_value" })
+				Add(profile, label, typeof(UILabel));
+			Add(profile, "img_class", typeof(UISprite));
+			foreach (string group in new[] { "[group_inven]", "[group_coin]", "[group_star]" })
+				Add(info.transform.Find(group).gameObject, "lbl_value", typeof(UILabel));
+			Add(info.transform.Find("[group_inven]").gameObject, "[pb]", typeof(UIProgressBar));
+			Add(info, "[btn_photo_mode]");
+			Add(info, "[group_SuddenEvent]");
+			Add(GameObject.Find("Characters"), "FriendCharacter").SetActive(false);
+			Add(GameObject.Find("Characters").transform.Find("FriendCharacter").gameObject, "aniclip_Front", typeof(Spine.Unity.SkeletonAnimation));
+			GameObject menu = GameObject.Find("rootview_MenuBar");
+			GameObject town = Add(menu, "view_UserTown", typeof(Animator));
+			Add(Add(town, "[group_center]"), "[btn_show_menu]");
+			Add(town, "[group_right]");
+			GameObject left = Add(town, "[group_left]");
+			Add(Add(left, "[btn_friend]"), "lbl_Badge").SetActive(false);
+			Add(Add(left, "[btn_mail]"), "lbl_Badge").SetActive(false);
+			Add(left, "[btn_achieve]");
+			foreach (string view in new[] { "rootview_MapEditor", "rootview_Store", "rootview_Inventory" })
+				Add(arg_World.UI, view);
+			GameObject friends = Add(menu, "view_FriendMenu");
+			Add(friends, "img_shadow", typeof(TweenPosition));
+			Add(friends, "[group_default]");
+			Add(friends, "[btn_friend_list]");
+			Add(Add(friends, "[group_friend_list]", typeof(UIScrollView)), "[group_list]", typeof(UIWrapContent));
+			Add(GameObject.Find("Train"), "AnimationClip", typeof(Spine.Unity.SkeletonAnimation));
 		}
 
 		[Fact]
