@@ -16,7 +16,6 @@ public class Deco : Building
 	[HideInInspector]
 	public Vector2 m_OriginPos;
 
-	public bh_Building m_CurrentBehavior;
 	public BuildingState m_CurrentState;
 
 	private Dictionary<BuildingState, bh_Building> m_dic_States;
@@ -99,7 +98,7 @@ public class Deco : Building
 		m_CurrentState = arg_State;
 	}
 
-	public void Rotate()
+	public override void Rotate()
 	{
 		prop_Flipped = !prop_Flipped;
 		m_go_AniClip.transform.localScale = new Vector3(prop_Flipped ? -1 : 1, 1, 1);
@@ -138,70 +137,10 @@ public class Deco : Building
 		return GetTileIndex();
 	}
 
-	public void Reposition()
-	{
-		float MapX = this.transform.localPosition.x;
-		float MapY = this.transform.localPosition.y;
-		float XYY = -MapY / Mathf.Tan(0.47123888f);
-
-		float XxY;
-		float YxY;
-		if (MapX < 0)
-		{
-			XxY = (XYY - -MapX) / 2f;
-			YxY = (XYY + -MapX) / 2f;
-		}
-		else
-		{
-			XxY = (XYY + MapX) / 2f;
-			YxY = (XYY - MapX) / 2f;
-		}
-		int X = (int)(XxY / Mathf.Cos(0.47123888f) / 42.5f);
-		int Y = (int)(YxY / Mathf.Cos(0.47123888f) / 42.5f);
-
-		this.transform.localPosition = new Vector3(X * 38 - Y * 38, -(X * 19) - Y * 19 - 19, this.transform.localPosition.z);
-	}
-
 	#region Handler
 	public void OnClick_MainCollider()
 	{
 		m_CurrentBehavior.onclick_MainCollider();
-	}
-
-	public void OnClick_Handler(string arg_SenderName)
-	{
-		switch (arg_SenderName)
-		{
-			case "[btn_confirm]":
-				m_CurrentBehavior.onclick_handler_OK();
-				break;
-			case "[btn_cancel]":
-				m_CurrentBehavior.onclick_handler_Cancel();
-				break;
-			case "[btn_rotate]":
-				Rotate();
-				break;
-			case "btn_Inventory":
-				m_CurrentBehavior.onclick_handler_Inventory();
-				break;
-			case "btn_Sell":
-				m_CurrentBehavior.onclick_handler_Sell();
-				break;
-		}
-	}
-
-	public void OnPress_Move(bool arg_IsDown)
-	{
-		if (!arg_IsDown)
-		{
-			this.Reposition();
-		}
-	}
-
-	public void OnDrag_Move(Vector2 arg_Delta)
-	{
-		Vector3 t_LocalPos = this.transform.localPosition;
-		this.transform.localPosition = new Vector3(t_LocalPos.x + arg_Delta.x, t_LocalPos.y + arg_Delta.y, t_LocalPos.z);
 	}
 	#endregion
 

@@ -11,7 +11,6 @@ public class Tile : Building
 	// 연속 설치 시 다음 타일을 놓을 방향 (bh_tile_SearchingGround 의 방향 배열 인덱스)
 	public int nextDirection;
 
-	private bh_Building m_CurrentBehavior;
 	public bh_Building prop_CurrentBehavior
 	{
 		get { return m_CurrentBehavior; }
@@ -61,7 +60,7 @@ public class Tile : Building
 		Undisposables.m_ResourcePool.SetTk2dSprite(m_go_AniClip.GetComponent<tk2dSprite>(), AssetResourcePool.AtlasType.TILE, arg_UID);
 	}
 
-	public void Rotate()
+	public override void Rotate()
 	{
 		prop_Flipped = !prop_Flipped;
 		m_go_AniClip.GetComponent<tk2dSprite>().FlipX = prop_Flipped;
@@ -71,71 +70,4 @@ public class Tile : Building
 	{
 		return m_go_RegionChecker.GetComponent<RegionChecker>().GetTileIndex(1, 1);
 	}
-
-	public override int GetMapIndex()
-	{
-		return GetTileIndex();
-	}
-
-	public void Reposition()
-	{
-		float MapX = this.transform.localPosition.x;
-		float MapY = this.transform.localPosition.y;
-		float XYY = -MapY / Mathf.Tan(0.47123888f);
-
-		float XxY;
-		float YxY;
-		if (MapX < 0)
-		{
-			XxY = (XYY - -MapX) / 2f;
-			YxY = (XYY + -MapX) / 2f;
-		}
-		else
-		{
-			XxY = (XYY + MapX) / 2f;
-			YxY = (XYY - MapX) / 2f;
-		}
-		int X = (int)(XxY / Mathf.Cos(0.47123888f) / 42.5f);
-		int Y = (int)(YxY / Mathf.Cos(0.47123888f) / 42.5f);
-
-		this.transform.localPosition = new Vector3(X * 38 - Y * 38, -(X * 19) - Y * 19 - 19, this.transform.localPosition.z);
-	}
-
-	#region Handler
-	public void OnClick_Handler(string arg_SenderName)
-	{
-		switch (arg_SenderName)
-		{
-			case "[btn_confirm]":
-				m_CurrentBehavior.onclick_handler_OK();
-				break;
-			case "[btn_cancel]":
-				m_CurrentBehavior.onclick_handler_Cancel();
-				break;
-			case "[btn_rotate]":
-				Rotate();
-				break;
-			case "btn_Inventory":
-				m_CurrentBehavior.onclick_handler_Inventory();
-				break;
-			case "btn_Sell":
-				m_CurrentBehavior.onclick_handler_Sell();
-				break;
-		}
-	}
-
-	public void OnPress_Move(bool arg_IsDown)
-	{
-		if (!arg_IsDown)
-		{
-			this.Reposition();
-		}
-	}
-
-	public void OnDrag_Move(Vector2 arg_Delta)
-	{
-		Vector3 t_LocalPos = this.transform.localPosition;
-		this.transform.localPosition = new Vector3(t_LocalPos.x + arg_Delta.x, t_LocalPos.y + arg_Delta.y, t_LocalPos.z);
-	}
-	#endregion
 }
