@@ -21,7 +21,6 @@ namespace UnityEngine
 			public string Name;
 			public MethodInfo Method;
 			public float Due;
-			public float Repeat;
 		}
 
 		sealed class PendingDestroy
@@ -233,7 +232,7 @@ namespace UnityEngine
 
 		// ---------------- Invoke
 
-		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string name, float time)
 		{
 			MethodInfo m = FindMethod(mb.GetType(), name, null);
 			if (m == null || m.GetParameters().Length != 0)
@@ -241,7 +240,7 @@ namespace UnityEngine
 				Debug.LogError(string.Format("Trying to Invoke method: {0}.{1} couldn't be called.", mb.GetType().Name, name));
 				return;
 			}
-			s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, Method = m, Due = Time.time + Math.Max(0f, time), Repeat = repeat });
+			s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, Method = m, Due = Time.time + Math.Max(0f, time) });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour mb, string name) => s_Invokes.RemoveAll(e => e.Owner == (object)mb && (name == null || e.Name == name));
@@ -259,10 +258,7 @@ namespace UnityEngine
 				}
 				if (Time.time < e.Due)
 					continue;
-				if (e.Repeat > 0f)
-					e.Due += e.Repeat;
-				else
-					s_Invokes.Remove(e);
+				s_Invokes.Remove(e);
 				Call(e.Owner, e.Method);
 			}
 		}

@@ -13,8 +13,7 @@ namespace UnityEngine
 		internal bool m_OnEnableCalled;
 		internal LifecycleMethods m_Methods;
 
-		public void Invoke(string methodName, float time) => EngineCore.AddInvoke(this, methodName, time, -1f);
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineCore.AddInvoke(this, methodName, time, repeatRate);
+		public void Invoke(string methodName, float time) => EngineCore.AddInvoke(this, methodName, time);
 		public void CancelInvoke() => EngineCore.CancelInvoke(this, null);
 		public void CancelInvoke(string methodName) => EngineCore.CancelInvoke(this, methodName);
 
@@ -124,7 +123,6 @@ namespace UnityEngine
 		public static float deltaTime => s_DeltaTime;
 		public static float unscaledDeltaTime => s_UnscaledDeltaTime;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float realtimeSinceStartup => s_UnscaledTime;
 		public static int frameCount => s_FrameCount;
 		public static float timeScale { get => s_TimeScale; set => s_TimeScale = Math.Max(0f, value); }
 	}

@@ -20,13 +20,11 @@ namespace Facebook.Unity
 	public class AccessToken
 	{
 		public string TokenString { get; set; }
-		public string UserId { get; set; }
 	}
 
 	public static class FB
 	{
 		public static bool IsInitialized { get; private set; }
-		public static bool IsLoggedIn => false;
 
 		public static void Init(InitDelegate onInitComplete = null)
 		{

@@ -72,14 +72,12 @@ public class UISprite : UIBasicSprite
 {
 	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName;
-	[SerializeField] bool mGray;
 
 	public UIAtlas atlas { get => mAtlas; set => mAtlas = value; }
 	public string spriteName { get => mSpriteName; set => mSpriteName = value; }
-	public bool isGrayScale => mGray;
 
-	// The project's own addition to NGUI: draws the sprite in gray.
-	public void GrayScale(bool arg_Gray) => mGray = arg_Gray;
+	// The project's own addition to NGUI: draws the sprite in gray (nothing is drawn here).
+	public void GrayScale(bool arg_Gray) { }
 }
 
 public class UITexture : UIBasicSprite

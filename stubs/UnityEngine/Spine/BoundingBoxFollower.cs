@@ -25,7 +25,6 @@ namespace Spine.Unity
 		BoundingBoxAttachment m_Current;
 
 		public BoundingBoxAttachment CurrentAttachment { get { Initialize(); return m_Current; } }
-		public PolygonCollider2D CurrentCollider { get { Initialize(); return colliderTable[m_Current]; } }
 
 		void Awake() => Initialize();
 

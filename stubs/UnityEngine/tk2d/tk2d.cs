@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit (tk2d): tk2dSprite keeps the collection and sprite name it is given; nothing is drawn.
+// Stand-in for 2D Toolkit (tk2d): tk2dSprite keeps the collection it is given; nothing is drawn.
 using UnityEngine;
 
 public class tk2dSpriteCollectionData : MonoBehaviour { }
@@ -6,18 +6,15 @@ public class tk2dSpriteCollectionData : MonoBehaviour { }
 public class tk2dSprite : MonoBehaviour
 {
 	[SerializeField] tk2dSpriteCollectionData collection;
-	[SerializeField] string spriteName;
 	[SerializeField] bool flipX;
 	public Color color = Color.white;
 
 	public tk2dSpriteCollectionData Collection => collection;
-	public string CurrentSpriteName => spriteName;
 	public bool FlipX { get => flipX; set => flipX = value; }
 
 	public bool SetSprite(tk2dSpriteCollectionData newCollection, string newSpriteName)
 	{
 		collection = newCollection;
-		spriteName = newSpriteName;
 		return true;
 	}
 }
