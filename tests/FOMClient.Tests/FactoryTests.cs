@@ -230,26 +230,8 @@ namespace FOMClient.Tests
 			UserInfoManager.m_Cash = 100;
 			UserInfoManager.m_Coin = 1000;
 			Undisposables.m_ResourcePool = Make(GameObject.Find("Undisposables"), "ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
+			StoreTests.Hud();
 			GameObject ui = GameObject.Find("UI");
-			GameObject tools = Make(new GameObject("System"), "Tools");
-			tools.SetActive(false);
-			Make(tools, "SceneScheduler", typeof(sschd_City));
-			Make(tools, "Purchaser", typeof(Purchaser));
-			Make(GameObject.Find("Undisposables"), "MakeCity_Friend", typeof(MakeCity_Friend));
-			Make(new GameObject("Objects"), "Characters/FriendCharacter/aniclip_Front", typeof(Spine.Unity.SkeletonAnimation));
-			GameObject info = Make(ui, "rootview_UserInfo");
-			foreach (string part in new[] { "[group_user_info]/lbl_name", "[group_user_info]/lbl_town", "[group_user_info]/lbl_level_value", "[group_inven]/lbl_value", "[group_star]/lbl_value", "[group_coin]/lbl_value" })
-				Make(info, part);
-			Make(info, "[group_user_info]/[pb_exp]", typeof(UIProgressBar));
-			Make(info, "[group_inven]/[pb]", typeof(UIProgressBar));
-			Make(info, "[group_user_info]", typeof(view_UserProfile));
-			GameObject shop = Make(ui, "rootview_Cashshop");
-			foreach (string part in new[] { "Root/lbl_DescBlack", "Root/view_CashShop", "Root/view_Event/view_empty", "Root/view_Event/view_SlotContainer", "Root/[btn_group]/Btn_StarFree", "Root/[btn_group]/Btn_PointStar", "Money/[group_star]/lbl_value", "Money/[group_coin]/lbl_value" })
-				Make(shop, part);
-			for (int i = 0; i < 4; i++)
-				Make(shop, string.Format("Root/view_Tabs/tab_{0}/img_Foreground", i), typeof(UIButton));
-			shop.AddComponent<rootview_Cashshop>();
-			info.AddComponent<rootview_UserInfo>().init();
 			GameObject amount = ObjectFinder.Seek((GameObject)Resources.Load("Prefabs/MessageBoxes/mbox_Window_Confirm"), "lbl_Background_Resource");
 			Make(amount, "icon_Normal", typeof(UISprite));
 			Make(amount, "spr_Background", typeof(UISprite));

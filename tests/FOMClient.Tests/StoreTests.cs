@@ -275,7 +275,7 @@ namespace FOMClient.Tests
 		}
 
 		/// the HUD whose coin and star labels the purse refreshes (rootview_UserInfo, rootview_Cashshop)
-		static void Hud()
+		internal static void Hud()
 		{
 			GameObject ui = GameObject.Find("UI");
 			GameObject tools = Make(new GameObject("System"), "Tools");
