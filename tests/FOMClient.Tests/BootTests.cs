@@ -23,13 +23,6 @@ namespace FOMClient.Tests
 			return child;
 		}
 
-		/// the newest message box on the UI root
-		static mbox_Window_Confirm LastBox(GameWorld arg_World)
-		{
-			mbox_Window_Confirm[] boxes = arg_World.UI.GetComponentsInChildren<mbox_Window_Confirm>();
-			return boxes.Length > 0 ? boxes[boxes.Length - 1] : null;
-		}
-
 		static string BoxText(mbox_Window_Confirm arg_Box)
 		{
 			return arg_Box == null ? null : ObjectFinder.Seek(arg_Box.gameObject, "view_mbox", "lbl_Normal").GetComponent<UILabel>().text;
@@ -91,8 +84,8 @@ namespace FOMClient.Tests
 				LocalDBManager.m_LoadCompleted = false;
 				GameSettings.Initialized = false;
 				BuildUpdateScene(world);
-				GameWorld.Step(() => LastBox(world) != null);
-				LastBox(world).Confirm();
+				GameWorld.Step(() => world.ConfirmBox != null);
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => GameSettings.Initialized);
 
 				Assert.True(LocalDBManager.m_LoadCompleted);
@@ -129,11 +122,11 @@ namespace FOMClient.Tests
 			{
 				world.Server.Version = "1.0.1";
 				BuildUpdateScene(world);
-				GameWorld.Step(() => LastBox(world) != null);
+				GameWorld.Step(() => world.ConfirmBox != null);
 
-				Assert.Equal(StringBeforeDownloadingAssets.GetMessage((int)StringBeforeDownloadingAssets.EResult.VALIDATION_VERSION), BoxText(LastBox(world)));
+				Assert.Equal(StringBeforeDownloadingAssets.GetMessage((int)StringBeforeDownloadingAssets.EResult.VALIDATION_VERSION), BoxText(world.ConfirmBox));
 				Assert.False(GameObject.Find("AssetBundleManager").GetComponent<AssetBundleManager>().m_Init);
-				LastBox(world).Confirm();
+				world.ConfirmBox.Confirm();
 			}
 		}
 
@@ -213,8 +206,8 @@ namespace FOMClient.Tests
 				Assert.Equal(TextConvertor.Load(914), ObjectFinder.Seek(world.UI, "rootview_CharLobby", "lbl_Normal_Comment").GetComponent<UILabel>().text);
 
 				login.GetComponent<rootivew_Login>().Onclick_LoginGuest();
-				Assert.Equal(TextConvertor.Load(1053), BoxText(LastBox(world)));
-				LastBox(world).Confirm();
+				Assert.Equal(TextConvertor.Load(1053), BoxText(world.ConfirmBox));
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => SceneManager.GetActiveScene().name == "3_Character");
 				Assert.Equal(BenderTypes.NONE, SNSLoginInfo.m_BenderType);
 			}
@@ -321,9 +314,9 @@ namespace FOMClient.Tests
 				creator.Onclick_OkLook();
 
 				EnterNames(creator, "a", "Maple");
-				Assert.Equal(TextConvertor.Load(1043), BoxText(LastBox(world)));
+				Assert.Equal(TextConvertor.Load(1043), BoxText(world.ConfirmBox));
 				Assert.Empty(world.Server.Received.OfType<NickAndTownNameCheckRequest>());
-				LastBox(world).Confirm();
+				world.ConfirmBox.Confirm();
 
 				EnterNames(creator, "Tealeaf1", "Maple");
 				GameObject confirm = ObjectFinder.Seek(creator.gameObject, "view_Confirm");
@@ -359,13 +352,13 @@ namespace FOMClient.Tests
 				EnterNames(creator, "Tealeaf1", "Maple");
 				GameWorld.Step(() => ObjectFinder.Seek(creator.gameObject, "view_Confirm").activeSelf);
 				creator.Onclick_OkConfirm();
-				GameWorld.Step(() => BoxText(LastBox(world)) == StringBeforeDownloadingAssets.GetMessage(30));
+				GameWorld.Step(() => BoxText(world.ConfirmBox) == StringBeforeDownloadingAssets.GetMessage(30));
 				DateTime loops = DateTime.Now.AddSeconds(2.5);
 				GameWorld.Step(() => DateTime.Now > loops);
 
 				Assert.Single(world.Server.Received.OfType<CreateAccountRequest>());
 				Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "LoginStuff.enc")));
-				LastBox(world).Confirm();
+				world.ConfirmBox.Confirm();
 			}
 		}
 	}

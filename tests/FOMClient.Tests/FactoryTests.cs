@@ -50,7 +50,7 @@ namespace FOMClient.Tests
 				GameWorld.Step(() => !string.IsNullOrEmpty(Label(queue.gameObject, "[btn_complete]", "lbl_value")));
 
 				queue.Onclick_ProduceNow();
-				Confirm(world);
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => factory.unCollectedItems.Count == 1);
 				// 100 s left at 30 s a cash
 				UserCost sent = world.Server.Received.OfType<FactoryMakeItemCompleteWithCashRequest>().Single().UseCost;
@@ -266,12 +266,6 @@ namespace FOMClient.Tests
 				if (node.GetComponent(type) == null)
 					node.AddComponent(type);
 			return node;
-		}
-
-		/// presses OK on the newest confirm box (the bundle download's stays under "UI")
-		internal static void Confirm(GameWorld arg_World)
-		{
-			arg_World.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last().Confirm();
 		}
 
 		internal static string Label(GameObject arg_Root, params string[] arg_Path)

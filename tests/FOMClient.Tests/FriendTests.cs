@@ -59,16 +59,10 @@ namespace FOMClient.Tests
 			return found == null ? null : found.GetComponent<UILabel>().text;
 		}
 
-		/// the message box opened last (the download box of the start stays under UI)
-		public static mbox_Window_Confirm Box(GameWorld arg_World)
-		{
-			return arg_World.UI.GetComponentsInChildren<mbox_Window_Confirm>().LastOrDefault();
-		}
-
 		/// the text of the last box; the box is answered (OK), as the next one waits for it
 		public static string AnswerBox(GameWorld arg_World)
 		{
-			mbox_Window_Confirm box = Box(arg_World);
+			mbox_Window_Confirm box = arg_World.ConfirmBox;
 			string text = Text(box.gameObject, "lbl_Normal");
 			box.Confirm();
 			return text;
@@ -448,7 +442,7 @@ namespace FOMClient.Tests
 				rootview_Friends friends = OpenFriends(world);
 				view_reward reward = InviteCode(friends, "424242");
 
-				GameWorld.Step(() => Scene.Box(world) != null && Scene.Text(Scene.Box(world).gameObject, "lbl_Normal") == TextConvertor.Load(2763));
+				GameWorld.Step(() => world.ConfirmBox != null && Scene.Text(world.ConfirmBox.gameObject, "lbl_Normal") == TextConvertor.Load(2763));
 				Assert.True(reward.m_InputPopup.activeSelf);
 				Assert.False(ObjectFinder.Seek(reward.gameObject, "icon_check").activeSelf);
 			}

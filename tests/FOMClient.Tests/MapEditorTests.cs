@@ -9,29 +9,13 @@ using VELROVIK.ClientServerPacket.ToClient;
 using VELROVIK.ClientServerPacket.ToServer;
 using VELROVIK.ShareDataFormat;
 using Xunit;
+using static FOMClient.Tests.HouseTests;
 
 namespace FOMClient.Tests
 {
 	[Collection("Engine")]
 	public class MapEditorTests
 	{
-		/// finds or makes each object of the path under the root (a scene root when null); the last gets the components
-		static GameObject Make(GameObject arg_Root, string arg_Path, params Type[] arg_Components)
-		{
-			GameObject current = arg_Root;
-			foreach (string name in arg_Path.Split('/'))
-			{
-				Transform found = current == null ? GameObject.Find(name)?.transform : current.transform.Find(name);
-				GameObject next = found != null ? found.gameObject : new GameObject(name);
-				if (found == null && current != null)
-					next.transform.SetParent(current.transform);
-				current = next;
-			}
-			foreach (Type type in arg_Components)
-				current.AddComponent(type);
-			return current;
-		}
-
 		/// what the town scene holds for the map editor: the map of 16x16 empty tiles, the object groups,
 		/// the editor with its bottom bar and right panel, the HUD money labels, the tools
 		static rootview_MapEditor BuildTown(GameWorld arg_World)
@@ -108,8 +92,8 @@ namespace FOMClient.Tests
 			shop.AddComponent<rootview_Cashshop>();
 			// nor are the VFX prefabs: the player answers the box of the bundle that cannot hold them
 			VFXManager.Initialize();
-			GameWorld.Step(() => LastBox(arg_World).GetComponentInChildren<UILabel>().text.StartsWith(StringBeforeDownloadingAssets.GetMessage(7)));
-			LastBox(arg_World).Confirm();
+			GameWorld.Step(() => arg_World.ConfirmBox.GetComponentInChildren<UILabel>().text.StartsWith(StringBeforeDownloadingAssets.GetMessage(7)));
+			arg_World.ConfirmBox.Confirm();
 			NewManager.Initilize();
 
 			GameObject editor = Make(ui, "rootview_MapEditor");
@@ -189,12 +173,6 @@ namespace FOMClient.Tests
 			price.AddComponent<lbl_Background>();
 		}
 
-		/// the confirm box opened last
-		static mbox_Window_Confirm LastBox(GameWorld arg_World)
-		{
-			return arg_World.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last();
-		}
-
 		[Fact]
 		public void DecoBoughtFromTheShopStandsOnTheMapWithTheAnsweredCoin()
 		{
@@ -244,7 +222,7 @@ namespace FOMClient.Tests
 
 				ObjectFinder.Seek(world.UI, "view_Contents").GetComponent<view_Contents>().ChangeToTileMode();
 				ObjectFinder.Seek(world.UI, "view_bot").GetComponent<view_MapEditor_Bottom>().OnClick_StoreAll();
-				LastBox(world).Confirm();
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => map.GetTileUID(249) == 0);
 
 				var sent = world.Server.Received.OfType<TileSelectMoveInventoryRequest>().ToList();
@@ -295,7 +273,7 @@ namespace FOMClient.Tests
 
 				editor.InstallObject(Category.DECO, 1, InstallType.FROM_STORE);
 				Placing(40).OnClick_Handler("[btn_confirm]");
-				mbox_Window_Confirm box = LastBox(world);
+				mbox_Window_Confirm box = world.ConfirmBox;
 
 				Assert.Equal(TextConvertor.Load(24), ObjectFinder.Seek(box.gameObject, "lbl_Normal").GetComponent<UILabel>().text);
 				box.Cancel();
@@ -370,9 +348,9 @@ namespace FOMClient.Tests
 				OnMap(40).OnClick_MainCollider();
 				var pf = Resources.Load("Prefabs/MessageBoxes/mbox_Window_Confirm") as GameObject;
 				OnMap(40).OnClick_Handler("btn_Sell");
-				Assert.Equal(TextConvertor.Load(1710), ObjectFinder.Seek(LastBox(world).gameObject, "view_mbox", "lbl_Normal").GetComponent<UILabel>().text);
-				Assert.Equal("10", ObjectFinder.Seek(LastBox(world).gameObject, "lbl_Background_Resource", "lbl_Normal").GetComponent<UILabel>().text);
-				LastBox(world).Confirm();
+				Assert.Equal(TextConvertor.Load(1710), ObjectFinder.Seek(world.ConfirmBox.gameObject, "view_mbox", "lbl_Normal").GetComponent<UILabel>().text);
+				Assert.Equal("10", ObjectFinder.Seek(world.ConfirmBox.gameObject, "lbl_Background_Resource", "lbl_Normal").GetComponent<UILabel>().text);
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => OnMap(40) == null);
 
 				var sent = world.Server.Received.OfType<DecoSellFromMapRequest>().Single();
@@ -401,8 +379,8 @@ namespace FOMClient.Tests
 				view_MapEditor_Bottom bottom = ObjectFinder.Seek(world.UI, "view_bot").GetComponent<view_MapEditor_Bottom>();
 				bottom.Inven_Deco();
 				bottom.OnClick_StoreAll();
-				Assert.Equal(TextConvertor.Load(1712), ObjectFinder.Seek(LastBox(world).gameObject, "lbl_Normal").GetComponent<UILabel>().text);
-				LastBox(world).Confirm();
+				Assert.Equal(TextConvertor.Load(1712), ObjectFinder.Seek(world.ConfirmBox.gameObject, "lbl_Normal").GetComponent<UILabel>().text);
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => decoes.childCount == 0);
 
 				var sent = world.Server.Received.OfType<DecoSelectMoveInventoryRequest>().Single();
@@ -421,9 +399,9 @@ namespace FOMClient.Tests
 				view_MapEditor_Bottom bottom = ObjectFinder.Seek(world.UI, "view_bot").GetComponent<view_MapEditor_Bottom>();
 				bottom.Inven_Deco();
 				bottom.OnClick_StoreAll();
-				LastBox(world).Confirm();
+				world.ConfirmBox.Confirm();
 
-				Assert.Equal(TextConvertor.Load(1714), ObjectFinder.Seek(LastBox(world).gameObject, "lbl_Normal").GetComponent<UILabel>().text);
+				Assert.Equal(TextConvertor.Load(1714), ObjectFinder.Seek(world.ConfirmBox.gameObject, "lbl_Normal").GetComponent<UILabel>().text);
 				Assert.Empty(world.Server.Received.OfType<DecoSelectMoveInventoryRequest>());
 			}
 		}

@@ -11,50 +11,30 @@ using VELROVIK.ClientServerPacket.ToClient;
 using VELROVIK.ClientServerPacket.ToServer;
 using VELROVIK.ShareDataFormat;
 using Xunit;
+using static FOMClient.Tests.HouseTests;
 
 namespace FOMClient.Tests
 {
 	[Collection("Engine")]
 	public class ShopTests
 	{
-		/// the object at arg_Path under arg_Parent (a root when null), made where missing, with the components
-		internal static GameObject Add(GameObject arg_Parent, string arg_Path, params Type[] arg_Types)
-		{
-			GameObject go = arg_Parent;
-			foreach (string name in arg_Path.Split('/'))
-			{
-				Transform child = go != null ? go.transform.Find(name) : null;
-				GameObject next = child != null ? child.gameObject : (go == null ? GameObject.Find(name) : null);
-				if (next == null)
-				{
-					next = new GameObject(name);
-					if (go != null)
-						next.transform.SetParent(go.transform);
-				}
-				go = next;
-			}
-			foreach (Type type in arg_Types)
-				go.AddComponent(type);
-			return go;
-		}
-
 		/// the HUD UserInfoManager.Refresh redraws: star and coin labels, profile, bag
 		internal static void BuildHud(GameWorld arg_World)
 		{
-			Add(null, "Undisposables/MakeCity_Friend", typeof(MakeCity_Friend));
-			Add(null, "Undisposables/LoadingIndicator").SetActive(false);
-			Add(null, "Objects/Characters/FriendCharacter/aniclip_Front", typeof(SkeletonAnimation));
-			GameObject hud = Add(arg_World.UI, "rootview_UserInfo", typeof(rootview_UserInfo));
-			GameObject profile = Add(hud, "[group_user_info]", typeof(view_UserProfile));
+			Make(null, "Undisposables/MakeCity_Friend", typeof(MakeCity_Friend));
+			Make(null, "Undisposables/LoadingIndicator").SetActive(false);
+			Make(null, "Objects/Characters/FriendCharacter/aniclip_Front", typeof(SkeletonAnimation));
+			GameObject hud = Make(arg_World.UI, "rootview_UserInfo", typeof(rootview_UserInfo));
+			GameObject profile = Make(hud, "[group_user_info]", typeof(view_UserProfile));
 			foreach (string label in new[] { "lbl_name", "lbl_town", "lbl_level_value" })
-				Add(profile, label, typeof(UILabel));
-			Add(profile, "[pb_exp]", typeof(UIProgressBar));
-			Add(hud, "[group_inven]/lbl_value", typeof(UILabel));
-			Add(hud, "[group_inven]/[pb]", typeof(UIProgressBar));
-			Add(hud, "[btn_photo_mode]");
-			Add(hud, "[group_SuddenEvent]");
-			Add(hud, "[group_star]/lbl_value", typeof(UILabel));
-			Add(hud, "[group_coin]/lbl_value", typeof(UILabel));
+				Make(profile, label, typeof(UILabel));
+			Make(profile, "[pb_exp]", typeof(UIProgressBar));
+			Make(hud, "[group_inven]/lbl_value", typeof(UILabel));
+			Make(hud, "[group_inven]/[pb]", typeof(UIProgressBar));
+			Make(hud, "[btn_photo_mode]");
+			Make(hud, "[group_SuddenEvent]");
+			Make(hud, "[group_star]/lbl_value", typeof(UILabel));
+			Make(hud, "[group_coin]/lbl_value", typeof(UILabel));
 			hud.GetComponent<rootview_UserInfo>().init();
 		}
 
@@ -70,48 +50,43 @@ namespace FOMClient.Tests
 			box.SendMessage("EndHideAnimation");
 		}
 
-		internal static string Label(GameObject arg_Root, params string[] arg_Path)
-		{
-			return ObjectFinder.Seek(arg_Root, arg_Path).GetComponent<UILabel>().text;
-		}
-
 		/// the cash shop under "UI" with one product slot, the town's scheduler (not started) and the purchaser (Unity IAP
 		/// keeps its store for good: only the in-app test starts one)
 		static GameObject BuildCashShop(GameWorld arg_World, bool arg_Purchaser = false)
 		{
-			GameObject tools = Add(null, "System/Tools");
-			GameObject scheduler = Add(tools, "SceneScheduler");
+			GameObject tools = Make(null, "System/Tools");
+			GameObject scheduler = Make(tools, "SceneScheduler");
 			scheduler.SetActive(false);
 			scheduler.AddComponent<sschd_City>();
-			Add(tools, "Purchaser", arg_Purchaser ? new[] { typeof(Purchaser) } : new Type[0]);
+			Make(tools, "Purchaser", arg_Purchaser ? new[] { typeof(Purchaser) } : new Type[0]);
 			BuildHud(arg_World);
 
-			GameObject shop = Add(arg_World.UI, "rootview_Cashshop", typeof(rootview_Cashshop));
-			GameObject root = Add(shop, "Root");
-			Add(root, "lbl_DescBlack");
+			GameObject shop = Make(arg_World.UI, "rootview_Cashshop", typeof(rootview_Cashshop));
+			GameObject root = Make(shop, "Root");
+			Make(root, "lbl_DescBlack");
 			for (int i = 0; i < 4; i++)
 			{
-				GameObject tab = Add(root, "view_Tabs/tab_" + i, typeof(UIButton));
-				Add(tab, "img_Foreground");
-				Add(tab, "lbl_Title", typeof(UILabel));
-				Add(tab, "img_Background", typeof(UISprite));
+				GameObject tab = Make(root, "view_Tabs/tab_" + i, typeof(UIButton));
+				Make(tab, "img_Foreground");
+				Make(tab, "lbl_Title", typeof(UILabel));
+				Make(tab, "img_Background", typeof(UISprite));
 			}
-			Add(root, "view_Event/view_empty");
-			Add(root, "view_Event/view_SlotContainer");
-			Add(root, "view_Event", typeof(view_Event));
-			Add(root, "[btn_group]/Btn_StarFree");
-			Add(root, "[btn_group]/Btn_PointStar");
-			Add(shop, "Money/[group_star]/lbl_value", typeof(UILabel));
-			Add(shop, "Money/[group_coin]/lbl_value", typeof(UILabel));
-			GameObject view = Add(root, "view_CashShop");
-			Add(view, "Arrow_R");
-			Add(view, "Arrow_L");
-			GameObject slot = Add(view, "view_SlotContainer/slot");
+			Make(root, "view_Event/view_empty");
+			Make(root, "view_Event/view_SlotContainer");
+			Make(root, "view_Event", typeof(view_Event));
+			Make(root, "[btn_group]/Btn_StarFree");
+			Make(root, "[btn_group]/Btn_PointStar");
+			Make(shop, "Money/[group_star]/lbl_value", typeof(UILabel));
+			Make(shop, "Money/[group_coin]/lbl_value", typeof(UILabel));
+			GameObject view = Make(root, "view_CashShop");
+			Make(view, "Arrow_R");
+			Make(view, "Arrow_L");
+			GameObject slot = Make(view, "view_SlotContainer/slot");
 			foreach (string label in new[] { "lbl_RewardAmount", "lbl_desc", "[group_title]/lbl_name", "btn_Purchase/lbl_Price", "lbl_Time" })
-				Add(slot, label, typeof(UILabel));
+				Make(slot, label, typeof(UILabel));
 			foreach (string sprite in new[] { "img_Item", "img_State1", "img_State2", "img_icon" })
-				Add(slot, sprite, typeof(UISprite));
-			Add(slot, "btn_Purchase/img_icon");
+				Make(slot, sprite, typeof(UISprite));
+			Make(slot, "btn_Purchase/img_icon");
 			slot.AddComponent<view_CashShopSection>();
 			view.AddComponent<view_CashShop>();
 			return slot;
@@ -140,7 +115,7 @@ namespace FOMClient.Tests
 				});
 				world.UI.GetComponentInChildren<rootview_Cashshop>().ChangeTab(CashCategory.COIN);
 				Assert.Equal("2", slot.name);
-				Assert.Equal("10", Label(slot, "btn_Purchase", "lbl_Price"));
+				Assert.Equal("10", FactoryTests.Label(slot, "btn_Purchase", "lbl_Price"));
 
 				slot.GetComponent<view_CashShopSection>().OnClick_Item(slot);
 				Answer(world);
@@ -151,7 +126,7 @@ namespace FOMClient.Tests
 				Assert.Equal(10, sent.UseCurrency.Cost);
 				Assert.Equal(1000, sent.AcquireCurrency.Cost);
 				Assert.Equal(90, UserInfoManager.prop_Cash);
-				Assert.Equal("2,000", Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
+				Assert.Equal("2,000", FactoryTests.Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
 			}
 		}
 
@@ -172,13 +147,13 @@ namespace FOMClient.Tests
 				});
 				world.UI.GetComponentInChildren<rootview_Cashshop>().ChangeTab(CashCategory.STAR);
 				Assert.Equal("1", slot.name);
-				Assert.Equal("1,200", Label(slot, "btn_Purchase", "lbl_Price"));
+				Assert.Equal("1,200", FactoryTests.Label(slot, "btn_Purchase", "lbl_Price"));
 				int frames = 0;
 				GameWorld.Step(() => ++frames > 3);	// the purchaser starts the store
 
 				slot.GetComponent<view_CashShopSection>().OnClick_Item(slot);
 				Answer(world);
-				Assert.Equal("The purchase failed.", Label(world.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last().gameObject, "lbl_Normal"));
+				Assert.Equal("The purchase failed.", FactoryTests.Label(world.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last().gameObject, "lbl_Normal"));
 				Answer(world);
 				Assert.Empty(world.Server.Received);
 
@@ -198,20 +173,20 @@ namespace FOMClient.Tests
 		/// the dandelion exchange screen under "UI" and the exchange on the map
 		static rootview_Dandelion BuildDandelion(GameWorld arg_World)
 		{
-			Undisposables.m_ResourcePool = Add(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
-			GameObject objects = Add(null, "Viewport/Objects");
-			Add(objects, "Dandelion/Exchange", typeof(Dandelion));
-			Add(objects, "Characters/Mandrakes");
-			Add(objects, "Characters/Walkers");
-			GameObject view = Add(arg_World.UI, "rootview_Dandelion");
+			Undisposables.m_ResourcePool = Make(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
+			GameObject objects = Make(null, "Viewport/Objects");
+			Make(objects, "Dandelion/Exchange", typeof(Dandelion));
+			Make(objects, "Characters/Mandrakes");
+			Make(objects, "Characters/Walkers");
+			GameObject view = Make(arg_World.UI, "rootview_Dandelion");
 			view.SetActive(false);
-			Add(view, "Root/layer2/img_present", typeof(Animator), typeof(UISprite));
-			Add(view, "Root/layer2/[window]/img_present_bg", typeof(Animator));
-			Add(view, "Root/layer2/[window]/DandelionCount", typeof(UILabel));
-			Add(view, "Root/layer2/[window]/BoxCount", typeof(UILabel));
-			Add(view, "Root/layer1/lbl_Normal_Comment", typeof(UILabel));
+			Make(view, "Root/layer2/img_present", typeof(Animator), typeof(UISprite));
+			Make(view, "Root/layer2/[window]/img_present_bg", typeof(Animator));
+			Make(view, "Root/layer2/[window]/DandelionCount", typeof(UILabel));
+			Make(view, "Root/layer2/[window]/BoxCount", typeof(UILabel));
+			Make(view, "Root/layer1/lbl_Normal_Comment", typeof(UILabel));
 			rootview_Dandelion dandelion = view.AddComponent<rootview_Dandelion>();
-			dandelion.m_Illust = Add(view, "Root/illust", typeof(UITexture)).GetComponent<UITexture>();
+			dandelion.m_Illust = Make(view, "Root/illust", typeof(UITexture)).GetComponent<UITexture>();
 			view.SetActive(true);
 			GameSettings.Initialized = false;	// the settings of this world's data, as the update scene reads them
 			GameSettings.Initialize();
@@ -257,7 +232,7 @@ namespace FOMClient.Tests
 				Assert.Equal("Boxes to open: 0", dandelion.m_OpenBoxCount.text);
 
 				dandelion.OnClick_Present();
-				Assert.Equal("Gather more dandelions to open a box.", Label(world.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last().gameObject, "lbl_Normal"));
+				Assert.Equal("Gather more dandelions to open a box.", FactoryTests.Label(world.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last().gameObject, "lbl_Normal"));
 				Answer(world);
 				Assert.Empty(world.Server.Received);
 			}
@@ -279,67 +254,67 @@ namespace FOMClient.Tests
 			BuildCashShop(arg_World);
 			InventoryManager.m_list_HouseInfo.Clear();	// GameWorld keeps a list an earlier world filled
 			InventoryManager.m_list_Consumable.Clear();
-			Undisposables.m_ResourcePool = Add(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
-			Add(null, "System/Tools/Rootview_Methods", typeof(rootview_Methods));
-			Add(null, "Timer", typeof(Timer));
+			Undisposables.m_ResourcePool = Make(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
+			Make(null, "System/Tools/Rootview_Methods", typeof(rootview_Methods));
+			Make(null, "Timer", typeof(Timer));
 			NewManager.Initilize();
-			Add(null, "AudioManager", typeof(AudioSource), typeof(AudioManager));
+			Make(null, "AudioManager", typeof(AudioSource), typeof(AudioManager));
 			GameObject gacha = new GameObject("rootview_Gacha");
 			gacha.SetActive(false);
-			GameObject view = Add(gacha, "Root/view_Gacha");
+			GameObject view = Make(gacha, "Root/view_Gacha");
 			foreach (string direction in new[] { "Direction_Normal", "Direction_Premium", "Direction_Five" })
-				Add(view, direction + "/DirectionSpine", typeof(SkeletonAnimation));
+				Make(view, direction + "/DirectionSpine", typeof(SkeletonAnimation));
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject machine = Add(view, "view_gacha_list/[group_list]/" + i);
-				Add(machine, "img_gacha", typeof(UISprite));
-				Add(machine, "[group_info]/[group_time_value]/lbl_value", typeof(UILabel));
-				Add(machine, "[group_btn]/[btn_1_free]/lbl_value", typeof(UILabel));
-				Add(machine, "[group_btn]/[btn_1_free]/[group_ticket]/img_icon", typeof(UISprite));
-				Add(machine, "[group_btn]/[btn_1_free]/[group_ticket]/[value]/lbl_value", typeof(UILabel));
+				GameObject machine = Make(view, "view_gacha_list/[group_list]/" + i);
+				Make(machine, "img_gacha", typeof(UISprite));
+				Make(machine, "[group_info]/[group_time_value]/lbl_value", typeof(UILabel));
+				Make(machine, "[group_btn]/[btn_1_free]/lbl_value", typeof(UILabel));
+				Make(machine, "[group_btn]/[btn_1_free]/[group_ticket]/img_icon", typeof(UISprite));
+				Make(machine, "[group_btn]/[btn_1_free]/[group_ticket]/[value]/lbl_value", typeof(UILabel));
 				foreach (string button in new[] { "[btn_1]", "[btn_2]" })
 				{
-					Add(machine, "[group_btn]/" + button + "/lbl_value", typeof(UILabel));
-					Add(machine, "[group_btn]/" + button + "/img_icon", typeof(UISprite));
+					Make(machine, "[group_btn]/" + button + "/lbl_value", typeof(UILabel));
+					Make(machine, "[group_btn]/" + button + "/img_icon", typeof(UISprite));
 				}
-				Add(machine, "[group_btn]/[btn_2]/[group_desc]/lbl", typeof(UILabel));
+				Make(machine, "[group_btn]/[btn_2]/[group_desc]/lbl", typeof(UILabel));
 				machine.AddComponent<view_GachaList>();
 			}
-			Add(view, "view_mand_tooltip/spine_character", typeof(SkeletonAnimation), typeof(CharacterLoader));
-			Add(view, "view_gacha_info/[group_window]", typeof(UIScrollView));
-			Add(view, "view_gacha_info/[group_window]/[group_list]", typeof(UIWrapContent));
-			GameObject draw = Add(view, "view_gatcha_do");
-			Add(draw, "[btn_skip]");
-			Add(draw, "[group_btn]/[btn_confirm]");
-			Add(draw, "[group_btn]/[group_desc]/lbl", typeof(UILabel));
-			Add(draw, "[group_btn]/[btn_retry]/lbl_value", typeof(UILabel));
-			Add(draw, "[group_btn]/[btn_retry]/img_icon", typeof(UISprite));
-			Add(draw, "[group_btn]/[btn_retry]/[group_ticket]/img_icon", typeof(UISprite));
-			Add(draw, "[group_btn]/[btn_retry]/[group_ticket]/[value]/lbl_value", typeof(UILabel));
-			GameObject got = Add(draw, "[group_get]/[group_info]");
-			Add(got, "img_mandface", typeof(UISprite));
-			Add(got, "img_icon", typeof(UISprite));
-			Add(got, "lbl_name", typeof(UILabel));
-			Add(got, "[group_class]/Sprite", typeof(UISprite));
+			Make(view, "view_mand_tooltip/spine_character", typeof(SkeletonAnimation), typeof(CharacterLoader));
+			Make(view, "view_gacha_info/[group_window]", typeof(UIScrollView));
+			Make(view, "view_gacha_info/[group_window]/[group_list]", typeof(UIWrapContent));
+			GameObject draw = Make(view, "view_gatcha_do");
+			Make(draw, "[btn_skip]");
+			Make(draw, "[group_btn]/[btn_confirm]");
+			Make(draw, "[group_btn]/[group_desc]/lbl", typeof(UILabel));
+			Make(draw, "[group_btn]/[btn_retry]/lbl_value", typeof(UILabel));
+			Make(draw, "[group_btn]/[btn_retry]/img_icon", typeof(UISprite));
+			Make(draw, "[group_btn]/[btn_retry]/[group_ticket]/img_icon", typeof(UISprite));
+			Make(draw, "[group_btn]/[btn_retry]/[group_ticket]/[value]/lbl_value", typeof(UILabel));
+			GameObject got = Make(draw, "[group_get]/[group_info]");
+			Make(got, "img_mandface", typeof(UISprite));
+			Make(got, "img_icon", typeof(UISprite));
+			Make(got, "lbl_name", typeof(UILabel));
+			Make(got, "[group_class]/Sprite", typeof(UISprite));
 			for (int i = 0; i < 5; i++)
-				Add(got, "[group_rank]/" + i, typeof(UISprite));
-			GameObject result = Add(view, "view_gatcha_result/[group_get_list]");
-			Add(result, "[group_desc]/lbl", typeof(UILabel));
-			Add(result, "[btn_retry]/lbl_value", typeof(UILabel));
-			Add(result, "[btn_retry]/img_icon", typeof(UISprite));
+				Make(got, "[group_rank]/" + i, typeof(UISprite));
+			GameObject result = Make(view, "view_gatcha_result/[group_get_list]");
+			Make(result, "[group_desc]/lbl", typeof(UILabel));
+			Make(result, "[btn_retry]/lbl_value", typeof(UILabel));
+			Make(result, "[btn_retry]/img_icon", typeof(UISprite));
 			for (int i = 0; i < 5; i++)
 			{
-				GameObject slot = Add(result, "[list]/" + i);
+				GameObject slot = Make(result, "[list]/" + i);
 				foreach (string sprite in new[] { "img_mandface", "img_icon", "[group_class]/img_icon" })
-					Add(slot, sprite, typeof(UISprite));
-				Add(slot, "lbl_name", typeof(UILabel));
+					Make(slot, sprite, typeof(UISprite));
+				Make(slot, "lbl_name", typeof(UILabel));
 				for (int j = 0; j < 5; j++)
-					Add(slot, "[group_rank]/" + j, typeof(UISprite));
+					Make(slot, "[group_rank]/" + j, typeof(UISprite));
 			}
-			Add(gacha, "Root/[group_fg]/[btn_close]");
-			Add(gacha, "Root/view_Tabs/view_toggle_Gacha/img_Foreground");
-			Add(gacha, "Root/view_Tabs/view_toggle_MandShop/img_Foreground");
-			Add(gacha, "Root/view_MandShop");
+			Make(gacha, "Root/[group_fg]/[btn_close]");
+			Make(gacha, "Root/view_Tabs/view_toggle_Gacha/img_Foreground");
+			Make(gacha, "Root/view_Tabs/view_toggle_MandShop/img_Foreground");
+			Make(gacha, "Root/view_MandShop");
 			gacha.AddComponent<rootview_Gacha>();
 			Resources.Register("Prefabs/RootViews/rootview_Gacha", gacha);
 			return gacha;
@@ -478,7 +453,7 @@ namespace FOMClient.Tests
 				GameObject result = ObjectFinder.Seek(gacha, "Root", "view_Gacha", "view_gatcha_result");
 				Assert.True(result.activeSelf);
 				Assert.Equal(5, Enumerable.Range(0, 5).Count(arg_Index => ObjectFinder.Seek(result, "[group_get_list]", "[list]").transform.GetChild(arg_Index).gameObject.activeSelf));
-				Assert.Equal("45", Label(result, "[group_get_list]", "[btn_retry]", "lbl_value"));
+				Assert.Equal("45", FactoryTests.Label(result, "[group_get_list]", "[btn_retry]", "lbl_value"));
 			}
 		}
 
@@ -488,46 +463,46 @@ namespace FOMClient.Tests
 		{
 			ArtBundles();
 			BuildCashShop(arg_World);
-			Undisposables.m_ResourcePool = Add(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
-			GameObject audio = Add(null, "AudioManager", typeof(AudioSource));
+			Undisposables.m_ResourcePool = Make(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
+			GameObject audio = Make(null, "AudioManager", typeof(AudioSource));
 			audio.GetComponent<AudioSource>().clip = new AudioClip { name = "Morning" };
 			audio.AddComponent<AudioManager>().Audio_Init();	// as the boot does
 			audio.GetComponent<AudioManager>().Fx_BuiltIn = new AudioClip[0];
-			Add(null, "Viewport/Objects/Houses");
-			Add(null, "Cameras/cam_Main", typeof(Camera));
+			Make(null, "Viewport/Objects/Houses");
+			Make(null, "Cameras/cam_Main", typeof(Camera));
 			GameObject box = ObjectFinder.Seek((GameObject)Resources.Load("Prefabs/MessageBoxes/mbox_Window_Confirm"), "view_mbox");
-			Add(box, "btn_Text_OK/lbl_Normal", typeof(UILabel));
-			Add(box, "btn_Text_Cancel/lbl_Normal", typeof(UILabel));
-			GameObject shop = Add(arg_World.UI, "rootview_HotdogShop");
-			GameObject root = Add(shop, "Root");
-			Add(root, "view_title");
-			GameObject game = Add(root, "view_game");
+			Make(box, "btn_Text_OK/lbl_Normal", typeof(UILabel));
+			Make(box, "btn_Text_Cancel/lbl_Normal", typeof(UILabel));
+			GameObject shop = Make(arg_World.UI, "rootview_HotdogShop");
+			GameObject root = Make(shop, "Root");
+			Make(root, "view_title");
+			GameObject game = Make(root, "view_game");
 			for (int i = 0; i < 4; i++)
-				Add(game, "characters/" + i, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(CharacterLoader), typeof(character));
+				Make(game, "characters/" + i, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(CharacterLoader), typeof(character));
 			game.AddComponent<view_game>();
-			GameObject info = Add(root, "view_info");
+			GameObject info = Make(root, "view_info");
 			for (int i = 0; i < 2; i++)
-				Add(info, "pair/" + i + "/character", typeof(SkeletonAnimation), typeof(CharacterLoader));
-			Add(info, "talk/bg/lbl", typeof(UILabel));
+				Make(info, "pair/" + i + "/character", typeof(SkeletonAnimation), typeof(CharacterLoader));
+			Make(info, "talk/bg/lbl", typeof(UILabel));
 			for (int i = 0; i < 4; i++)
-				Add(info, "score/" + i, typeof(UISprite));
-			Add(info, "score", typeof(Animator), typeof(view_score));
-			Add(info, "view_reward/[window]/frame_Normal", typeof(UISprite));
+				Make(info, "score/" + i, typeof(UISprite));
+			Make(info, "score", typeof(Animator), typeof(view_score));
+			Make(info, "view_reward/[window]/frame_Normal", typeof(UISprite));
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject band = Add(info, "view_reward/[list]/" + i);
+				GameObject band = Make(info, "view_reward/[list]/" + i);
 				foreach (string sprite in new[] { "[group_icon]/img_icon", "[group_icon]/img_bg", "img_icon", "img_bg" })
-					Add(band, sprite, typeof(UISprite));
-				Add(band, "[group_icon]/lbl_value", typeof(UILabel));
-				Add(band, "lbl_score", typeof(UILabel));
+					Make(band, sprite, typeof(UISprite));
+				Make(band, "[group_icon]/lbl_value", typeof(UILabel));
+				Make(band, "lbl_score", typeof(UILabel));
 			}
 			info.AddComponent<view_info>();
 
 			GameObject reward = new GameObject("mbox_Reward");
 			foreach (string label in new[] { "[group_title]/lbl_title", "[group_title]/lbl_desc", "[group_contents]/[window]/[window_header]/lbl_title", "[group_contents]/[window]/[contents]/lbl_desc", "[group_contents]/[window]/[contents]/[value]/lbl_value" })
-				Add(reward, "Root/" + label, typeof(UILabel));
-			Add(reward, "Root/[group_contents]/[window]/[contents]/img_item", typeof(UISprite));
-			Add(reward, "Root/[group_contents]/[window]/[contents]/[value]/img_icon", typeof(UISprite));
+				Make(reward, "Root/" + label, typeof(UILabel));
+			Make(reward, "Root/[group_contents]/[window]/[contents]/img_item", typeof(UISprite));
+			Make(reward, "Root/[group_contents]/[window]/[contents]/[value]/img_icon", typeof(UISprite));
 			reward.AddComponent<mbox_Reward>();
 			Resources.Register("Prefabs/MessageBoxes/mbox_Reward", reward);
 
@@ -578,7 +553,7 @@ namespace FOMClient.Tests
 				GameWorld.Step(() => UserInfoManager.prop_Coin == 300);
 				Assert.Equal(35, Sent<MiniGameCompleteRequest>(world).Score);
 				Assert.Equal(35, MinigameManager.GetScore_Today(MiniGameTypes.HOTDOG));
-				Assert.Equal("300", Label(world.UI.GetComponentInChildren<mbox_Reward>().gameObject, "Root", "[group_contents]", "[window]", "[contents]", "[value]", "lbl_value"));
+				Assert.Equal("300", FactoryTests.Label(world.UI.GetComponentInChildren<mbox_Reward>().gameObject, "Root", "[group_contents]", "[window]", "[contents]", "[value]", "lbl_value"));
 			}
 		}
 

@@ -78,14 +78,14 @@ namespace FOMClient.Tests
 				});
 
 				store.onclick_UnLock(stone);
-				Assert.Equal("100", Label(Box(world).gameObject, "lbl_Background_Resource", "lbl_Normal"));
-				Box(world).Confirm();
+				Assert.Equal("100", FactoryTests.Label(world.ConfirmBox.gameObject, "lbl_Background_Resource", "lbl_Normal"));
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => InventoryManager.m_listUnlock_TileSet.Contains(2));
 
 				Assert.Equal(2, world.Server.Received.OfType<TileUnlockRequest>().Single().TileSetId);
 				Assert.False(ObjectFinder.Seek(stone, "view_Locker").activeSelf);
 				Assert.True(ObjectFinder.Seek(stone, "btn_Purchase").activeSelf);
-				Assert.Equal("400", Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
+				Assert.Equal("400", FactoryTests.Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
 			}
 		}
 
@@ -109,11 +109,11 @@ namespace FOMClient.Tests
 
 				PopupManager.showpopup_Seller(PopupManager.SellerType.DECO, 2, (arg_Result, arg_UID, arg_Count, arg_Price) => sold = arg_Result);
 				GameObject seller = ObjectFinder.Seek(world.UI, "popup_Seller");
-				Assert.Equal("Bench", Label(seller, "lbl_ItemName"));
+				Assert.Equal("Bench", FactoryTests.Label(seller, "lbl_ItemName"));
 				slider_Normal slider = ObjectFinder.Seek(seller, "slider_Counter").GetComponent<slider_Normal>();
 				slider.onclick_Add();
 				slider.onclick_Add();
-				Assert.Equal("80", Label(seller, "btn_Sell", "lbl_Normal"));
+				Assert.Equal("80", FactoryTests.Label(seller, "btn_Sell", "lbl_Normal"));
 				seller.GetComponent<popup_Seller>().onclick_Sell();
 				GameWorld.Step(() => sold);
 
@@ -121,7 +121,7 @@ namespace FOMClient.Tests
 				Assert.Equal((2, 2, 7), (sent.Id, sent.Count, sent.StorageSlotKey));
 				Assert.Equal(1, InventoryManager.GetMaxCount(ItemCategory.DECO, 2));
 				Assert.Equal(1120, UserInfoManager.prop_Coin);
-				Assert.Equal("1,120", Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
+				Assert.Equal("1,120", FactoryTests.Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
 			}
 		}
 
@@ -145,11 +145,11 @@ namespace FOMClient.Tests
 
 				PopupManager.showpopup_Seller(PopupManager.SellerType.TILE, 2, (arg_Result, arg_UID, arg_Count, arg_Price) => sold = arg_Result);
 				GameObject seller = ObjectFinder.Seek(world.UI, "popup_Seller");
-				Assert.Equal("Flower grass tile", Label(seller, "lbl_ItemName"));
+				Assert.Equal("Flower grass tile", FactoryTests.Label(seller, "lbl_ItemName"));
 				slider_Normal slider = ObjectFinder.Seek(seller, "slider_Counter").GetComponent<slider_Normal>();
 				for (int i = 0; i < 3; i++)
 					slider.onclick_Add();
-				Assert.Equal("12", Label(seller, "btn_Sell", "lbl_Normal"));
+				Assert.Equal("12", FactoryTests.Label(seller, "btn_Sell", "lbl_Normal"));
 				seller.GetComponent<popup_Seller>().onclick_Sell();
 				GameWorld.Step(() => sold);
 
@@ -157,7 +157,7 @@ namespace FOMClient.Tests
 				Assert.Equal((2, 3, 9), (sent.Id, sent.Count, sent.StorageSlotKey));
 				Assert.Equal(2, InventoryManager.GetMaxCount(ItemCategory.TILE, 2));
 				Assert.Equal(1012, UserInfoManager.prop_Coin);
-				Assert.Equal("1,012", Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
+				Assert.Equal("1,012", FactoryTests.Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
 			}
 		}
 
@@ -173,15 +173,15 @@ namespace FOMClient.Tests
 				store.onclick_Show(Section(store, "view_Theme", 1));
 				GameObject toy = Enumerable.Range(0, 6)
 					.Select(i => ObjectFinder.Seek(store.m_view_ThemePopup.m_go_Contents, "cell_" + i, "view_Factory", "view_Section_1"))
-					.First(s => s.activeInHierarchy && Label(s, "lbl_SetName") == "Toy factory");
+					.First(s => s.activeInHierarchy && FactoryTests.Label(s, "lbl_SetName") == "Toy factory");
 
 				store.m_view_ThemePopup.onclick_Purchase(toy);
 				GameObject selector = ObjectFinder.Seek(store.gameObject, "view_ItemSelector");
-				Assert.Equal("Toy factory", Label(selector, "view_Factory", "view_Title", "lbl_Name"));
+				Assert.Equal("Toy factory", FactoryTests.Label(selector, "view_Factory", "view_Title", "lbl_Name"));
 				selector.GetComponent<view_itemSelector_Store>().onclick_Purchase(ObjectFinder.Seek(selector, "view_Factory", "view_Building"));
 
-				Assert.Equal(TextConvertor.Load(38), Label(Box(world).gameObject, "lbl_Normal"));
-				Box(world).Cancel();
+				Assert.Equal(TextConvertor.Load(38), FactoryTests.Label(world.ConfirmBox.gameObject, "lbl_Normal"));
+				world.ConfirmBox.Cancel();
 				Assert.True(store.gameObject.activeSelf);
 				Assert.Empty(world.Server.Received);
 			}
@@ -373,18 +373,8 @@ namespace FOMClient.Tests
 		static string[] Names(rootview_Store arg_Store, string arg_Subview)
 		{
 			return Enumerable.Range(1, 4).Select(n => Section(arg_Store, arg_Subview, n))
-				.Where(s => s.activeInHierarchy).Select(s => Label(s, "lbl_SetName")).ToArray();
+				.Where(s => s.activeInHierarchy).Select(s => FactoryTests.Label(s, "lbl_SetName")).ToArray();
 		}
 
-		/// the message box opened last (the download box of the start stays under "UI")
-		static mbox_Window_Confirm Box(GameWorld arg_World)
-		{
-			return arg_World.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last();
-		}
-
-		static string Label(GameObject arg_Root, params string[] arg_Path)
-		{
-			return ObjectFinder.Seek(arg_Root, arg_Path).GetComponent<UILabel>().text;
-		}
 	}
 }

@@ -79,7 +79,7 @@ namespace FOMClient.Tests
 				selector.Onclick_Unit(ObjectFinder.Seek(selector.gameObject, "Row_0", "Unit_0"));
 				selector.Onclick_Select();
 				area.Onclick_StartExplore();
-				Confirm(world);
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => TreasureManager.GetWorkingList().Count == 1);
 				TreasureStartRequest sent = world.Server.Received.OfType<TreasureStartRequest>().Single();
 				Assert.Equal((1, CostTypes.COIN, 100), (sent.TreasureId, sent.UseCurrency.CostType, sent.UseCurrency.Cost));
@@ -171,7 +171,7 @@ namespace FOMClient.Tests
 				GameWorld.Step(() => !string.IsNullOrEmpty(Label(stage.gameObject, "[btn_complete]", "lbl")));
 				Assert.Equal("5", Label(stage.gameObject, "[btn_complete]", "lbl"));
 				stage.Onclick_FinishExplore();
-				Confirm(world);
+				world.ConfirmBox.Confirm();
 				GameWorld.Step(() => UserInfoManager.prop_Cash == 95);
 				// five minutes left at a minute a cash
 				UserCost sent = world.Server.Received.OfType<TreasureSuccessWithCashRequest>().Single().UseCurrency;
