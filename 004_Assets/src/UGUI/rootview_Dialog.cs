@@ -100,7 +100,7 @@ public class rootview_Dialog : View
         }
 
         // 데이터베이스에서 해당 그룹에서 키값의 uid(Unique Identification)의 데이터를 모두 가져옴. 
-        SQLiteQuery _query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, string.Format("Dialog_String{0}",group), string.Format("key={0} and uid={1}", key, uid), false);
+        SQLiteQuery _query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, string.Format("Dialog_String{0}",group), string.Format("key={0} and uid={1}", key, uid));
         if (!_query.Step())
         {
             _query.Release();

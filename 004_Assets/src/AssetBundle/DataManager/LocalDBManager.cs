@@ -57,7 +57,7 @@ public class LocalDBManager {
 	/// <param name="arg_Condition">쿼리의 조건을 말합니다.</param>
 	/// <param name="RequireCache">해당 쿼리가 상대적으로 빈번하게 호출되는 경우 캐싱을 통해 비동기 상태로 DB 접근 횟수를 경감시킵니다.</param>
 	/// <param name="arg_Params">STYLE별 DB 접근에 필요한 파라미터를 말합니다. </param>
-	public static SQLiteQuery GetQueryResult(QueryBuilder.Style arg_Style, string arg_TableName, string arg_Condition, bool RequireCache, params string[] arg_Params) {
+	public static SQLiteQuery GetQueryResult(QueryBuilder.Style arg_Style, string arg_TableName, string arg_Condition, bool RequireCache = false, params string[] arg_Params) {
         // Build query from mandatory parameters
         QueryBuilder qb = new QueryBuilder();
         qb.m_Style = arg_Style;

@@ -94,7 +94,7 @@ public class rootview_WanderingMerchant : View
         m_Prefab = true;
         RootviewDictionary.WanderingMerchant = this;
 
-        SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererHouse", string.Format("lv={0}", 1), false);
+        SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererHouse", string.Format("lv={0}", 1));
         query.Step();
 
         m_TimePerCash = new TimeSpan(0, 0, TimeToString.StringToSec(query.GetString("upgrade_now_time_per_cash")));
@@ -186,7 +186,7 @@ public class rootview_WanderingMerchant : View
             ObjectFinder.Seek(gameObject, "Root", "view_menu").SetActive(false);
 
             {
-                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererHouse", string.Format("lv={0}", 1), false);
+                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererHouse", string.Format("lv={0}", 1));
                 query.Step();
 
                 string code = query.GetString("upgrade_condition");
@@ -221,7 +221,7 @@ public class rootview_WanderingMerchant : View
                 ctl_Window_Request request = ObjectFinder.Seek(gameObject, "Root", "ctl_Window_Request").GetComponent<ctl_Window_Request>();
                 request.Initialize();
 
-                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Npcs", string.Format("uid = {0}", 2), false);
+                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Npcs", string.Format("uid = {0}", 2));
                 query.Step();
 
                 request.SetCharacterName(query.GetString("name"));
@@ -352,7 +352,7 @@ public class rootview_WanderingMerchant : View
                 ObjectFinder.Seek(row.gameObject, "view_Completed").SetActive(false);
                 ObjectFinder.Seek(row.gameObject, "view_Process").SetActive(true);
 
-                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererQuestList", string.Format("uid={0}", m_WM.m_UidList[i]), false);
+                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererQuestList", string.Format("uid={0}", m_WM.m_UidList[i]));
                 query.Step();
 
                 string rewardItem = query.GetString("reward_item");
@@ -405,7 +405,7 @@ public class rootview_WanderingMerchant : View
         request.QuestId = arg_Index;
 
         request.UseTradeItemList = new List<ShareDataFormat.UserItem>();
-        SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererQuestList", string.Format("uid={0}", arg_Index), false);
+        SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "MerchantWandererQuestList", string.Format("uid={0}", arg_Index));
         query.Step();
 
         UnityEngine.Debug.Log("USED");

@@ -116,12 +116,12 @@ public class LevelupContentsManager
         }
         
         // 체크 리스트: 리스트에 명시된 테이블을 체크
-        SQLiteQuery qr_List = LocalDBManager.GetQueryResult( QueryBuilder.Style.SELECT, "EnabledContentsList", string.Format( "" ), false );
+        SQLiteQuery qr_List = LocalDBManager.GetQueryResult( QueryBuilder.Style.SELECT, "EnabledContentsList", string.Format( "" ) );
 
         while( qr_List.Step() )
         {
             string i_TableName = qr_List.GetString("tablename");
-            SQLiteQuery qr_Target = LocalDBManager.GetQueryResult( QueryBuilder.Style.SELECT, i_TableName, qr_List.GetString("selectfilter"), false );
+            SQLiteQuery qr_Target = LocalDBManager.GetQueryResult( QueryBuilder.Style.SELECT, i_TableName, qr_List.GetString("selectfilter") );
 
             while( qr_Target.Step() )
             {
@@ -348,7 +348,7 @@ public class LevelupContentsManager
 
                     // 이 자원을 생산할 수 있는 공장의 uid
                     int i_Fuid = 0;
-                    SQLiteQuery qr = LocalDBManager.GetQueryResult( QueryBuilder.Style.SELECT, "Factories", "", false );
+                    SQLiteQuery qr = LocalDBManager.GetQueryResult( QueryBuilder.Style.SELECT, "Factories", "" );
                     while( qr.Step() )
                     {
                         for( int i = 1; i <= 8; i++ )

@@ -93,7 +93,7 @@ public class rootview_Upgrade : View
 		// Gift 버튼을 여기서 확인하자.
 		m_SelectedHouse = arg_House;
 
-		SQLiteQuery qr_IllustData = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Mandrake_PlantBook", "houseid = " + m_SelectedHouse.m_Info.HouseId, false);
+		SQLiteQuery qr_IllustData = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Mandrake_PlantBook", "houseid = " + m_SelectedHouse.m_Info.HouseId);
 		qr_IllustData.Step();
 
 		m_Illustdata.Artist = qr_IllustData.GetString("artist");
@@ -256,7 +256,7 @@ public class rootview_Upgrade : View
 		m_BtnChange.SetActive(false);
 		for (int i = 0; i < InventoryManager.m_list_Consumable.Count; i++)
 		{
-			SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "ConsumableItem", string.Format("uid={0}", InventoryManager.m_list_Consumable[i].Id), false);
+			SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "ConsumableItem", string.Format("uid={0}", InventoryManager.m_list_Consumable[i].Id));
 			query.Step();
 			if (query.IsNULL("enable_mand_id") == false)
 			{

@@ -51,15 +51,15 @@ public class view_ButtonSlider : MonoBehaviour
 
         for (int i = 0; i < m_SkinHairNumberArray.Length; i++)
         {
-            SQLiteQuery _Query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CostumeItems", string.Format("type = 'hair' and image = {0}", m_SkinHairNumberArray[i]), false, "name");
+            SQLiteQuery _Query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CostumeItems", string.Format("type = 'hair' and image = {0}", m_SkinHairNumberArray[i]));
             _Query.Step();
             m_SkinHairName.Add(_Query.GetString("name"));
 
-            _Query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CostumeItems", string.Format("type = 'face' and image = {0}", m_SkinFaceNumberArray[i]), false, "name");
+            _Query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CostumeItems", string.Format("type = 'face' and image = {0}", m_SkinFaceNumberArray[i]));
             _Query.Step();
             m_SkinFaceName.Add(_Query.GetString("name"));
 
-            _Query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CostumeItems", string.Format("type = 'dress' and image = {0}", m_SkinDressNumberArray[i]), false, "name");
+            _Query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CostumeItems", string.Format("type = 'dress' and image = {0}", m_SkinDressNumberArray[i]));
             _Query.Step();
             m_SkinDressName.Add(_Query.GetString("name"));
         }

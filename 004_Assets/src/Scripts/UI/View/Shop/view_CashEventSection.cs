@@ -203,11 +203,11 @@ public class view_CashEventSection : MonoBehaviour
         {
             string sheetName = null;
             sheetName = "CashShop_InAppProducts_Google";
-            SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CashShop_RecordType", string.Format("uid = {0}", m_EventData.uid), false);
+            SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CashShop_RecordType", string.Format("uid = {0}", m_EventData.uid));
             queryResult.Step();
 
             SQLiteQuery queryResult2;
-            queryResult2 = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, sheetName, string.Format("cash_shop_product_uid = {0} and cash_shop_product_table_type = 'RECORD'", m_EventData.uid), false);
+            queryResult2 = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, sheetName, string.Format("cash_shop_product_uid = {0} and cash_shop_product_table_type = 'RECORD'", m_EventData.uid));
             queryResult2.Step();
 
 
@@ -265,7 +265,7 @@ public class view_CashEventSection : MonoBehaviour
 
                 Undisposables.m_NetworkManager.SendUserSystemPacket<CashShopBuyCashInAppProductRequestV2, CashShopBuyCashInAppProductResponseV2>(request, response_CashShopBuyCashInAppProductResponse);
 
-                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CashShop_RecordType", string.Format("uid = '{0}'", purchasedItem.m_Uid), false);
+                SQLiteQuery query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "CashShop_RecordType", string.Format("uid = '{0}'", purchasedItem.m_Uid));
                 query.Step();
                 IgaworksUnityPluginAOS.Adbrix.purchase(orderId, purchasedItem.m_Uid.ToString(), query.GetString("name"), double.Parse(query.GetString("adbrix_price")), 1, IgaworksUnityPluginAOS.Adbrix.Currency.KR_KRW, string.Format("{0}.", purchasedItem.m_RewardType));
                 query.Release();
