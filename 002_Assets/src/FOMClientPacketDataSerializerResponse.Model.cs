@@ -730,43 +730,43 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		case 8:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.ServerTimeResponse)value : default(VELROVIK.ClientServerPacket.ToClient.ServerTimeResponse), source);
 		case 9:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataBasicResponseV2)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataBasicResponseV2), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataBasicResponseV2)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataBasicResponseV2(), source);
 		case 10:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataFactoryOnMapResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataFactoryOnMapResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataFactoryOnMapResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataFactoryOnMapResponse(), source);
 		case 11:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataFactoryOnInventoryResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataFactoryOnInventoryResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataFactoryOnInventoryResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataFactoryOnInventoryResponse(), source);
 		case 12:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseOnMapResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseOnMapResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseOnMapResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseOnMapResponse(), source);
 		case 13:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseOnInventoryResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseOnInventoryResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseOnInventoryResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseOnInventoryResponse(), source);
 		case 14:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataDecoOnInventoryResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataDecoOnInventoryResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataDecoOnInventoryResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataDecoOnInventoryResponse(), source);
 		case 15:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataTileOnInventoryResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataTileOnInventoryResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataTileOnInventoryResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataTileOnInventoryResponse(), source);
 		case 16:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataMapPieceResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataMapPieceResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataMapPieceResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataMapPieceResponse(), source);
 		case 17:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataBasicFactoryResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataBasicFactoryResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataBasicFactoryResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataBasicFactoryResponse(), source);
 		case 18:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataResourceInventoryResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataResourceInventoryResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataResourceInventoryResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataResourceInventoryResponse(), source);
 		case 19:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataShopUnlockBookResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataShopUnlockBookResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataShopUnlockBookResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataShopUnlockBookResponse(), source);
 		case 20:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataNormalQuestRunningListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataNormalQuestRunningListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataNormalQuestRunningListResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataNormalQuestRunningListResponse(), source);
 		case 21:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataNormalQuestCompleteListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataNormalQuestCompleteListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataNormalQuestCompleteListResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataNormalQuestCompleteListResponse(), source);
 		case 22:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataCashShopBuyRecordListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataCashShopBuyRecordListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataCashShopBuyRecordListResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataCashShopBuyRecordListResponse(), source);
 		case 23:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataTreasureRunningListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataTreasureRunningListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataTreasureRunningListResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataTreasureRunningListResponse(), source);
 		case 24:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataCollectBookResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataCollectBookResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataCollectBookResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataCollectBookResponse(), source);
 		case 25:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataSuddenListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataSuddenListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataSuddenListResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataSuddenListResponse(), source);
 		case 26:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataConsumableItemInventoryListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataConsumableItemInventoryListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataConsumableItemInventoryListResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataConsumableItemInventoryListResponse(), source);
 		case 27:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseGachaFreeCoolDownListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseGachaFreeCoolDownListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseGachaFreeCoolDownListResponse)value : new VELROVIK.ClientServerPacket.ToClient.UserGameDataHouseGachaFreeCoolDownListResponse(), source);
 		case 28:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.TownHallUpgradeCompleteWithCashResponse)value : default(VELROVIK.ClientServerPacket.ToClient.TownHallUpgradeCompleteWithCashResponse), source);
 		case 29:
@@ -782,7 +782,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		case 34:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.ResourceItemSellCompleteResponse)value : default(VELROVIK.ClientServerPacket.ToClient.ResourceItemSellCompleteResponse), source);
 		case 35:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.ResourceItemSellCompleteWithCashResponse)value : default(VELROVIK.ClientServerPacket.ToClient.ResourceItemSellCompleteWithCashResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.ResourceItemSellCompleteWithCashResponse)value : new VELROVIK.ClientServerPacket.ToClient.ResourceItemSellCompleteWithCashResponse(), source);
 		case 36:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.BasicFactoryUpgradeResponse)value : default(VELROVIK.ClientServerPacket.ToClient.BasicFactoryUpgradeResponse), source);
 		case 37:
@@ -832,7 +832,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		case 59:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemStorageBuyResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemStorageBuyResponse), source);
 		case 60:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemRegistResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemRegistResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemRegistResponse)value : new VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemRegistResponse(), source);
 		case 61:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemAcquireResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FactoryMakeItemAcquireResponse), source);
 		case 62:
@@ -858,45 +858,45 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		case 72:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.NormalQuestConditionUpdateResponse)value : default(VELROVIK.ClientServerPacket.ToClient.NormalQuestConditionUpdateResponse), source);
 		case 73:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteResponse)value : default(VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteResponse)value : new VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteResponse(), source);
 		case 74:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteWithCashResponse)value : default(VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteWithCashResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteWithCashResponse)value : new VELROVIK.ClientServerPacket.ToClient.NormalQuestCompleteWithCashResponse(), source);
 		case 75:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.NormalQuestCancelResponse)value : default(VELROVIK.ClientServerPacket.ToClient.NormalQuestCancelResponse), source);
 		case 76:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptResponse)value : default(VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptResponse)value : new VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptResponse(), source);
 		case 77:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptWithCashResponse)value : default(VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptWithCashResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptWithCashResponse)value : new VELROVIK.ClientServerPacket.ToClient.HouseQuestAcceptWithCashResponse(), source);
 		case 78:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseQuestCancelResponse)value : default(VELROVIK.ClientServerPacket.ToClient.HouseQuestCancelResponse), source);
 		case 79:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseQuestCompleteResponse)value : default(VELROVIK.ClientServerPacket.ToClient.HouseQuestCompleteResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseQuestCompleteResponse)value : new VELROVIK.ClientServerPacket.ToClient.HouseQuestCompleteResponse(), source);
 		case 80:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.CashShopEventListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.CashShopEventListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.CashShopEventListResponse)value : new VELROVIK.ClientServerPacket.ToClient.CashShopEventListResponse(), source);
 		case 81:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.CashShopBuyProductResponse)value : default(VELROVIK.ClientServerPacket.ToClient.CashShopBuyProductResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.CashShopBuyProductResponse)value : new VELROVIK.ClientServerPacket.ToClient.CashShopBuyProductResponse(), source);
 		case 82:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.TreasureEventListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.TreasureEventListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.TreasureEventListResponse)value : new VELROVIK.ClientServerPacket.ToClient.TreasureEventListResponse(), source);
 		case 83:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.TreasureStartResponse)value : default(VELROVIK.ClientServerPacket.ToClient.TreasureStartResponse), source);
 		case 84:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.TreasureCompleteResponse)value : default(VELROVIK.ClientServerPacket.ToClient.TreasureCompleteResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.TreasureCompleteResponse)value : new VELROVIK.ClientServerPacket.ToClient.TreasureCompleteResponse(), source);
 		case 85:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.TreasureSuccessWithCashResponse)value : default(VELROVIK.ClientServerPacket.ToClient.TreasureSuccessWithCashResponse), source);
 		case 86:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.SystemNoticeResponse)value : default(VELROVIK.ClientServerPacket.ToClient.SystemNoticeResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.SystemNoticeResponse)value : new VELROVIK.ClientServerPacket.ToClient.SystemNoticeResponse(), source);
 		case 87:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.SystemGiftResponse)value : default(VELROVIK.ClientServerPacket.ToClient.SystemGiftResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.SystemGiftResponse)value : new VELROVIK.ClientServerPacket.ToClient.SystemGiftResponse(), source);
 		case 88:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.SystemGiftGetItemResponse)value : default(VELROVIK.ClientServerPacket.ToClient.SystemGiftGetItemResponse), source);
 		case 89:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.SystemGiftCheckResponse)value : default(VELROVIK.ClientServerPacket.ToClient.SystemGiftCheckResponse), source);
 		case 90:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.MerchantWandererQuestListResponse)value : default(VELROVIK.ClientServerPacket.ToClient.MerchantWandererQuestListResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.MerchantWandererQuestListResponse)value : new VELROVIK.ClientServerPacket.ToClient.MerchantWandererQuestListResponse(), source);
 		case 91:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.MerchantWandererWalkOutResponse)value : default(VELROVIK.ClientServerPacket.ToClient.MerchantWandererWalkOutResponse), source);
 		case 92:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.MerchantWandererQuestCompleteResponse)value : default(VELROVIK.ClientServerPacket.ToClient.MerchantWandererQuestCompleteResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.MerchantWandererQuestCompleteResponse)value : new VELROVIK.ClientServerPacket.ToClient.MerchantWandererQuestCompleteResponse(), source);
 		case 93:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.MerchantWandererHouseUpgradeStartResponse)value : default(VELROVIK.ClientServerPacket.ToClient.MerchantWandererHouseUpgradeStartResponse), source);
 		case 94:
@@ -904,11 +904,11 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		case 95:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.MerchantWandererHouseUpgradeCompleteWithCashResponse)value : default(VELROVIK.ClientServerPacket.ToClient.MerchantWandererHouseUpgradeCompleteWithCashResponse), source);
 		case 96:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.DailyRewardEventGetItemResponse)value : default(VELROVIK.ClientServerPacket.ToClient.DailyRewardEventGetItemResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.DailyRewardEventGetItemResponse)value : new VELROVIK.ClientServerPacket.ToClient.DailyRewardEventGetItemResponse(), source);
 		case 97:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.DailyRewardEventCheckResponse)value : default(VELROVIK.ClientServerPacket.ToClient.DailyRewardEventCheckResponse), source);
 		case 98:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.OptionStateResponse)value : default(VELROVIK.ClientServerPacket.ToClient.OptionStateResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.OptionStateResponse)value : new VELROVIK.ClientServerPacket.ToClient.OptionStateResponse(), source);
 		case 99:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.OptionDevicePushResponse)value : default(VELROVIK.ClientServerPacket.ToClient.OptionDevicePushResponse), source);
 		case 100:
@@ -940,19 +940,19 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		case 113:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserHopeResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserHopeResponse), source);
 		case 114:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserHopeListViewResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserHopeListViewResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserHopeListViewResponse)value : new VELROVIK.ClientServerPacket.ToClient.FriendUserHopeListViewResponse(), source);
 		case 115:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserHopeConfirmResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserHopeConfirmResponse), source);
 		case 116:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserAcceptGetItemResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserAcceptGetItemResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserAcceptGetItemResponse)value : new VELROVIK.ClientServerPacket.ToClient.FriendUserAcceptGetItemResponse(), source);
 		case 117:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserGiveItemResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserGiveItemResponse), source);
 		case 118:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserNominationResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserNominationResponse), source);
 		case 119:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserNominationCheckResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserNominationCheckResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserNominationCheckResponse)value : new VELROVIK.ClientServerPacket.ToClient.FriendUserNominationCheckResponse(), source);
 		case 120:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserNominationGetItemResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserNominationGetItemResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserNominationGetItemResponse)value : new VELROVIK.ClientServerPacket.ToClient.FriendUserNominationGetItemResponse(), source);
 		case 121:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.FriendUserRemoveResponse)value : default(VELROVIK.ClientServerPacket.ToClient.FriendUserRemoveResponse), source);
 		case 122:
@@ -982,7 +982,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		case 134:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseGachaShopBuyWithCurrencyForSingleResponse)value : default(VELROVIK.ClientServerPacket.ToClient.HouseGachaShopBuyWithCurrencyForSingleResponse), source);
 		case 135:
-			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseGachaShopBuyWithCurrencyForMultiResponse)value : default(VELROVIK.ClientServerPacket.ToClient.HouseGachaShopBuyWithCurrencyForMultiResponse), source);
+			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseGachaShopBuyWithCurrencyForMultiResponse)value : new VELROVIK.ClientServerPacket.ToClient.HouseGachaShopBuyWithCurrencyForMultiResponse(), source);
 		case 136:
 			return Read((value != null) ? (VELROVIK.ClientServerPacket.ToClient.HouseGachaShopBuyWithConsumableItemResponse)value : default(VELROVIK.ClientServerPacket.ToClient.HouseGachaShopBuyWithConsumableItemResponse), source);
 		case 137:

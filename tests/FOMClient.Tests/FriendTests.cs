@@ -131,7 +131,7 @@ namespace FOMClient.Tests
 		}
 
 		/// the friends window (prefab Prefabs/RootViews/rootview_Friends) with its four tabs, hidden until they open
-		static rootview_Friends FriendsWindow()
+		internal static rootview_Friends FriendsWindow()
 		{
 			GameObject root = Scene.Root("UI/rootview_Friends");
 			GameObject window = Scene.Make(root, "Root/[view_friendwindow]");

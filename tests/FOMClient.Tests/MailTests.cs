@@ -43,7 +43,7 @@ namespace FOMClient.Tests
 		}
 
 		/// the town with its menu bar, the mail looper started by the boot chain (the step after it has run), and the
-		/// mailbox prefab (Prefabs/Rootviews/rootview_Mailbox) with its ten gift rows; the server keeps arg_Gifts
+		/// mailbox prefab; the server keeps arg_Gifts
 		static rootview_MenuBar MailTown(GameWorld arg_World, List<SystemGift> arg_Gifts)
 		{
 			arg_World.Server.On<SystemGiftCheckRequest>((request, paired) =>
@@ -72,6 +72,21 @@ namespace FOMClient.Tests
 			rootview_MenuBar menu = MenuBar();
 
 			GameObject looper = Scene.Root("System/Tools/MailRefreshLooper", typeof(MailRefreshLooper));
+			MailboxPrefab();
+
+			// the town boot starts the looper; its first answer lets the boot go on
+			bool next = false;
+			Executor boot = new Executor();
+			boot.Add(new Execution(arg_Done => looper.GetComponent<MailRefreshLooper>().Initialize(boot)));
+			boot.Add(new Execution(arg_Done => next = true));
+			boot.ExecuteNext();
+			GameWorld.Step(() => next);
+			return menu;
+		}
+
+		/// the mailbox prefab (Prefabs/Rootviews/rootview_Mailbox) with its ten gift rows
+		internal static void MailboxPrefab()
+		{
 			GameObject box = new GameObject("rootview_Mailbox");
 			Scene.Make(box, "Root/view_Tabs/view_toggle_Mail/toggle_Normal/new");
 			foreach (string view in new[] { "view_Mail", "view_Notice" })
@@ -98,16 +113,7 @@ namespace FOMClient.Tests
 				Scene.Make(cell, "view_Enabled/view_Item/view_Resource/img_Resource", typeof(UISprite));
 			}
 			box.AddComponent<rootview_Mailbox>();
-
-			// the town boot starts the looper; its first answer lets the boot go on
 			Resources.Register("Prefabs/Rootviews/rootview_Mailbox", box);
-			bool next = false;
-			Executor boot = new Executor();
-			boot.Add(new Execution(arg_Done => looper.GetComponent<MailRefreshLooper>().Initialize(boot)));
-			boot.Add(new Execution(arg_Done => next = true));
-			boot.ExecuteNext();
-			GameWorld.Step(() => next);
-			return menu;
 		}
 
 		static List<SystemGift> Gifts(int arg_Count)

@@ -308,6 +308,7 @@ namespace FOMClient.Tests
 					return answer;
 				});
 				StartTown(world, 0);
+				OneOfEach(world);
 				LaterSteps(world);
 				// the last step (PlayOpenning) sets the train running
 				Spine.Unity.SkeletonAnimation train = GameObject.Find("Train").transform.Find("AnimationClip").GetComponent<Spine.Unity.SkeletonAnimation>();
@@ -322,9 +323,8 @@ namespace FOMClient.Tests
 			}
 		}
 
-		/// what the steps after the inventory read: the answers (one of each list, since an empty list comes as null)
-		/// and the objects of the top bar, the menu bar and the train
-		static void LaterSteps(GameWorld arg_World)
+		/// answers to the steps after the inventory that hold one of each list
+		static void OneOfEach(GameWorld arg_World)
 		{
 			arg_World.Server.On<CashShopEventListRequest>((request, paired) =>
 			{
@@ -404,6 +404,11 @@ namespace FOMClient.Tests
 				answer.RunningQuestList = new List<UserRunningQuest> { new UserRunningQuest { QuestId = 2, CompleteConditionState = new List<int> { 0 } } };
 				return answer;
 			});
+		}
+
+		/// the objects the steps after the inventory read: the top bar, the menu bar and the train
+		static void LaterSteps(GameWorld arg_World)
+		{
 			GameObject balloon = new GameObject("Balloon", typeof(BalloonPresent));
 			Add(balloon, "Label", typeof(UILabel));
 			Resources.Register("Prefabs/Balloon", balloon);
@@ -438,6 +443,28 @@ namespace FOMClient.Tests
 			Add(friends, "[btn_friend_list]");
 			Add(Add(friends, "[group_friend_list]", typeof(UIScrollView)), "[group_list]", typeof(UIWrapContent));
 			Add(GameObject.Find("Train"), "AnimationClip", typeof(Spine.Unity.SkeletonAnimation));
+		}
+
+		[Fact]
+		public void ANewAccountBootsItsTownToTheOpeningAndOpensAnEmptyFriendListAndMailbox()
+		{
+			using (var world = new GameWorld())
+			{
+				StartTown(world, 0);
+				LaterSteps(world);
+				Spine.Unity.SkeletonAnimation train = GameObject.Find("Train").transform.Find("AnimationClip").GetComponent<Spine.Unity.SkeletonAnimation>();
+				GameWorld.Step(() => train.state.GetCurrent(0)?.ToString() == "running");
+
+				rootview_Friends friends = FriendTests.FriendsWindow();
+				friends.Open();
+				GameObject my = ObjectFinder.Seek(friends.gameObject, "[view_myfriend]");
+				GameWorld.Step(() => my.activeSelf);
+				Assert.True(ObjectFinder.Seek(my, "[group_list_empty]").activeSelf);
+
+				MailTests.MailboxPrefab();
+				GameObject.Find("rootview_MenuBar").GetComponent<rootview_MenuBar>().OnClick_Mail();
+				Assert.True(ObjectFinder.Seek(GameObject.Find("UI"), "rootview_Mailbox(Clone)", "view_Empty").activeSelf);
+			}
 		}
 
 		[Fact]

@@ -21,7 +21,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((TileSelectMoveInventoryResponse)value, reader);
 		}
-		return Read(default(TileSelectMoveInventoryResponse), reader);
+		return Read(new TileSelectMoveInventoryResponse(), reader);
 	}
 
 	internal static object _143(object value, ProtoReader reader)
@@ -30,7 +30,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((DecoSelectMoveInventoryResponse)value, reader);
 		}
-		return Read(default(DecoSelectMoveInventoryResponse), reader);
+		return Read(new DecoSelectMoveInventoryResponse(), reader);
 	}
 
 	internal static object _144(object value, ProtoReader reader)
@@ -39,7 +39,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((CostumeItemBuyResponse)value, reader);
 		}
-		return Read(default(CostumeItemBuyResponse), reader);
+		return Read(new CostumeItemBuyResponse(), reader);
 	}
 
 	internal static object _145(object value, ProtoReader reader)
@@ -48,7 +48,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((CostumeItemListResponse)value, reader);
 		}
-		return Read(default(CostumeItemListResponse), reader);
+		return Read(new CostumeItemListResponse(), reader);
 	}
 
 	internal static object _146(object value, ProtoReader reader)
@@ -57,7 +57,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((ChangeAvataResponseV2)value, reader);
 		}
-		return Read(default(ChangeAvataResponseV2), reader);
+		return Read(new ChangeAvataResponseV2(), reader);
 	}
 
 	internal static object _147(object value, ProtoReader reader)
@@ -75,7 +75,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((UserGameDataAchievementListResponse)value, reader);
 		}
-		return Read(default(UserGameDataAchievementListResponse), reader);
+		return Read(new UserGameDataAchievementListResponse(), reader);
 	}
 
 	internal static object _149(object value, ProtoReader reader)
@@ -84,7 +84,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((CompleteAchievementListResponse)value, reader);
 		}
-		return Read(default(CompleteAchievementListResponse), reader);
+		return Read(new CompleteAchievementListResponse(), reader);
 	}
 
 	internal static object _150(object value, ProtoReader reader)
@@ -102,7 +102,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((MiniGameCheckResponse)value, reader);
 		}
-		return Read(default(MiniGameCheckResponse), reader);
+		return Read(new MiniGameCheckResponse(), reader);
 	}
 
 	internal static object _152(object value, ProtoReader reader)
@@ -111,7 +111,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((MiniGameCompleteResponse)value, reader);
 		}
-		return Read(default(MiniGameCompleteResponse), reader);
+		return Read(new MiniGameCompleteResponse(), reader);
 	}
 
 	internal static object _153(object value, ProtoReader reader)
@@ -138,7 +138,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((DandelionTradeResponse)value, reader);
 		}
-		return Read(default(DandelionTradeResponse), reader);
+		return Read(new DandelionTradeResponse(), reader);
 	}
 
 	internal static object _156(object value, ProtoReader reader)
@@ -165,7 +165,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((HouseSetShopBuyResponse)value, reader);
 		}
-		return Read(default(HouseSetShopBuyResponse), reader);
+		return Read(new HouseSetShopBuyResponse(), reader);
 	}
 
 	internal static object _159(object value, ProtoReader reader)
@@ -183,7 +183,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((FriendUserMyFriendResponse)value, reader);
 		}
-		return Read(default(FriendUserMyFriendResponse), reader);
+		return Read(new FriendUserMyFriendResponse(), reader);
 	}
 
 	internal static object _161(object value, ProtoReader reader)
@@ -192,7 +192,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((FriendUserSearchResponse)value, reader);
 		}
-		return Read(default(FriendUserSearchResponse), reader);
+		return Read(new FriendUserSearchResponse(), reader);
 	}
 
 	internal static object _162(object value, ProtoReader reader)
@@ -201,7 +201,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((FriendUserSearchNominationResponse)value, reader);
 		}
-		return Read(default(FriendUserSearchNominationResponse), reader);
+		return Read(new FriendUserSearchNominationResponse(), reader);
 	}
 
 	internal static object _163(object value, ProtoReader reader)
@@ -219,7 +219,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((FriendUserSearchGuestBookResponse)value, reader);
 		}
-		return Read(default(FriendUserSearchGuestBookResponse), reader);
+		return Read(new FriendUserSearchGuestBookResponse(), reader);
 	}
 
 	internal static object _165(object value, ProtoReader reader)
@@ -237,7 +237,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((FriendUserMandAcceptHelpCheckListResponse)value, reader);
 		}
-		return Read(default(FriendUserMandAcceptHelpCheckListResponse), reader);
+		return Read(new FriendUserMandAcceptHelpCheckListResponse(), reader);
 	}
 
 	internal static object _168(object value, ProtoReader reader)
@@ -282,7 +282,7 @@ public sealed partial class FOMClientPacketDataSerializerResponse : TypeModel
 		{
 			return Read((CashShopBuyCashInAppProductResponseV2)value, reader);
 		}
-		return Read(default(CashShopBuyCashInAppProductResponseV2), reader);
+		return Read(new CashShopBuyCashInAppProductResponseV2(), reader);
 	}
 
 	internal static object _173(object value, ProtoReader reader)

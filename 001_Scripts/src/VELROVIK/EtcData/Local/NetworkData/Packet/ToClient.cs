@@ -191,7 +191,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(15)] public UserTileSize MapSize;
 		[ProtoMember(16)] public UserMerchantWandererHouse MerchantWandererHouse;
 		[ProtoMember(17)] public string SelfIntroduce;
-		[ProtoMember(18)] public List<long> SuddenEventOpenList;
+		[ProtoMember(18)] public List<long> SuddenEventOpenList = new List<long>();
 
 		// 열린 돌발 이벤트 번호의 비트
 		public SyleRen.BitList SuddenEventOpenBitList
@@ -200,6 +200,7 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		}
 		[ProtoMember(19)] public UserTreasureHallData TreasureHall;
 		[ProtoMember(20)] public int AchievemenChoice;
+		public UserGameDataBasicResponseV2() { }
 
         public int packet_id
         {
@@ -217,7 +218,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserFactoryOnMap> FactoriesOnMap;
+		[ProtoMember(3)] public List<UserFactoryOnMap> FactoriesOnMap = new List<UserFactoryOnMap>();
+		public UserGameDataFactoryOnMapResponse() { }
 
         public int packet_id
         {
@@ -230,7 +232,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserFactoryOnInventory> FactoriesOnInventory;
+		[ProtoMember(3)] public List<UserFactoryOnInventory> FactoriesOnInventory = new List<UserFactoryOnInventory>();
+		public UserGameDataFactoryOnInventoryResponse() { }
 
         public int packet_id
         {
@@ -248,7 +251,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserHouseOnMap> HousesOnMap;
+		[ProtoMember(3)] public List<UserHouseOnMap> HousesOnMap = new List<UserHouseOnMap>();
+		public UserGameDataHouseOnMapResponse() { }
 
         public int packet_id
         {
@@ -261,7 +265,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserHouseOnInventory> HousesOnInventory;
+		[ProtoMember(3)] public List<UserHouseOnInventory> HousesOnInventory = new List<UserHouseOnInventory>();
+		public UserGameDataHouseOnInventoryResponse() { }
 
         public int packet_id
         {
@@ -274,9 +279,10 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserItem> DecosOnInventory;
+		[ProtoMember(3)] public List<UserItem> DecosOnInventory = new List<UserItem>();
 		[ProtoMember(4)] public int DecoInventoryLevel;
 		[ProtoMember(5)] public int MaxDecoInventorySlot;
+		public UserGameDataDecoOnInventoryResponse() { }
 
         public int packet_id
         {
@@ -289,9 +295,10 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserItem> TilesOnInventory;
+		[ProtoMember(3)] public List<UserItem> TilesOnInventory = new List<UserItem>();
 		[ProtoMember(4)] public int TileInventoryLevel;
 		[ProtoMember(5)] public int MaxTileInventorySlot;
+		public UserGameDataTileOnInventoryResponse() { }
 
         public int packet_id
         {
@@ -311,7 +318,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public int PageIndex;
 		[ProtoMember(4)] public int MaxPage;
-		[ProtoMember(5)] public List<UserMapPiece> MapPieces;
+		[ProtoMember(5)] public List<UserMapPiece> MapPieces = new List<UserMapPiece>();
+		public UserGameDataMapPieceResponse() { }
 
         public int packet_id
         {
@@ -329,7 +337,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserBasicFactoryData> BasicFactories;
+		[ProtoMember(3)] public List<UserBasicFactoryData> BasicFactories = new List<UserBasicFactoryData>();
+		public UserGameDataBasicFactoryResponse() { }
 
         public int packet_id
         {
@@ -346,7 +355,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(4)] public long CurrentItemTotalCount;
 		[ProtoMember(5)] public long MaxItemTotalCount;
 		[ProtoMember(6)] public UserSellResourceItem SellResourceItem;
-		[ProtoMember(7)] public List<UserItem> ResourceItems;
+		[ProtoMember(7)] public List<UserItem> ResourceItems = new List<UserItem>();
+		public UserGameDataResourceInventoryResponse() { }
 
         public int packet_id
         {
@@ -359,10 +369,11 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<long> HouseUnlockBook;
-		[ProtoMember(4)] public List<long> FactoryUnlockBook;
-		[ProtoMember(5)] public List<long> DecoSetUnlockBook;
-		[ProtoMember(6)] public List<long> TileSetUnlockBook;
+		[ProtoMember(3)] public List<long> HouseUnlockBook = new List<long>();
+		[ProtoMember(4)] public List<long> FactoryUnlockBook = new List<long>();
+		[ProtoMember(5)] public List<long> DecoSetUnlockBook = new List<long>();
+		[ProtoMember(6)] public List<long> TileSetUnlockBook = new List<long>();
+		public UserGameDataShopUnlockBookResponse() { }
 
         public int packet_id
         {
@@ -380,7 +391,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserRunningQuest> RunningQuestList;
+		[ProtoMember(3)] public List<UserRunningQuest> RunningQuestList = new List<UserRunningQuest>();
+		public UserGameDataNormalQuestRunningListResponse() { }
 
         public int packet_id
         {
@@ -398,7 +410,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<long> CompleteQuestBook;
+		[ProtoMember(3)] public List<long> CompleteQuestBook = new List<long>();
+		public UserGameDataNormalQuestCompleteListResponse() { }
 
 		// 완료한 퀘스트 번호 - 1 의 비트
 		public SyleRen.BitList CompleteQuesBookBitList
@@ -422,7 +435,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<long> CashShopBuyRecordBookList;
+		[ProtoMember(3)] public List<long> CashShopBuyRecordBookList = new List<long>();
+		public UserGameDataCashShopBuyRecordListResponse() { }
 
 		// 산 적 있는 캐시 상품 번호의 비트
 		public SyleRen.BitList CashShopBuyRecordBookBitList
@@ -441,7 +455,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserRunningTreasure> RunningTreasureList;
+		[ProtoMember(3)] public List<UserRunningTreasure> RunningTreasureList = new List<UserRunningTreasure>();
+		public UserGameDataTreasureRunningListResponse() { }
 
         public int packet_id
         {
@@ -459,7 +474,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<long> IllustBook;
+		[ProtoMember(3)] public List<long> IllustBook = new List<long>();
+		public UserGameDataCollectBookResponse() { }
 
 		// 모은 도감 번호의 비트
 		public SyleRen.BitList IllustBookBitList
@@ -478,7 +494,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<long> SuddenList;
+		[ProtoMember(3)] public List<long> SuddenList = new List<long>();
+		public UserGameDataSuddenListResponse() { }
 
         public int packet_id
         {
@@ -496,8 +513,9 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserItem> ConsumableItemInventoryList;
+		[ProtoMember(3)] public List<UserItem> ConsumableItemInventoryList = new List<UserItem>();
 		[ProtoMember(4)] public int MaxConsumableItemInventorySlot;
+		public UserGameDataConsumableItemInventoryListResponse() { }
 
         public int packet_id
         {
@@ -515,7 +533,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserCoolDownSlotData> HouseGachaFreeCoolDownSlotList;
+		[ProtoMember(3)] public List<UserCoolDownSlotData> HouseGachaFreeCoolDownSlotList = new List<UserCoolDownSlotData>();
+		public UserGameDataHouseGachaFreeCoolDownListResponse() { }
 
         public int packet_id
         {
@@ -671,7 +690,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public UserCost UsedCurrency;
 		[ProtoMember(4)] public UserCost AcquireCurrency;
-		[ProtoMember(5)] public List<UserCost> ChangedCurrencyList;
+		[ProtoMember(5)] public List<UserCost> ChangedCurrencyList = new List<UserCost>();
+		public ResourceItemSellCompleteWithCashResponse() { }
 
         public int packet_id
         {
@@ -1145,10 +1165,11 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(3)] public int FactoryMapStorageSlotKey;
 		[ProtoMember(4)] public int FactoryId;
 		[ProtoMember(5)] public int MakeResourceItemId;
-		[ProtoMember(6)] public List<UserItem> UsedResourceItemList;
-		[ProtoMember(7)] public List<UserItem> ChangedResourceItemList;
+		[ProtoMember(6)] public List<UserItem> UsedResourceItemList = new List<UserItem>();
+		[ProtoMember(7)] public List<UserItem> ChangedResourceItemList = new List<UserItem>();
 		[ProtoMember(8)] public TimeSpan MakeTime;
 		[ProtoMember(9)] public TimeSpan MakeLeftTime;
+		public FactoryMakeItemRegistResponse() { }
 
         public int packet_id
         {
@@ -1406,14 +1427,15 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public int QuestId;
 		[ProtoMember(4)] public UserCost RewardCurrency;
-		[ProtoMember(5)] public List<UserStorageSlotGroup<UserStorageSlot>> UsedConditionStorageSlotGroupList;
+		[ProtoMember(5)] public List<UserStorageSlotGroup<UserStorageSlot>> UsedConditionStorageSlotGroupList = new List<UserStorageSlotGroup<UserStorageSlot>>();
 		[ProtoMember(6)] public UserCost ChangedRewardCurrency;
-		[ProtoMember(7)] public List<UserStorageSlotGroup<UserStorageSlot>> ChangedConditionStorageSlotGroupList;
+		[ProtoMember(7)] public List<UserStorageSlotGroup<UserStorageSlot>> ChangedConditionStorageSlotGroupList = new List<UserStorageSlotGroup<UserStorageSlot>>();
 		[ProtoMember(8)] public UserCharacterIncreaseExp UserCharacterIncreaseExp;
 		[ProtoMember(9)] public UserHouseIncreaseExp UserHouseIncreaseExp;
 		[ProtoMember(10)] public int CurrentCoin;
 		[ProtoMember(11)] public int CurrentCash;
-		[ProtoMember(12)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(12)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public NormalQuestCompleteResponse() { }
 
         public int packet_id
         {
@@ -1440,7 +1462,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(9)] public UserHouseIncreaseExp UserHouseIncreaseExp;
 		[ProtoMember(10)] public int CurrentCoin;
 		[ProtoMember(11)] public int CurrentCash;
-		[ProtoMember(12)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(12)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public NormalQuestCompleteWithCashResponse() { }
 
         public int packet_id
         {
@@ -1478,8 +1501,9 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public int HouseMapStorageSlotKey;
 		[ProtoMember(4)] public int HouseId;
-		[ProtoMember(5)] public List<UserItem> HouseQuestCondition;
+		[ProtoMember(5)] public List<UserItem> HouseQuestCondition = new List<UserItem>();
 		[ProtoMember(6)] public int QuestConditionTag;
+		public HouseQuestAcceptResponse() { }
 
         public int packet_id
         {
@@ -1494,10 +1518,11 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public int HouseMapStorageSlotKey;
 		[ProtoMember(4)] public int HouseId;
-		[ProtoMember(5)] public List<UserItem> HouseQuestCondition;
+		[ProtoMember(5)] public List<UserItem> HouseQuestCondition = new List<UserItem>();
 		[ProtoMember(6)] public int QuestConditionTag;
 		[ProtoMember(7)] public UserCost UsedCurrency;
 		[ProtoMember(8)] public UserCost ChangedCurrency;
+		public HouseQuestAcceptWithCashResponse() { }
 
         public int packet_id
         {
@@ -1540,12 +1565,13 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(5)] public TimeSpan NextQuestAcquireLeftTime;
 		[ProtoMember(6)] public UserCost AcquiredCurrency;
 		[ProtoMember(7)] public UserCost ChangedCurrency;
-		[ProtoMember(8)] public List<UserItem> UsedConditionResourceItems;
-		[ProtoMember(9)] public List<UserItem> ChangedConditionResourceItems;
+		[ProtoMember(8)] public List<UserItem> UsedConditionResourceItems = new List<UserItem>();
+		[ProtoMember(9)] public List<UserItem> ChangedConditionResourceItems = new List<UserItem>();
 		[ProtoMember(10)] public UserCharacterIncreaseExp UserCharcaterIncreaseExp;
 		[ProtoMember(11)] public UserHouseIncreaseExp UserHouseIncreaseExp;
 		[ProtoMember(12)] public int CurrentCoin;
 		[ProtoMember(13)] public int CurrentCash;
+		public HouseQuestCompleteResponse() { }
 
         public int packet_id
         {
@@ -1563,7 +1589,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserCashShopEventProduct> CashShopEventProductList;
+		[ProtoMember(3)] public List<UserCashShopEventProduct> CashShopEventProductList = new List<UserCashShopEventProduct>();
+		public CashShopEventListResponse() { }
 
         public int packet_id
         {
@@ -1584,9 +1611,10 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(3)] public CashShopProductTableTypes CashShopProductTableType;
 		[ProtoMember(4)] public int CashShopProductId;
 		[ProtoMember(5)] public int EventCashShopProductKey;
-		[ProtoMember(6)] public List<UserCost> ChangeCurrencyList;
-		[ProtoMember(7)] public List<UserCost> ChangedResultCurrencyList;
-		[ProtoMember(8)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(6)] public List<UserCost> ChangeCurrencyList = new List<UserCost>();
+		[ProtoMember(7)] public List<UserCost> ChangedResultCurrencyList = new List<UserCost>();
+		[ProtoMember(8)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public CashShopBuyProductResponse() { }
 
         public int packet_id
         {
@@ -1599,7 +1627,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserTreasureEventState> TreasureEventStateList;
+		[ProtoMember(3)] public List<UserTreasureEventState> TreasureEventStateList = new List<UserTreasureEventState>();
+		public TreasureEventListResponse() { }
 
         public int packet_id
         {
@@ -1644,7 +1673,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(3)] public int TreasureId;
 		[ProtoMember(4)] public int EventTreasureKey;
 		[ProtoMember(5)] public int EventTreasureRepeatCount;
-		[ProtoMember(6)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(6)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public TreasureCompleteResponse() { }
 
         public int packet_id
         {
@@ -1677,7 +1707,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<SystemNotice> NoticeList;
+		[ProtoMember(3)] public List<SystemNotice> NoticeList = new List<SystemNotice>();
+		public SystemNoticeResponse() { }
 
         public int packet_id
         {
@@ -1695,7 +1726,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<SystemGift> GiftList;
+		[ProtoMember(3)] public List<SystemGift> GiftList = new List<SystemGift>();
+		public SystemGiftResponse() { }
 
         public int packet_id
         {
@@ -1750,8 +1782,9 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserMerchantWandererQuest> QuestList;
+		[ProtoMember(3)] public List<UserMerchantWandererQuest> QuestList = new List<UserMerchantWandererQuest>();
 		[ProtoMember(4)] public TimeSpan MerchantWandererLeftTime;
+		public MerchantWandererQuestListResponse() { }
 
         public int packet_id
         {
@@ -1782,9 +1815,10 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public int QuestId;
-		[ProtoMember(4)] public List<UserItem> UseTradeItemList;
-		[ProtoMember(5)] public List<UserItem> ChangedUseTradeItemList;
-		[ProtoMember(6)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(4)] public List<UserItem> UseTradeItemList = new List<UserItem>();
+		[ProtoMember(5)] public List<UserItem> ChangedUseTradeItemList = new List<UserItem>();
+		[ProtoMember(6)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public MerchantWandererQuestCompleteResponse() { }
 
         public int packet_id
         {
@@ -1864,7 +1898,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(3)] public int DailyRewardMonth;
 		[ProtoMember(4)] public int DailyRewardDay;
 		[ProtoMember(5)] public TimeSpan DailyRewardNextTime;
-		[ProtoMember(6)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(6)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public DailyRewardEventGetItemResponse() { }
 
         public int packet_id
         {
@@ -1906,7 +1941,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public long UserKey;
 		[ProtoMember(4)] public bool IsIgnorePush;
-		[ProtoMember(5)] public List<BenderTypes> LoginList;
+		[ProtoMember(5)] public List<BenderTypes> LoginList = new List<BenderTypes>();
+		public OptionStateResponse() { }
 
         public int packet_id
         {
@@ -2203,7 +2239,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserFriendHopeList> UserFriendHopeList;
+		[ProtoMember(3)] public List<UserFriendHopeList> UserFriendHopeList = new List<UserFriendHopeList>();
+		public FriendUserHopeListViewResponse() { }
 
         public int packet_id
         {
@@ -2235,7 +2272,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(3)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public FriendUserAcceptGetItemResponse() { }
 
         public int packet_id
         {
@@ -2284,8 +2322,9 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public int NominationCount;
-		[ProtoMember(4)] public List<UserFriendNominationRewardList> NominationRewardList;
+		[ProtoMember(4)] public List<UserFriendNominationRewardList> NominationRewardList = new List<UserFriendNominationRewardList>();
 		[ProtoMember(5)] public bool isNominationUse;
+		public FriendUserNominationCheckResponse() { }
 
         public int packet_id
         {
@@ -2303,7 +2342,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(3)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public FriendUserNominationGetItemResponse() { }
 
         public int packet_id
         {
@@ -2571,7 +2611,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(3)] public int HouseGachaShopProductUid;
 		[ProtoMember(4)] public UserCost UsedCurrency;
 		[ProtoMember(5)] public UserCost ChangedCurrency;
-		[ProtoMember(6)] public List<RewardNormalTypeResultUnit> HouseGachaResultUnitList;
+		[ProtoMember(6)] public List<RewardNormalTypeResultUnit> HouseGachaResultUnitList = new List<RewardNormalTypeResultUnit>();
+		public HouseGachaShopBuyWithCurrencyForMultiResponse() { }
 
         public int packet_id
         {
@@ -2693,7 +2734,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserItem> ChangedTileItem;
+		[ProtoMember(3)] public List<UserItem> ChangedTileItem = new List<UserItem>();
+		public TileSelectMoveInventoryResponse() { }
 
         public int packet_id
         {
@@ -2711,7 +2753,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserItem> ChangedDecoItem;
+		[ProtoMember(3)] public List<UserItem> ChangedDecoItem = new List<UserItem>();
+		public DecoSelectMoveInventoryResponse() { }
 
         public int packet_id
         {
@@ -2724,7 +2767,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<CostumeItemData> ChangedCostumeItemDataList;
+		[ProtoMember(3)] public List<CostumeItemData> ChangedCostumeItemDataList = new List<CostumeItemData>();
+		public CostumeItemBuyResponse() { }
 
         public int packet_id
         {
@@ -2737,12 +2781,13 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<long> DressBuyList;
-		[ProtoMember(4)] public List<long> HairBuyList;
-		[ProtoMember(5)] public List<long> FaceBuyList;
-		[ProtoMember(6)] public List<long> GlassesBuyList;
-		[ProtoMember(7)] public List<long> WeaponBuyList;
-		[ProtoMember(8)] public List<long> HatBuyList;
+		[ProtoMember(3)] public List<long> DressBuyList = new List<long>();
+		[ProtoMember(4)] public List<long> HairBuyList = new List<long>();
+		[ProtoMember(5)] public List<long> FaceBuyList = new List<long>();
+		[ProtoMember(6)] public List<long> GlassesBuyList = new List<long>();
+		[ProtoMember(7)] public List<long> WeaponBuyList = new List<long>();
+		[ProtoMember(8)] public List<long> HatBuyList = new List<long>();
+		public CostumeItemListResponse() { }
 
         public int packet_id
         {
@@ -2755,7 +2800,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 	{
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<UserAvataChangeData> ChangedAvataList;
+		[ProtoMember(3)] public List<UserAvataChangeData> ChangedAvataList = new List<UserAvataChangeData>();
+		public ChangeAvataResponseV2() { }
 
         public int packet_id
         {
@@ -2792,14 +2838,15 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<long> AchievementCompleteList;
+		[ProtoMember(3)] public List<long> AchievementCompleteList = new List<long>();
 
 		// 완료한 업적 번호 - 1 의 비트
 		public SyleRen.BitList AchievementCompleteBitList
 		{
 			get { return new SyleRen.BitList(AchievementCompleteList); }
 		}
-		[ProtoMember(4)] public List<AchievementItem> AchievementList;
+		[ProtoMember(4)] public List<AchievementItem> AchievementList = new List<AchievementItem>();
+		public UserGameDataAchievementListResponse() { }
 
         public int packet_id
         {
@@ -2814,7 +2861,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public UserCost RewardCurrency;
 		[ProtoMember(4)] public UserCost ChangedRewardCurrency;
-		[ProtoMember(5)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(5)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public CompleteAchievementListResponse() { }
 
         public int packet_id
         {
@@ -2845,8 +2893,9 @@ namespace VELROVIK.ClientServerPacket.ToClient
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
-		[ProtoMember(3)] public List<MiniGame> MiniGameList;
+		[ProtoMember(3)] public List<MiniGame> MiniGameList = new List<MiniGame>();
 		[ProtoMember(4)] public TimeSpan NextInitTime;
+		public MiniGameCheckResponse() { }
 
         public int packet_id
         {
@@ -2865,8 +2914,9 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public MiniGame MiniGame;
-		[ProtoMember(4)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(4)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
 		[ProtoMember(5)] public TimeSpan NextInitTime;
+		public MiniGameCompleteResponse() { }
 
         public int packet_id
         {
@@ -2915,9 +2965,10 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public int Point;
-		[ProtoMember(4)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(4)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
 		[ProtoMember(5)] public TimeSpan NextInitTime;
 		[ProtoMember(6)] public int RemainPoint;
+		public DandelionTradeResponse() { }
 
         public int packet_id
         {
@@ -2964,7 +3015,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(1)] public int ResultNumber { get; set; }
 		[ProtoMember(2)] public long TransactionSerial { get; set; }
 		[ProtoMember(3)] public UserCost ChangedCurrency;
-		[ProtoMember(4)] public List<UserRewardSlot> UserRewardSlotList;
+		[ProtoMember(4)] public List<UserRewardSlot> UserRewardSlotList = new List<UserRewardSlot>();
+		public HouseSetShopBuyResponse() { }
 
         public int packet_id
         {
@@ -3033,9 +3085,10 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		[ProtoMember(3)] public CashShopProductTableTypes CashShopProductTableType;
 		[ProtoMember(4)] public int CashShopProductId;
 		[ProtoMember(5)] public int EventCashShopProductKey;
-		[ProtoMember(6)] public List<UserCost> ChangeCurrencyList;
-		[ProtoMember(7)] public List<UserCost> ChangedResultCurrencyList;
-		[ProtoMember(8)] public List<RewardNormalTypeResultUnit> RewardUnitList;
+		[ProtoMember(6)] public List<UserCost> ChangeCurrencyList = new List<UserCost>();
+		[ProtoMember(7)] public List<UserCost> ChangedResultCurrencyList = new List<UserCost>();
+		[ProtoMember(8)] public List<RewardNormalTypeResultUnit> RewardUnitList = new List<RewardNormalTypeResultUnit>();
+		public CashShopBuyCashInAppProductResponseV2() { }
 
         public int packet_id
         {
@@ -3052,7 +3105,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
-		[ProtoMember(2)] public List<UserFriendMyFriendList> MyFriendList;
+		[ProtoMember(2)] public List<UserFriendMyFriendList> MyFriendList = new List<UserFriendMyFriendList>();
+		public FriendUserMyFriendResponse() { }
 
         public int packet_id
         {
@@ -3069,7 +3123,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
-		[ProtoMember(2)] public List<UserFriendSearchList> FriendSearchList;
+		[ProtoMember(2)] public List<UserFriendSearchList> FriendSearchList = new List<UserFriendSearchList>();
+		public FriendUserSearchResponse() { }
 
         public int packet_id
         {
@@ -3086,7 +3141,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
-		[ProtoMember(2)] public List<UserFriendSearchList> FriendSearchList;
+		[ProtoMember(2)] public List<UserFriendSearchList> FriendSearchList = new List<UserFriendSearchList>();
+		public FriendUserSearchNominationResponse() { }
 
         public int packet_id
         {
@@ -3120,7 +3176,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
-		[ProtoMember(2)] public List<UserFriendGuestBookList> FriendSearchList;
+		[ProtoMember(2)] public List<UserFriendGuestBookList> FriendSearchList = new List<UserFriendGuestBookList>();
+		public FriendUserSearchGuestBookResponse() { }
 
         public int packet_id
         {
@@ -3153,7 +3210,8 @@ namespace VELROVIK.ClientServerPacket.ToClient
 		}
 
 		[ProtoMember(1)] public int ResultNumber { get; set; }
-		[ProtoMember(2)] public List<UserFriendMandAcceptHelpList> FriendMandAcceptHelpList;
+		[ProtoMember(2)] public List<UserFriendMandAcceptHelpList> FriendMandAcceptHelpList = new List<UserFriendMandAcceptHelpList>();
+		public FriendUserMandAcceptHelpCheckListResponse() { }
 
         public int packet_id
         {
