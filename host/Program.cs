@@ -19,6 +19,7 @@ namespace FOM.Host
 			{ "3_Character", "rootview_CharacterCreator" },
 			{ "4_GamePlay", "sschd_City" },
 			{ "5_Friend", "StartFriend" },
+			{ "EmptyScene", "EmptyScene" },
 		};
 
 		/// the scene the host could not build, null while every scene loaded
@@ -31,7 +32,7 @@ namespace FOM.Host
 			SceneManager.LoadScene(firstScene);
 		}
 
-		static void LoadScene(string sceneName)
+		public static void LoadScene(string sceneName)
 		{
 			string scriptName;
 			Type script = SceneScripts.TryGetValue(sceneName, out scriptName) ? Type.GetType(scriptName + ", FOMClient") : null;

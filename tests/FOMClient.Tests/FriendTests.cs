@@ -578,17 +578,35 @@ namespace FOMClient.Tests
 				Assert.True(city.m_FriendInvite);
 				Assert.Equal(3, city.m_FriendTownInfo.TownHallData.Level);
 
-				// the train brings the player to scene 5_Friend
-				new GameObject("StartFriend").AddComponent<StartFriend>();
-				GameWorld.Step(() => Scene.Text(world.UI, "view_Friend", "lbl_name") == "Lv.5 Bella");
+				// the train's ride ends in EmptyScene, which goes on to 5_Friend; the host builds each scene (5_Friend's objects first)
+				PlayerLoopStandIn.SceneLoader = arg_Scene =>
+				{
+					if (arg_Scene == "5_Friend")
+						FriendTownScene();
+					FOM.Host.Player.LoadScene(arg_Scene);
+				};
+				GameWorld.Step(() => Scene.Text(GameObject.Find("UI"), "view_Friend", "lbl_name") == "Lv.5 Bella");
+				Assert.Equal("5_Friend", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 				Assert.Equal(3, TownHallManager.prop_Level);
 				Map map = GameObject.Find("Map").GetComponent<Map>();
 				Assert.Equal(3, map.GetTileUID(5));
 				Assert.True(map.GetTileFlipped(5));
 				Assert.Equal(2, map.GetTileUID(6));
 				Assert.Equal(77, city.m_FriendUserKey);
-				Assert.Equal("Bellaville", Scene.Text(world.UI, "view_Friend", "lbl_town_name"));
+				Assert.Equal("Bellaville", Scene.Text(GameObject.Find("UI"), "view_Friend", "lbl_town_name"));
 				Assert.Equal(77, world.Server.Received.OfType<FriendUserMandGiveHelpCheckRequest>().Single().FriendUserKey);
+				GameWorld.Step(() => !ObjectFinder.Seek(GameObject.Find("Undisposables"), "LoadingMonitor").activeSelf);
+
+				// home: the ride back goes through EmptyScene to 4_GamePlay (the town's own boot is the town tests' part)
+				PlayerLoopStandIn.SceneLoader = arg_Scene =>
+				{
+					if (arg_Scene == "EmptyScene")
+						FOM.Host.Player.LoadScene(arg_Scene);
+				};
+				Scene.Root("UI/rootview_Directing");
+				GameObject.Find("rootview_MenuBar").GetComponent<rootview_MenuBar>().OnClick_MyTown();
+				GameWorld.Step(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "4_GamePlay");
+				Assert.False(city.m_FriendInvite);
 			}
 		}
 

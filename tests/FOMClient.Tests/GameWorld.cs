@@ -72,7 +72,9 @@ namespace FOMClient.Tests
 		/// the bundles come from the patch server (after the download box's OK), then LocalDBManager opens its bundle
 		void LoadLocalDB()
 		{
+			// it keeps its loaded state across scenes: under Undisposables
 			AssetBundleManager bundles = new GameObject("AssetBundleManager").AddComponent<AssetBundleManager>();
+			bundles.transform.SetParent(GameObject.Find("Undisposables").transform);
 			bool downloaded = false;
 			bundles.Initialize(() => { }, () => downloaded = true, arg_Message => { throw new InvalidOperationException(arg_Message); });
 			Step(() => downloaded || ConfirmBox != null);

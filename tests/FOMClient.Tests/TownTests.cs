@@ -65,7 +65,7 @@ namespace FOMClient.Tests
 			GameObject monitor = Add(undis, "LoadingMonitor");
 			Add(monitor, "img_Background", typeof(UITexture));
 			Add(monitor, "lbl_CurrentTaskDescription", typeof(UILabel));
-			Add(monitor, "indicator_Loading");
+			Add(monitor, "indicator_Loading", typeof(UISprite));
 			Add(undis, "LoadingIndicator");
 			Add(undis, "Landscape");
 			Add(null, "AudioManager", typeof(AudioSource), typeof(AudioManager)).GetComponent<AudioManager>().Fx_BuiltIn = new AudioClip[0];
@@ -124,7 +124,10 @@ namespace FOMClient.Tests
 
 			SpineBundle("_asset_mandrake_.unity3d", "1_Stand_SkeletonData");
 			SpineBundle("bgm_morning.unity3d");
-			SpineBundle("_asset_loadingmonitor.unity3d");
+			// the loading screen's art: its background and the indicator's atlas
+			using (var zip = new System.IO.Compression.ZipArchive(System.IO.File.Create(System.IO.Path.Combine(Application.persistentDataPath, "_asset_loadingmonitor.unity3d")), System.IO.Compression.ZipArchiveMode.Create))
+				zip.CreateEntry("Background.png");
+			Resources.Register("_asset_loadingIndicator", new GameObject("_asset_loadingIndicator", typeof(UIAtlas)));
 			HouseObject(houses, "TownHall", true).SetActive(true);
 			GameObject seed = HouseObject(null, "Seed", false);
 			GameObject factory = HouseObject(null, "Seed_Factory", false, true);
@@ -313,6 +316,9 @@ namespace FOMClient.Tests
 				// the last step (PlayOpenning) sets the train running
 				Spine.Unity.SkeletonAnimation train = GameObject.Find("Train").transform.Find("AnimationClip").GetComponent<Spine.Unity.SkeletonAnimation>();
 				GameWorld.Step(() => train.state.GetCurrent(0)?.ToString() == "running");
+				// the opening run ends: the loading screen is down, the main camera on
+				GameWorld.Step(() => !ObjectFinder.Seek(GameObject.Find("Undisposables"), "LoadingMonitor").activeSelf);
+				Assert.True(GameObject.Find("cam_Main").GetComponent<Camera>().enabled);
 
 				Assert.Equal(new[] { 3, 1234, 56 }, new[] { UserInfoManager.prop_Level, UserInfoManager.prop_Coin, UserInfoManager.prop_Cash });
 				Assert.Equal("1,234", GameObject.Find("rootview_UserInfo").transform.Find("[group_coin]/lbl_value").GetComponent<UILabel>().text);

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.AssetBundle (Unity engine): a bundle file is a zip archive whose entries are the assets (asset name = entry
-// file name without extension), or any other file, which is then one asset answering every name; assets are read as Resources reads files.
+// file name without extension), or any other file, which is then one asset answering every name; assets are read as Resources reads files;
+// a missing asset is a blank placeholder if art, else the prefab a host or test registered under its name.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,7 +71,7 @@ namespace UnityEngine
 				return null;
 			Entry e = FindEntry(name);
 			if (e == null)
-				return AssetReader.IsArt(type ?? typeof(Object)) ? AssetReader.Placeholder(type, Path.GetFileName(name)) : null;
+				return AssetReader.IsArt(type ?? typeof(Object)) ? AssetReader.Placeholder(type, Path.GetFileName(name)) : Resources.Registered(name);
 			return AssetReader.Read(e.Bytes, e.Extension, Path.GetFileName(name), type ?? typeof(Object));
 		}
 

@@ -87,6 +87,7 @@ public class cam_Main : MonoBehaviour
 
 		SkeletonAnimation animation = ObjectFinder.Seek(train, "AnimationClip").GetComponent<SkeletonAnimation>();
 		animation.state.SetAnimation(0, "running", true).time = 0f;
+		train.GetComponent<Train>().Depart();
 	}
 
 	public void FocusToObject(GameObject arg_Target)
