@@ -21,7 +21,7 @@ namespace FOMClient.Tests
 		static rootview_MapEditor BuildTown(GameWorld arg_World)
 		{
 			// the art bundles the update scene downloads are not in the repo: bundles without the art stand for them
-			foreach (string bundle in new[] { "deco_1", "house_101", "tilesets_tk2d" })
+			foreach (string bundle in new[] { "deco_1", "deco_2", "house_101", "tilesets_tk2d" })
 				using (var zip = new ZipArchive(File.Create(Path.Combine(PlayerLoopStandIn.PersistentDataPath, bundle + ".unity3d")), ZipArchiveMode.Create))
 					zip.CreateEntry("readme.txt");
 
@@ -46,6 +46,8 @@ namespace FOMClient.Tests
 			foreach (string group in new[] { "Houses", "Factories", "Decoes", "VFXs" })
 				Make(viewport, "Objects/" + group);
 			Make(viewport, "Objects/Characters/FriendCharacter/aniclip_Front", typeof(SkeletonAnimation));
+			Make(viewport, "Objects/Houses/TownHall/btn_BuildComplete");
+			Make(viewport, "Objects/Houses/TownHall", typeof(Townhall));
 			Make(viewport, "UIFX/VFX");
 			Make(viewport, "Map", typeof(Map)).GetComponent<Map>().Generate(16);
 			Make(null, "Cameras/cam_Main");
@@ -96,6 +98,7 @@ namespace FOMClient.Tests
 			arg_World.ConfirmBox.Confirm();
 			NewManager.Initilize();
 
+			Make(ui, "rootview_Store");
 			GameObject editor = Make(ui, "rootview_MapEditor");
 			Make(editor, "view_OptionBar/toggle_Transparent", typeof(UIToggle));
 			Make(editor, "view_OptionBar/toggle_Colorized", typeof(UIToggle));
@@ -174,30 +177,37 @@ namespace FOMClient.Tests
 		}
 
 		[Fact]
-		public void DecoBoughtFromTheShopStandsOnTheMapWithTheAnsweredCoin()
+		public void ADecoSoldOnceForCashStandsOnTheMapWithTheAnsweredCashAndIsRefusedTheSecondTime()
 		{
 			using (var world = new GameWorld())
 			{
 				rootview_MapEditor editor = BuildTown(world);
-				UserInfoManager.prop_Coin = 500;
+				UserInfoManager.prop_Cash = 50;
 				world.Server.On<DecoBuildOnMapFromShopRequest>((request, paired) =>
 				{
 					var answer = (DecoBuildOnMapFromShopResponse)paired;
-					answer.ChangedCurrency = new UserCost(VELROVIK.CostTypes.COIN, 450);
+					answer.ChangedCurrency = new UserCost(VELROVIK.CostTypes.CASH, 30);
 					return answer;
 				});
 
-				editor.InstallObject(Category.DECO, 1, InstallType.FROM_STORE);
+				// deco 3, the rocket: no coin purchase, one cash purchase
+				editor.InstallObject(Category.DECO, 3, InstallType.FROM_STORE);
 				Placing(40).OnClick_Handler("[btn_confirm]");
 				GameWorld.Step(() => ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", "40") != null);
 
 				var sent = world.Server.Received.OfType<DecoBuildOnMapFromShopRequest>().Single();
 				Assert.Equal(40, sent.MapIndex);
-				Assert.Equal(VELROVIK.CostTypes.COIN, sent.UseBuyCost.CostType);
-				Assert.Equal(50, sent.UseBuyCost.Cost);
-				Assert.Equal(1, ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", "40").GetComponent<Deco>().prop_UID);
-				Assert.Equal(450, UserInfoManager.prop_Coin);
-				Assert.Equal("450", ObjectFinder.Seek(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value").GetComponent<UILabel>().text);
+				Assert.Equal(VELROVIK.CostTypes.CASH, sent.UseBuyCost.CostType);
+				Assert.Equal(20, sent.UseBuyCost.Cost);
+				Assert.Equal(3, ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", "40").GetComponent<Deco>().prop_UID);
+				Assert.Equal(30, UserInfoManager.prop_Cash);
+				Assert.Equal("30", ObjectFinder.Seek(world.UI, "rootview_UserInfo", "[group_star]", "lbl_value").GetComponent<UILabel>().text);
+
+				GameWorld.Step(() => ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", "Purchasing") == null);
+				editor.InstallObject(Category.DECO, 3, InstallType.FROM_STORE);
+				Placing(60).OnClick_Handler("[btn_confirm]");
+				GameWorld.Step(() => ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "Decoes", "Purchasing") == null);
+				Assert.Single(world.Server.Received.OfType<DecoBuildOnMapFromShopRequest>());
 			}
 		}
 

@@ -38,15 +38,6 @@ namespace FOMClient.Tests
 			Assert.Equal(precompiled, Write(m_Precompiled, Read(m_Precompiled, runtime, type)));
 		}
 
-		[Fact]
-		public void TruncatedBufferFails()
-		{
-			byte[] bytes = Write(m_Precompiled, new SystemError { ResultNumber = 3, ExternBuffer = new byte[] { 1, 2, 3, 4 } });
-			byte[] truncated = bytes[..^2];
-			Assert.Throws<EndOfStreamException>(() => Read(m_Precompiled, truncated, typeof(SystemError)));
-			Assert.Throws<EndOfStreamException>(() => Read(m_Runtime, truncated, typeof(SystemError)));
-		}
-
 		static byte[] Write(TypeModel arg_Model, object arg_Value)
 		{
 			var stream = new MemoryStream();

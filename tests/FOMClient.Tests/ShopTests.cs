@@ -170,27 +170,29 @@ namespace FOMClient.Tests
 			}
 		}
 
-		/// the dandelion exchange screen under "UI" and the exchange on the map
-		static rootview_Dandelion BuildDandelion(GameWorld arg_World)
+		/// the dandelion exchange screen (prefab Prefabs/Rootviews/rootview_Dandelion) and the exchange on the map with
+		/// arg_RemainPoint points left today, which the player taps
+		static rootview_Dandelion TapDandelion(GameWorld arg_World, int arg_RemainPoint)
 		{
 			Undisposables.m_ResourcePool = Make(null, "Undisposables/ResourcePool", typeof(AssetResourcePool)).GetComponent<AssetResourcePool>();
 			GameObject objects = Make(null, "Viewport/Objects");
-			Make(objects, "Dandelion/Exchange", typeof(Dandelion));
+			Dandelion exchange = Make(objects, "Dandelion/Exchange", typeof(Dandelion)).GetComponent<Dandelion>();
 			Make(objects, "Characters/Mandrakes");
 			Make(objects, "Characters/Walkers");
-			GameObject view = Make(arg_World.UI, "rootview_Dandelion");
-			view.SetActive(false);
+			GameObject view = new GameObject("rootview_Dandelion");
 			Make(view, "Root/layer2/img_present", typeof(Animator), typeof(UISprite));
 			Make(view, "Root/layer2/[window]/img_present_bg", typeof(Animator));
 			Make(view, "Root/layer2/[window]/DandelionCount", typeof(UILabel));
 			Make(view, "Root/layer2/[window]/BoxCount", typeof(UILabel));
 			Make(view, "Root/layer1/lbl_Normal_Comment", typeof(UILabel));
-			rootview_Dandelion dandelion = view.AddComponent<rootview_Dandelion>();
-			dandelion.m_Illust = Make(view, "Root/illust", typeof(UITexture)).GetComponent<UITexture>();
-			view.SetActive(true);
+			view.AddComponent<rootview_Dandelion>().m_Illust = Make(view, "Root/illust", typeof(UITexture)).GetComponent<UITexture>();
+			Resources.Register("Prefabs/Rootviews/rootview_Dandelion", view);
 			GameSettings.Initialized = false;	// the settings of this world's data, as the update scene reads them
 			GameSettings.Initialize();
-			return dandelion;
+
+			exchange.m_RemainPoint = arg_RemainPoint;
+			exchange.OnClick_MainCollider();
+			return ObjectFinder.Seek(arg_World.UI, "rootview_Dandelion(Clone)").GetComponent<rootview_Dandelion>();
 		}
 
 		[Fact]
@@ -198,7 +200,6 @@ namespace FOMClient.Tests
 		{
 			using (var world = new GameWorld())
 			{
-				rootview_Dandelion dandelion = BuildDandelion(world);
 				UserInfoManager.m_DandelionCount = 25;
 				UserInfoManager.prop_Coin = 0;
 				world.Server.On<DandelionTradeRequest>((request, paired) =>
@@ -209,7 +210,7 @@ namespace FOMClient.Tests
 					answer.RewardUnitList = new List<RewardNormalTypeResultUnit> { new RewardNormalTypeResultUnit { AcquireRewardSlot = new UserRewardSlot(RewardTypes.CURRENCY, -1, 1, 500, 0) } };
 					return answer;
 				});
-				dandelion.Open(3);
+				rootview_Dandelion dandelion = TapDandelion(world, 3);
 				Assert.Equal("Boxes to open: 2", dandelion.m_OpenBoxCount.text);
 
 				dandelion.OnClick_Present();
@@ -221,20 +222,14 @@ namespace FOMClient.Tests
 		}
 
 		[Fact]
-		public void WithTheDandelionEventOffTheScreenOpensWithNoBoxAndATapIsRefused()
+		public void WithTheDandelionEventOffTheScreenStillCountsTheBoxesOfTheTradePoint()
 		{
 			using (var world = new GameWorld())
 			{
-				rootview_Dandelion dandelion = BuildDandelion(world);
-				GameSettings.dandelion_trade_point = 0;
+				LocalDBManager.GetQueryResult(QueryBuilder.Style.UPDATE, "ActiveContents", "content='dandelion'", false, "active", "n", "1").Step();
 				UserInfoManager.m_DandelionCount = 25;
-				dandelion.Open(0);
-				Assert.Equal("Boxes to open: 0", dandelion.m_OpenBoxCount.text);
-
-				dandelion.OnClick_Present();
-				Assert.Equal("Gather more dandelions to open a box.", FactoryTests.Label(world.UI.GetComponentsInChildren<mbox_Window_Confirm>().Last().gameObject, "lbl_Normal"));
-				Answer(world);
-				Assert.Empty(world.Server.Received);
+				rootview_Dandelion dandelion = TapDandelion(world, 0);
+				Assert.Equal("Boxes to open: 2", dandelion.m_OpenBoxCount.text);
 			}
 		}
 	

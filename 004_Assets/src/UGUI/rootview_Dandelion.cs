@@ -60,16 +60,10 @@ public class rootview_Dandelion : View
     #endregion View
 
     #region Methods
-    // boxes the dandelions trade for (none while the event is off: no trade point)
-    private int BoxCount()
-    {
-        return GameSettings.dandelion_trade_point > 0 ? UserInfoManager.m_DandelionCount / GameSettings.dandelion_trade_point : 0;
-    }
-
     public void Open(int remainpoint)
     {
         m_RemainPoint = remainpoint;
-        if (BoxCount() == 0)
+        if (UserInfoManager.m_DandelionCount / GameSettings.dandelion_trade_point == 0)
         {
             m_Present_Bg.enabled = false;
 
@@ -89,7 +83,7 @@ public class rootview_Dandelion : View
         }
 
         m_DandelionCount.text = string.Format(TextConvertor.Load(6012), UserInfoManager.m_DandelionCount);
-        m_OpenBoxCount.text = string.Format(TextConvertor.Load(6013), (BoxCount()));
+        m_OpenBoxCount.text = string.Format(TextConvertor.Load(6013), (UserInfoManager.m_DandelionCount / GameSettings.dandelion_trade_point));
 
         Show();
     }
@@ -119,7 +113,7 @@ public class rootview_Dandelion : View
         
         public void OnClick_Present()
         {
-            if( m_RemainPoint == 0 && ( BoxCount() ) == 0 )
+            if( m_RemainPoint == 0 && ( UserInfoManager.m_DandelionCount / GameSettings.dandelion_trade_point ) == 0 )
             {
                 MessageBoxManager.ShowSimpleCheckBox( TextConvertor.Load( 6016 ) );
                 return;
@@ -154,14 +148,14 @@ public class rootview_Dandelion : View
 
                 UserInfoManager.m_DandelionCount = packet.Data.Point;
                 m_DandelionCount.text = string.Format(TextConvertor.Load(6012), UserInfoManager.m_DandelionCount);
-                m_OpenBoxCount.text = string.Format(TextConvertor.Load(6013), (BoxCount()));
+                m_OpenBoxCount.text = string.Format(TextConvertor.Load(6013), (UserInfoManager.m_DandelionCount / GameSettings.dandelion_trade_point));
 
 
                 if( packet.Data.RewardUnitList[0].AcquireRewardSlot.RewardType == VELROVIK.RewardTypes.NONE )
                 {
                     MessageBoxManager.ShowSimpleCheckBox( TextConvertor.Load( 6015 ) );
                     m_Touched = false;
-                    if (BoxCount() == 0)
+                    if (UserInfoManager.m_DandelionCount / GameSettings.dandelion_trade_point == 0)
                     {
                         m_Present_Bg.enabled = false;
 

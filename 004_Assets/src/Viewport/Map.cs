@@ -263,6 +263,9 @@ public class Map : MonoBehaviour
             for( int i = 0; i < Decoes.transform.childCount; i++ )
             {
               Deco temp = Decoes.transform.GetChild( i ).GetComponent<Deco>();
+              if( temp.gameObject.name.Equals( "Purchasing" ) )
+                continue;
+
               if( arg_Id > 0 )
               {
                 if( temp.prop_UID == arg_Id )

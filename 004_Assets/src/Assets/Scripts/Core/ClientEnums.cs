@@ -4,8 +4,8 @@
 public enum CostType
 {
 	NONE = 0,
-	COIN = 1,
-	CASH = 2,
+	COIN = 2,
+	CASH = 1,
 }
 
 /// <summary>

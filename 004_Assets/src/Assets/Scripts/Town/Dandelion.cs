@@ -25,6 +25,14 @@ public class Dandelion : MonoBehaviour
 		StartCoroutine(Loop_Product());
 	}
 
+	// 교환소를 누르면 남은 점수로 민들레 창을 연다.
+	public void OnClick_MainCollider()
+	{
+		GameObject go = (GameObject)Instantiate(Resources.Load("Prefabs/Rootviews/rootview_Dandelion"));
+		go.transform.SetParent(ObjectFinder.Seek(GameObject.Find("UI")).transform);
+		go.GetComponent<rootview_Dandelion>().Open(m_RemainPoint);
+	}
+
 	IEnumerator Loop_Product()
 	{
 		GameObject dandelions = ObjectFinder.Seek(GameObject.Find("Dandelion"), "Dandelions");

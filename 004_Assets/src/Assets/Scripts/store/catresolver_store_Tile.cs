@@ -99,7 +99,7 @@ public class catresolver_store_Tile : catresolver_Store
             }
         );
 
-        MessageBoxManager.ShowResourceConfirmBox( (CostType)((costtype.Equals("coin")) ? 1 : (costtype.Equals("cash")) ? 2 : 0), TextConvertor.Load(1400), cost, arg_List);
+        MessageBoxManager.ShowResourceConfirmBox( (CostType)((costtype.Equals("coin")) ? 2 : (costtype.Equals("cash")) ? 1 : 0), TextConvertor.Load(1400), cost, arg_List);
     }
     
     public void response_TileUnlockResponse( SyleRen.Network.Packet.BinaryPacket<TileUnlockResponse> packet )

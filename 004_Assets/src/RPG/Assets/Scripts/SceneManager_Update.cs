@@ -183,8 +183,6 @@ public class SceneManager_Update : MonoBehaviour
 			else
 			{
 				DebugHelper.Log("[SceneManager_Update] ValidateVersion : Failed");
-				if (!GameSettings.Initialized)
-					GameSettings.aos_url = JN_Root["aos_url"].Value;
 				List<mbox_Window_Confirm.OnEndDelegate> list_Ondelegates = new List<mbox_Window_Confirm.OnEndDelegate>();
 				list_Ondelegates.Add(delegate() {
 					Application.OpenURL(GameSettings.aos_url);

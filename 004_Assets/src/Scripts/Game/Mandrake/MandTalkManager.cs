@@ -49,6 +49,7 @@ public class MandTalkManager : Model
 		DebugHelper.Log("[MandTalkManager] ShowSuddenEvent {0}", arg_EventId);
 		SuddenEventOpenRequest request = new SuddenEventOpenRequest();
 		request.TransactionSerial = Undisposables.m_NetworkManager.prop_TransactionSerial;
+		request.EventOpenId = arg_EventId;
 		Undisposables.m_NetworkManager.Send<SuddenEventOpenRequest, SuddenEventOpenResponse>(request, response_SuddenEventOpen);
 	}
 

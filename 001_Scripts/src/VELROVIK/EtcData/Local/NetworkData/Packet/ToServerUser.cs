@@ -2067,6 +2067,7 @@ namespace VELROVIK.ClientServerPacket.ToServer
 		[ProtoMember(1)] public long TransactionSerial { get; set; }
 		[ProtoMember(2)] public long UserKey { get; set; }
 		[ProtoMember(3)] public string UserToken { get; set; }
+		[ProtoMember(4)] public int EventOpenId;
 
 		public bool IsTransactionable
 		{
