@@ -57,8 +57,12 @@ namespace FOM.GameServer
 		/// requests received, in order (the request objects as read)
 		public readonly ConcurrentQueue<object> Received = new ConcurrentQueue<object>();
 		public int TcpPort { get; private set; }
-		/// the server state and version the resource server reports ("State", "Version")
+		/// the server state and version the resource server reports ("State", "Version"), and the maintenance messages
+		/// beside the state ("msg_Normal", "msg_DueTime", "msg_Emergency")
 		public string ServerState = "Pass";
+		public string MaintenanceMessage = "The servers are under maintenance.";
+		public string MaintenanceDueTime = "Back soon";
+		public string EmergencyMessage = "The servers are under emergency maintenance.";
 		public string Version = "1.0.0";
 		/// the folder served under /Patch/ (the patch list and the bundles)
 		public string PatchFolder = FindPatchFolder();
@@ -330,7 +334,8 @@ namespace FOM.GameServer
 		byte[] ServeFile(string arg_Path)
 		{
 			if (arg_Path.EndsWith("ServerState.cfg"))
-				return Encoding.UTF8.GetBytes(string.Format("{{\"State\":\"{0}\"}}", ServerState));
+				return System.Text.Json.JsonSerializer.SerializeToUtf8Bytes(new Dictionary<string, string> { { "State", ServerState },
+					{ "msg_Normal", MaintenanceMessage }, { "msg_DueTime", MaintenanceDueTime }, { "msg_Emergency", EmergencyMessage } });
 			if (arg_Path.EndsWith("Version.cfg"))
 				return Encoding.UTF8.GetBytes(string.Format("{{\"Version\":\"{0}\"}}", Version));
 			if (PatchFolder == null || !arg_Path.StartsWith("Patch/"))

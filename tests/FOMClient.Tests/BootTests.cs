@@ -102,10 +102,14 @@ namespace FOMClient.Tests
 			using (var world = new GameWorld(false))
 			{
 				world.Server.ServerState = "Maintenance_Normal";
+				world.Server.MaintenanceMessage = "Back with new houses";
+				world.Server.MaintenanceDueTime = "10:00";
 				BuildUpdateScene(world);
 				GameObject maintenance = ObjectFinder.Seek(world.UI, "rootview_Maintenence");
 				GameWorld.Step(() => maintenance.activeSelf);
 
+				Assert.Equal("Back with new houses", ObjectFinder.Seek(maintenance, "lbl_desc").GetComponent<UILabel>().text);
+				Assert.Equal("10:00", ObjectFinder.Seek(maintenance, "lbl_time").GetComponent<UILabel>().text);
 				Assert.True(ObjectFinder.Seek(maintenance, "[group_time]").activeSelf);
 				Assert.True(ObjectFinder.Seek(maintenance, "lbl_title_2").activeSelf);
 				Assert.False(ObjectFinder.Seek(maintenance, "lbl_title").activeSelf);

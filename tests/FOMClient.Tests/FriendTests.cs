@@ -194,7 +194,7 @@ namespace FOMClient.Tests
 
 		static UserFriendMyFriendList Friend(long arg_Key, string arg_Name, int arg_Level)
 		{
-			return new UserFriendMyFriendList { FriendUserKey = arg_Key, NickName = arg_Name, TownName = arg_Name + "ville", UserLevel = arg_Level, UserTownLevel = 1 };
+			return new UserFriendMyFriendList { FriendUserKey = arg_Key, NickName = arg_Name, TownName = arg_Name + "ville", UserLevel = arg_Level, UserTownLevel = arg_Level };
 		}
 
 		/// the window opened from the menu bar on my friends: my town and Bella's
@@ -235,6 +235,8 @@ namespace FOMClient.Tests
 
 				Assert.Equal(TextConvertor.Load(20000), Scene.Text(my, "0", "lbl_name"));
 				Assert.Equal("Bellaville", Scene.Text(my, "1", "lbl_town"));
+				// her town hall is at level 5: the row is filled past its class icon
+				Assert.EndsWith("min ago", Scene.Text(my, "1", "lbl_logouttime"));
 				Assert.Equal("1 / 20", my.GetComponent<view_myfriend>().m_FriendsCount.text);
 				Assert.Single(world.Server.Received.OfType<FriendUserMyFriendRequest>());
 			}

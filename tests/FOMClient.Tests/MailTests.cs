@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using VELROVIK;
@@ -400,35 +399,25 @@ namespace FOMClient.Tests
 		}
 
 		[Fact]
-		public void TheNoticesOfTheNoticeFileShowOneAfterAnotherAndOneHiddenTodayIsSkipped()
+		public void TheShippedNoticesShowOneAfterAnotherAndOneHiddenTodayIsSkipped()
 		{
 			using (var world = new GameWorld())
 			{
 				Scene.Town();
-				string patch = Path.Combine(PlayerLoopStandIn.PersistentDataPath, "Patch");
-				foreach (string language in new[] { "Korean", "English" })
-				{
-					string folder = Directory.CreateDirectory(Path.Combine(patch, "Notice", language)).FullName;
-					File.WriteAllText(Path.Combine(folder, "notice.cfg"), "<notice><aos_list><item no=\"2\" renewal_key=\"b\" link=\"\" file_name=\"two.png\"/><item no=\"1\" renewal_key=\"a\" link=\"http://127.0.0.1/event\" file_name=\"one.png\"/></aos_list></notice>");
-					File.WriteAllBytes(Path.Combine(folder, "one.png"), new byte[] { 1 });
-					File.WriteAllBytes(Path.Combine(folder, "two.png"), new byte[] { 2 });
-				}
-				world.Server.PatchFolder = patch;
-
 				rootview_Notice notice;
 				Func<bool> next = OpenNotices(out notice);
-				Assert.StartsWith("one.png", notice.Texture_Content.mainTexture.name);
+				Assert.StartsWith("notice_1.png", notice.Texture_Content.mainTexture.name);
 				notice.OnClick_HideToday();
 				Assert.True(notice.CheckBox_Checker.activeSelf);
 				notice.Hide();
-				GameWorld.Step(() => notice.Texture_Content.mainTexture != null && notice.Texture_Content.mainTexture.name.StartsWith("two.png"));
+				GameWorld.Step(() => notice.Texture_Content.mainTexture != null && notice.Texture_Content.mainTexture.name.StartsWith("notice_2.png"));
 				GameWorld.Step(() => !notice.CheckBox_Checker.activeSelf);
 				notice.Hide();
 				Assert.True(next());
 
 				// the next start shows notice 2 only: its one Hide ends the step
 				next = OpenNotices(out notice);
-				Assert.StartsWith("two.png", notice.Texture_Content.mainTexture.name);
+				Assert.StartsWith("notice_2.png", notice.Texture_Content.mainTexture.name);
 				notice.Hide();
 				Assert.True(next());
 			}

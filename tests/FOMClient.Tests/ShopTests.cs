@@ -110,7 +110,6 @@ namespace FOMClient.Tests
 					var answer = (CashShopBuyProductResponse)paired;
 					answer.ChangeCurrencyList = new List<UserCost> { new UserCost(CostTypes.CASH, -10), new UserCost(CostTypes.COIN, 1000) };
 					answer.ChangedResultCurrencyList = new List<UserCost> { new UserCost(CostTypes.CASH, 90), new UserCost(CostTypes.COIN, 2000) };
-					answer.RewardUnitList = new List<RewardNormalTypeResultUnit> { new RewardNormalTypeResultUnit() };	// an empty list would come back null
 					return answer;
 				});
 				world.UI.GetComponentInChildren<rootview_Cashshop>().ChangeTab(CashCategory.COIN);
@@ -127,6 +126,17 @@ namespace FOMClient.Tests
 				Assert.Equal(1000, sent.AcquireCurrency.Cost);
 				Assert.Equal(90, UserInfoManager.prop_Cash);
 				Assert.Equal("2,000", FactoryTests.Label(world.UI, "rootview_UserInfo", "[group_coin]", "lbl_value"));
+
+				// the server refuses the next one: too few stars
+				world.Server.On<CashShopBuyProductRequest>((request, paired) =>
+				{
+					var answer = (CashShopBuyProductResponse)paired;
+					answer.ResultNumber = 5100;
+					return answer;
+				});
+				slot.GetComponent<view_CashShopSection>().OnClick_Item(slot);
+				Answer(world);
+				GameWorld.Step(() => Scene.Text(world.ConfirmBox.gameObject, "lbl_Normal") == "Not enough stars.");
 			}
 		}
 

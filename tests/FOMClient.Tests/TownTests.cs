@@ -122,6 +122,28 @@ namespace FOMClient.Tests
 			Cryptonizer.Encrypt("1001/uuid-1001", Application.persistentDataPath, "LoginStuff.enc", "useruuid");
 			Resources.Register("Prefabs/Landscape", new GameObject("Landscape"));
 
+			// the mandrake a house puts in the town, and a deco on the map
+			GameObject mandrake = new GameObject("Mandrake", typeof(Spine.Unity.SkeletonAnimation), typeof(MeshRenderer), typeof(BehaviorDesigner.Runtime.BehaviorTree));
+			Add(Add(mandrake, "QuestIndicator"), "MainIcon", typeof(UISprite));
+			Add(mandrake, "TalkIndicator");
+			Add(mandrake, "HelpIcon");
+			GameObject talk = Add(Add(mandrake, "TalkBox"), "view_npctalk");
+			Add(talk, "lbl_desc", typeof(UILabel));
+			Add(talk, "img_npc_icon", typeof(UISprite));
+			talk.transform.parent.gameObject.SetActive(false);
+			talk.transform.parent.gameObject.AddComponent<TalkBoxManager>();
+			Resources.Register("Prefabs/Mandrakes/Mandrake", mandrake);
+			mandrake.AddComponent<Mandrake>();
+			GameObject walker = new GameObject("Walker", typeof(Spine.Unity.SkeletonAnimation), typeof(MeshRenderer), typeof(Walker));
+			Add(Add(Add(walker, "TalkBox"), "view_npctalk"), "lbl_desc", typeof(UILabel));
+			Add(walker.transform.Find("TalkBox/view_npctalk").gameObject, "img_npc_icon", typeof(UISprite));
+			walker.transform.Find("TalkBox").gameObject.SetActive(false);
+			Resources.Register("Prefabs/Walker", walker);
+			GameObject deco = HouseObject(null, "Deco", false, true);
+			deco.AddComponent<Deco>();
+			deco.SetActive(true);
+			Resources.Register("Prefabs/Deco", deco);
+			SpineBundle("deco_1.unity3d");
 			SpineBundle("_asset_mandrake_.unity3d", "1_Stand_SkeletonData");
 			SpineBundle("bgm_morning.unity3d");
 			// the loading screen's art: its background and the indicator's atlas
@@ -261,22 +283,22 @@ namespace FOMClient.Tests
 			using (var world = new GameWorld())
 			{
 				BuildTown(world);
-				LoadMap(world, new[] { new UserHouseOnMap { HouseId = 1, Level = 1, MapStorageSlotKey = 3, IsBuildState = true } },
-					new UserMapPiece(10, 1, false, BuildingTypes.MANDRAKE_HOUSE, 1, false));
-				House house = HouseOnMap(1);
+				LoadMap(world, new[] { new UserHouseOnMap { HouseId = 2, Level = 1, MapStorageSlotKey = 3, IsBuildState = true } },
+					new UserMapPiece(10, 1, false, BuildingTypes.MANDRAKE_HOUSE, 2, false));
+				House house = HouseOnMap(2);
 				Assert.Equal(HouseState.GROWING_UP, house.m_CurrentState);
 				GameWorld.Step(() => house.m_GrowingStep == 3);
 
 				world.Server.On<HouseBuildCompleteRequest>((request, paired) =>
 				{
 					var answer = (HouseBuildCompleteResponse)paired;
-					answer.ChangedHouseOnMap = new UserHouseOnMap { HouseId = 1, Level = 1, NextQuestAcquireLeftTime = TimeSpan.FromMinutes(10) };
+					answer.ChangedHouseOnMap = new UserHouseOnMap { HouseId = 2, Level = 1, NextQuestAcquireLeftTime = TimeSpan.FromMinutes(10) };
 					return answer;
 				});
 				house.OnClick_MainCollider();
 				GameWorld.Step(() => house.m_CurrentState == HouseState.NORMAL);
 				HouseBuildCompleteRequest sent = world.Server.Received.OfType<HouseBuildCompleteRequest>().Single();
-				Assert.Equal(new[] { 1, 3 }, new[] { sent.HouseId, sent.HouseMapStorageSlotKey });
+				Assert.Equal(new[] { 2, 3 }, new[] { sent.HouseId, sent.HouseMapStorageSlotKey });
 			}
 		}
 
@@ -326,6 +348,27 @@ namespace FOMClient.Tests
 				Map map = GameObject.Find("Map").GetComponent<Map>();
 				Assert.Equal(3, map.GetTileUID(5));
 				Assert.Equal(10, HouseOnMap(2).GetMapIndex());
+
+				// the bench's eco points let house 2's mandrake out; a tap opens its sudden event, the next one (no quest left) its talk
+				Mandrake radi = GameObject.Find("Mandrakes").GetComponentInChildren<Mandrake>();
+				Assert.Equal(102, radi.prop_UID);
+				MandTalkManager.Refresh();
+				radi.onpress_MainHandler(true);
+				radi.onpress_MainHandler(false);
+				GameWorld.Step(() => MandTalkManager.GetSuddenEventOpened(2));
+				Assert.Equal(2, world.Server.Received.OfType<SuddenEventOpenRequest>().Single().EventOpenId);
+				// the player answers the boxes of the art bundles that are not served
+				while (!ESCWindowCloser.NothingPopedUp())
+					world.ConfirmBox.Confirm();
+				radi.onpress_MainHandler(true);
+				radi.onpress_MainHandler(false);
+				Assert.Contains(ObjectFinder.Seek(radi.gameObject, "TalkBox", "lbl_desc").GetComponent<UILabel>().text, new[] { "Hmm... is it nap time yet?", "A quiet day is a good day." });
+
+				// the walkers of the data walk the road; a tap on one shows one of its lines
+				Walker[] walkers = GameObject.Find("Walkers").GetComponentsInChildren<Walker>();
+				Assert.Equal(2, walkers.Length);
+				walkers[0].OnClick_Talk();
+				GameWorld.Step(() => !string.IsNullOrEmpty(ObjectFinder.Seek(walkers[0].gameObject, "lbl_desc").GetComponent<UILabel>().text));
 			}
 		}
 
@@ -389,7 +432,7 @@ namespace FOMClient.Tests
 			arg_World.Server.On<UserGameDataMapPieceRequest>((request, paired) =>
 			{
 				var answer = (UserGameDataMapPieceResponse)paired;
-				answer.MapPieces = new List<UserMapPiece> { new UserMapPiece(5, 3, true, BuildingTypes.NONE, 0, false), new UserMapPiece(10, 1, false, BuildingTypes.MANDRAKE_HOUSE, 2, false), new UserMapPiece(49, 1, false, BuildingTypes.FACTORY, 1, false) };
+				answer.MapPieces = new List<UserMapPiece> { new UserMapPiece(5, 3, true, BuildingTypes.NONE, 0, false), new UserMapPiece(10, 1, false, BuildingTypes.MANDRAKE_HOUSE, 2, false), new UserMapPiece(49, 1, false, BuildingTypes.FACTORY, 1, false), new UserMapPiece(30, 1, false, BuildingTypes.DECO, 2, false) };
 				return answer;
 			});
 			arg_World.Server.On<UserGameDataHouseOnMapRequest>((request, paired) =>
@@ -402,6 +445,12 @@ namespace FOMClient.Tests
 			{
 				var answer = (UserGameDataFactoryOnMapResponse)paired;
 				answer.FactoriesOnMap = new List<UserFactoryOnMap> { new UserFactoryOnMap { FactoryId = 1, MapStorageSlotKey = 6 } };
+				return answer;
+			});
+			arg_World.Server.On<UserGameDataNormalQuestCompleteListRequest>((request, paired) =>
+			{
+				var answer = (UserGameDataNormalQuestCompleteListResponse)paired;
+				answer.CompleteQuestBook = new List<long> { 1 << 2 };	// quest 3, Radi's, is done
 				return answer;
 			});
 			arg_World.Server.On<UserGameDataNormalQuestRunningListRequest>((request, paired) =>
