@@ -195,8 +195,8 @@ namespace FOMClient.Tests
 			Make(view, "Root/layer2/[window]/DandelionCount", typeof(UILabel));
 			Make(view, "Root/layer2/[window]/BoxCount", typeof(UILabel));
 			Make(view, "Root/layer1/lbl_Normal_Comment", typeof(UILabel));
-			view.AddComponent<rootview_Dandelion>().m_Illust = Make(view, "Root/illust", typeof(UITexture)).GetComponent<UITexture>();
 			Resources.Register("Prefabs/Rootviews/rootview_Dandelion", view);
+			view.AddComponent<rootview_Dandelion>().m_Illust = Make(view, "Root/illust", typeof(UITexture)).GetComponent<UITexture>();
 			GameSettings.Initialized = false;	// the settings of this world's data, as the update scene reads them
 			GameSettings.Initialize();
 

@@ -265,7 +265,6 @@ public class Map : MonoBehaviour
               Deco temp = Decoes.transform.GetChild( i ).GetComponent<Deco>();
               if( temp.gameObject.name.Equals( "Purchasing" ) )
                 continue;
-
               if( arg_Id > 0 )
               {
                 if( temp.prop_UID == arg_Id )
