@@ -153,6 +153,8 @@ namespace SyleRen.Network.Tcp
 			{
 				CurrentHost = host;
 				CurrentPort = port;
+				m_TryConnectAsyncResult = null;
+				m_TimeTaskManager.RemoveAtKeyObject((int)TimeTaskType.CANCEL_TRY_CONNECT);
 				ReleaseConnection();
 			}
 		}
@@ -374,7 +376,7 @@ namespace SyleRen.Network.Tcp
 		{
 			lock (m_ConnectionLock)
 			{
-				if (connectAsyncResult != m_TryConnectAsyncResult && m_TryConnectAsyncResult == null)
+				if (connectAsyncResult != m_TryConnectAsyncResult)
 				{
 					if (client != null)
 					{
