@@ -38,7 +38,7 @@ namespace SyleRen.Network.Http
 		public const string METHOD_POST = "POST";
 
 		public const string CONTENTS_TYPE_PLAIN_TEXT = "";
-		public const string CONTENTS_TYPE_JSON = "application/json charset=UTF-8";
+		public const string CONTENTS_TYPE_JSON = "application/json; charset=UTF-8";
 		public const string CONTENTS_TYPE_APPLICATION_URL_ENCODED = "application/x-www-form-urlencoded; charset=UTF-8";
 
 
