@@ -275,17 +275,17 @@ public class ConditionChecker
 
 		switch (left)
 		{
-			case "Coin" : result = string.Format("{0}/{1}",UserInfoManager.prop_Coin, FunctionArguments[0]); break;
+			case "Coin" : result = string.Format("{0}/{1}",UserInfoManager.prop_Coin, body[1]); break;
 			case "Resource"	:
 			{
 				ResourceInfo ri = InventoryManager.m_list_ResourceInfo.Find(x => { return x.m_UID == int.Parse(FunctionArguments[0]); });
 					if (ri != null)
 					{
-						result = string.Format("{0}/{1}",ri.m_Count, FunctionArguments[0]);
+						result = string.Format("{0}/{1}",ri.m_Count, body[1]);
 					}
 					else
 					{
-						result = string.Format("{0}/{1}",0, FunctionArguments[0]);
+						result = string.Format("{0}/{1}",0, body[1]);
 					}
 			}
 			break;
@@ -354,6 +354,7 @@ public class ConditionChecker
 			"COIN",
 			"CASH",
 			"HOUSE",
+			"FACTORY",
 			"MAND",
 			"DECO",
 			"TILE"
