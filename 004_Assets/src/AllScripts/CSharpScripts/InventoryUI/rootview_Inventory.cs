@@ -260,8 +260,23 @@ public class rootview_Inventory : View
 
     private void Show(Category arg_Category)
 	{
-		this.ChangeTab(arg_Category);
 		this.InitializeTab();
+
+		string _toggleName = "view_toggle_House";
+		switch(arg_Category)
+		{
+		case Category.FACTORY: _toggleName = "view_toggle_Factory"; break;
+		case Category.DECO   : _toggleName = "view_toggle_Deco"; break;
+		case Category.TILE   : _toggleName = "view_toggle_Tile"; break;
+		}
+		GameObject _container = ObjectFinder.Seek(gameObject, new string[]{"Root", "view_Tabs"});
+		if(_toggleName != "view_toggle_House")
+		{
+			ObjectFinder.Seek(_container, new string[]{"view_toggle_House", "toggle_Normal"}).GetComponent<UIToggle>().Set(false);
+			ObjectFinder.Seek(_container, new string[]{_toggleName, "toggle_Normal"}).GetComponent<UIToggle>().Set(true);
+		}
+
+		this.ChangeTab(arg_Category);
 	}
 
 	
