@@ -183,6 +183,8 @@ public class rootview_Mailbox : View
 		else
 		{
 			Debug.Log ("SystemGiftResponse " + (VELROVIK.ClientServerPacket.ToClient.SystemGiftResponse.Result)packet.Data.ResultNumber);
+			m_view_Mail.SetActive(true);
+			LoadingIndicator.UnblockScene();
 		}
 	}
 	
