@@ -642,6 +642,16 @@ public class AssetBundle_Downloader : MonoBehaviour
 			StateChanger(UPDATE_STATE.XmlException, message);
 			return false;
 		}
+		catch(IOException)
+		{
+			StateChanger(UPDATE_STATE.File_Exception, "IOException");
+			return false;
+		}
+		catch(System.UnauthorizedAccessException)
+		{
+			StateChanger(UPDATE_STATE.File_Exception, "UnauthorizedAccessException");
+			return false;
+		}
 	}
 	
 	/// <summary>
