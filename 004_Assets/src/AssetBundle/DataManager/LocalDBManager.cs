@@ -98,6 +98,7 @@ public class LocalDBManager {
                 {
                     //존재한다면 
                     Debug.Log("Cached");
+                    m_dic_QueryResult[arg_TableName][queryString].Reset();
                     return m_dic_QueryResult[arg_TableName][queryString];
                 }
                 else
