@@ -61,7 +61,7 @@ public class sschd_City : MonoBehaviour {
 		if(arg_Flag)
 		{
 			DebugHelper.Log("Pause");
-			m_PauseTime = new System.TimeSpan(System.DateTime.Now.Hour, System.DateTime.Now.Minute, System.DateTime.Now.Second);
+			m_PauseTime = new System.TimeSpan(System.DateTime.Now.Ticks);
 
 			GameObject tObject = ObjectFinder.Seek(GameObject.Find("UI"));
 			bool hasRewardUI = false;
@@ -87,7 +87,7 @@ public class sschd_City : MonoBehaviour {
 		else
 		{
 			DebugHelper.Log("Resume");
-			m_ResumeTime = new System.TimeSpan(System.DateTime.Now.Hour, System.DateTime.Now.Minute, System.DateTime.Now.Second);
+			m_ResumeTime = new System.TimeSpan(System.DateTime.Now.Ticks);
 			if(BasicFactories.Count != 0)
 			{
 				Transform tObjects = ObjectFinder.Seek(GameObject.Find("Viewport"), "Objects", "BasicFactories").transform;
@@ -169,6 +169,7 @@ public class sschd_City : MonoBehaviour {
 		else
 		{
 			m_Executor.Reset();
+			m_CurrentTilePageCount = 0;
 		}
 		m_Executor.ExecuteNext();
 	}
