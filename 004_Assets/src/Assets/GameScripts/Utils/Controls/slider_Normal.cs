@@ -75,7 +75,7 @@ public class slider_Normal : MonoBehaviour {
     {
         m_Index++;
         m_Index = Mathf.Clamp(m_Index, 1, m_MaxValue);
-        m_Slider.prop_Value += m_ValueBetween;
+        m_Slider.prop_Value = (m_MaxValue == 1) ? 1.0f : m_ValueBetween * (m_Index - 1);
         m_Slider.prop_Text = m_Index.ToString();
 
         if(m_delegate_Add != null)
