@@ -125,7 +125,8 @@ public class DandelionPorduct : MonoBehaviour
 	IEnumerator Suicide()
 	{
 		yield return new WaitForSeconds(m_LifeTime);
-		m_Root.m_ProductCount--;
+		if(ObjectFinder.Seek(this.gameObject, "body2").activeSelf == false)
+			m_Root.m_ProductCount--;
 		Destroy(this.gameObject);
 	}
 	
