@@ -52,6 +52,7 @@ public class catresolver_inven_Deco : catresolver_Inven
 	{
 		base.Purchase( arg_Sender);
 		int uid = arg_Sender.GetComponent<tag_Item>().m_uid;
+		m_Uid = uid;
 		int iInventoryIndex = arg_Sender.GetComponent<tag_Item>().m_inventoryIndex;
 		ObjectFinder.Seek( m_Inven.gameObject, "Root", "view_ItemSelector").GetComponent<view_itemSelector_Inven>().Show( Category.DECO, uid, iInventoryIndex);
 	}
@@ -179,6 +180,7 @@ public class catresolver_inven_Deco : catresolver_Inven
 			else
 			{
 				EcoSlot.SetActive( false);
+				qr_eco.Release();
 			}
 		}
 		float Start = -90 + (30 * (4-ActiveCount));
