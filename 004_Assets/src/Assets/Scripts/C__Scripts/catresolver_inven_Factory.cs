@@ -41,6 +41,7 @@ public class catresolver_inven_Factory : catresolver_Inven
 		base.Purchase( arg_Sender);
 		int uid = arg_Sender.GetComponent<tag_Item>().m_uid;
 		int iInventoryIndex = arg_Sender.GetComponent<tag_Item>().m_inventoryIndex;
+		m_Uid = uid;
 		Debug.Log( string.Format("Selected factory's UID => {0}", arg_Sender.GetComponent<tag_Item>().m_uid));
 		ObjectFinder.Seek( m_Inven.gameObject, "Root", "view_ItemSelector").GetComponent<view_itemSelector_Inven>().Show( Category.FACTORY, uid, iInventoryIndex);
 	}
@@ -65,11 +66,11 @@ public class catresolver_inven_Factory : catresolver_Inven
             if ((arg_Real * 2 + i) < m_RecordCount)
             {
                 int RecordNumber = (arg_Real * 2 + i);
-                m_Uid = InventoryManager.m_list_FactoryInfo[RecordNumber].m_UID;
+                int CellUid = InventoryManager.m_list_FactoryInfo[RecordNumber].m_UID;
                 Cell.SetActive(true);
 
                 SQLiteQuery qr_FactorySets = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Factories",
-                                                string.Format("uid={0}", m_Uid), false,
+                                                string.Format("uid={0}", CellUid), false,
                                                 new string[] {   "uid", "name", "isnew", "costtype",
                 "cost",  "discount",    "costtype_unlock", "cost_unlock", "condition1", "condition2", "condition3", "buildtime",
                 "productcount", "product_1_uid", "product_2_uid", "product_3_uid", "product_4_uid", "product_5_uid", "product_6_uid", "product_7_uid", "product_8_uid"});
@@ -77,13 +78,13 @@ public class catresolver_inven_Factory : catresolver_Inven
                 QueryBuilder.ConvinientBlock( qr_FactorySets,
                     delegate()
                     {
-                        Cell.GetComponent<tag_Item>().m_uid = m_Uid;
+                        Cell.GetComponent<tag_Item>().m_uid = CellUid;
                         Cell.GetComponent<tag_Item>().m_inventoryIndex = RecordNumber;
 
                         bool Unlocked = true;
                         DisplaySlot( qr_FactorySets, Cell, Unlocked);
-                        SetThumbnail( Cell, m_Uid);
-                        SetProduct( qr_FactorySets, ObjectFinder.Seek( Cell, "[group_product]"), m_Uid);
+                        SetThumbnail( Cell, CellUid);
+                        SetProduct( qr_FactorySets, ObjectFinder.Seek( Cell, "[group_product]"), CellUid);
                     });
             }
             else
