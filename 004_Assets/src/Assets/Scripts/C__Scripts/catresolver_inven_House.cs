@@ -139,6 +139,7 @@ public class catresolver_inven_House : catresolver_Inven
                     LevStr = string.Format( "성장단계 {0}/{1}", info.Level, sqrmax.GetInteger("lv"));
                 }
                 sqrmax.Release();
+                sqrdesi.Release();
                 ObjectFinder.Seek( Cell, "gauge_Radial").GetComponent<gauge_Radial>().prop_Value = fValue;
                 ObjectFinder.Seek( Cell, "lbl_Normal_Level").GetComponent<UILabel>().text = LevStr;
                 ObjectFinder.Seek( Cell, "lbl_Normal_Exp").GetComponent<UILabel>().text = RotStr;
