@@ -111,7 +111,7 @@ public class innerpopup_TownhallLevelContents : MonoBehaviour
         m_Scroll.ResetPosition();
 
         m_Gauge_Back.width = 250 * m_Count;
-        m_Gauge_Front.width = 250 * (TownHallManager.prop_Level - 1) + 10;
+        m_Gauge_Front.width = 250 * (bSetTarget ? m_StandardIndex : m_Count) + 10;
         m_Gauge_Indicator.transform.localPosition = new Vector2(m_Gauge_Front.width - 14, 0);
     }
 
