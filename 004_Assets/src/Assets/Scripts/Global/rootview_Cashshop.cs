@@ -507,6 +507,8 @@ public class rootview_Cashshop : View
         else
         {
             Debug.Log((VELROVIK.ClientServerPacket.ToClient.CashShopBuyCashInAppProductResponseV2.Result)packet.Data.ResultNumber);
+            m_Record = false;
+            MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(1307));
         }
     }
 }
