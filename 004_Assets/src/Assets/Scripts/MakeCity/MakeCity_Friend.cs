@@ -396,7 +396,11 @@ public class MakeCity_Friend : MonoBehaviour {
             m_Executor.ExecuteNext();
         }
         else
+        {
             UnityEngine.Debug.Log("FriendUserMandGiveHelpResponse " + (FriendUserMandGiveHelpCheckResponse.Result)packet.Data.ResultNumber);   
+            m_Help = false;
+            m_Executor.ExecuteNext();
+        }
     }
     #endregion
     /// <summary>
