@@ -149,7 +149,7 @@ public static class QuestConditionValidator
 			Initialize();
 
 		Func<int, int, bool> op;
-		if (!m_Operators.TryGetValue(arg_Condition.m_Operator, out op))
+		if (arg_Condition.m_Operator == null || !m_Operators.TryGetValue(arg_Condition.m_Operator, out op))
 		{
 			DebugHelper.Log("[QuestConditionValidator] Unknown operator {0}", arg_Condition.m_Operator);
 			return false;
