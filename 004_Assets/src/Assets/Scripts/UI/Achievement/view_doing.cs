@@ -325,7 +325,7 @@ public class view_doing : MonoBehaviour
 			}
 			else
 			{
-				if (m_Methods.m_Data[i].category.Contains(str) && !m_Methods.m_AchievementCompleteBitList.IsEnable(m_Methods.m_Data[i].uid-1))
+				if (m_Methods.m_Data[i].category.Contains(str) && !m_Methods.m_AchievementCompleteBitList.IsEnable(m_Methods.m_Data[i].uid-1) && !m_ProcessData.Contains(m_Methods.m_Data[i]))
 				{
 					m_ProcessData.Add(m_Methods.m_Data[i]);
 					
