@@ -65,6 +65,8 @@ public class rootview_Terms : View
         }
         sr.Release();
 
+        m_Sink = 0;
+        m_Next.SetActive(m_Sink < m_TermsList.Count - 1);
 
         m_Num.text = string.Format("{0}/{1}", m_Sink + 1, m_TermsList.Count);
         m_Text.text = m_TermsList[m_Sink];
