@@ -85,6 +85,7 @@ public class dbwrapper_DecoSet
         int coin_count = qr_Deco.GetInteger("coin_max_buy_count");
         int cash_count = qr_Deco.GetInteger("cash_max_buy_count");
         decoPrice = arg_Type == CostType.COIN? qr_Deco.GetInteger("cost_coin") : qr_Deco.GetInteger("cost_cash");            
+        qr_Deco.Release();
         return decoPrice;
     }
 
