@@ -32,7 +32,7 @@ public class rootview_Event_RightSide : MonoBehaviour
             {
                 for (int t = 0; t < m_Sschd.m_EventThumb.Count; t++)
                 {
-                    if (m_Sschd.m_Event[i].uid.ToString() == Regex.Replace(m_Sschd.m_EventThumb[t].mainTexture.name, @"\D", string.Empty))
+                    if (count < m_EventList.Count && m_Sschd.m_Event[i].uid.ToString() == Regex.Replace(m_Sschd.m_EventThumb[t].mainTexture.name, @"\D", string.Empty))
                     {
                         m_EventList[count].gameObject.SetActive(true);
                         m_EventList[count].transform.parent.gameObject.name = m_Sschd.m_Event[i].uid.ToString();
