@@ -280,6 +280,7 @@ public class catresolver_store_Tile : catresolver_Store
             else
             {
                 Eco_Root.SetActive( false );
+                qr_Eco.Release();
             }
 
             UIHelper.SetLabelText( ObjectFinder.Seek( Eco_Root, "lbl_value"), qr_Table.GetInteger(string.Format("eco_{0}_point",index+1)).ToString() );
