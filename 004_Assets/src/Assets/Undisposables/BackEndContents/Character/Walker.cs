@@ -18,6 +18,7 @@ public class Walker : Character {
     private GameObject TalkBox;
     private char m_Personality = 'A';
     private DateTime TalkBoxHideTime;
+    private Coroutine m_IdleRoutine;
 
     public Walker() {}
 
@@ -108,7 +109,7 @@ public class Walker : Character {
                     if (Vector3.Distance(transform.position, WayPoints[m_CurrentWaypoint]) < 1f) {
                         m_CurrentWaypoint++;
                         if (m_CurrentWaypoint >= WayPoints.Length) {
-                            StartCoroutine(Idle());
+                            m_IdleRoutine = StartCoroutine(Idle());
                         }
                     }
 
@@ -154,7 +155,7 @@ public class Walker : Character {
     }
 
     private IEnumerator Talk() {
-        StopCoroutine(Idle());
+        if (m_IdleRoutine != null) StopCoroutine(m_IdleRoutine);
         m_State = State.TALK;
 
         var qr = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, DBWrapper.GetMandTalkTableName(m_Uid),
@@ -194,7 +195,7 @@ public class Walker : Character {
 
             yield return new WaitForSeconds(animationTime);
 
-            StartCoroutine(Idle());
+            m_IdleRoutine = StartCoroutine(Idle());
         }
     }
 
