@@ -13,7 +13,8 @@ public class Undisposables : MonoBehaviour
 	{
 		DontDestroyOnLoad(gameObject);
 
-		m_NetworkManager = GetComponent<NetworkManager>() ?? gameObject.AddComponent<NetworkManager>();
+		m_NetworkManager = GetComponent<NetworkManager>();
+		if (m_NetworkManager == null) m_NetworkManager = gameObject.AddComponent<NetworkManager>();
 		m_ResourcePool = GetComponentInChildren<AssetResourcePool>();
 	}
 }
