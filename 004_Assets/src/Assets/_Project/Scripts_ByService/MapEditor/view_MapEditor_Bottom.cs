@@ -287,6 +287,7 @@ public class view_MapEditor_Bottom : MonoBehaviour {
 				MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(1714));
 				StoreAllProcessingIndex_Deco = 0;
 				StoreAllProcessingContinue_Deco = false;
+				GameObject.Find("UI").Seek("rootview_MainCollider").SetActive(false);
 				return;
 			}
 			
@@ -325,6 +326,7 @@ public class view_MapEditor_Bottom : MonoBehaviour {
 				MessageBoxManager.ShowSimpleCheckBox(TextConvertor.Load(1715));
 				StoreAllProcessingIndex_Tile = 0;
 				StoreAllProcessingContinue_Tile = false;
+				GameObject.Find("UI").Seek("rootview_MainCollider").SetActive(false);
 				return;
 			}
 			
