@@ -255,6 +255,9 @@ public class AssetBundleManager : MonoBehaviour
         {
             MessageBoxManager.ShowSimpleCheckBox(StringBeforeDownloadingAssets.GetMessage(42));
             tmp_www_AssetBundle.Dispose();
+            m_Busy = false;
+            arg_dlg_Next(null, arg_Param);
+            yield break;
         }
         else if (string.IsNullOrEmpty(tmp_www_AssetBundle.error) == false)
         {
