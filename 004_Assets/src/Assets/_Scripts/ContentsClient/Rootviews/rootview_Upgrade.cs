@@ -156,7 +156,8 @@ public class rootview_Upgrade : View
 			bool l_if = l_MandInfo != null && l_MandInfo.m_TreasureHunting;
 
 			//퀘스트 비활성 버튼과 보물찾기 버튼을 연동
-			m_Treasuring.SetMandTreasure(l_MandInfo.m_TreasureInfo);
+			if (l_MandInfo != null)
+				m_Treasuring.SetMandTreasure(l_MandInfo.m_TreasureInfo);
 			m_Treasuring.gameObject.SetActive(l_if);
 			m_Request.gameObject.SetActive(!l_if);
 
