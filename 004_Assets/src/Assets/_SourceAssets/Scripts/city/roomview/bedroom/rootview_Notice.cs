@@ -293,6 +293,7 @@ public class rootview_Notice : View
             return;
         }
 
+        LoadingIndicator.UnblockScene();
         view_Notice.transform.localScale = new Vector3(0f, 1f, 1f);
         Texture_Content.mainTexture = null;
 
