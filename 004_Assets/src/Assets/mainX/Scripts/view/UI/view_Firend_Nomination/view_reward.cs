@@ -90,8 +90,8 @@ public class view_reward : MonoBehaviour {
 	{
 		if(packet.Data.ResultNumber == 0)
 		{
-			if(m_Rootview.m_Num != 3) return;
 			Undisposables.m_NetworkManager.prop_TransactionSerial = packet.Data.TransactionSerial;
+			if(m_Rootview.m_Num != 3) return;
 
 			if(packet.Data.isNominationUse){
 				m_InputRewardCheck.SetActive(true);
@@ -268,7 +268,9 @@ public class view_reward : MonoBehaviour {
 	{
         FriendUserNominationRequest l_packet = new FriendUserNominationRequest();
         l_packet.TransactionSerial = Undisposables.m_NetworkManager.prop_TransactionSerial;
-        l_packet.NominationKey = long.Parse(m_Input.value);
+        long l_NominationKey;
+        if(!long.TryParse(m_Input.value, out l_NominationKey)) return;
+        l_packet.NominationKey = l_NominationKey;
         Undisposables.m_NetworkManager.Send<FriendUserNominationRequest, FriendUserNominationResponse>(l_packet, response_FriendUserNominationResponse);
 	}
 
