@@ -40,6 +40,7 @@ public class view_Illust : MonoBehaviour
             Group.transform.GetChild(i).gameObject.name = info.GetInteger("uid").ToString();
             ObjectFinder.Seek(Group.transform.GetChild(i).gameObject, "img_Illust").GetComponent<UISprite>().spriteName = "illust_thumb";
             ObjectFinder.Seek(Group.transform.GetChild(i).gameObject, "lbl_Job").GetComponent<UILabel>().text = info.GetString("title");
+            info.Release();
         }
 	}
 
