@@ -84,10 +84,10 @@ public class view_TreasureProgress : MonoBehaviour {
 	{
 		GameObject	type_0_Parent = ObjectFinder.Seek(m_Member, new string[]{"[group_set_member]", "[type_0]"});
 		GameObject	type_1_Parent = ObjectFinder.Seek(m_Member, new string[]{"[group_set_member]", "[type_1]"});
-		type_0_Parent.SetActive(m_Point.m_MandArray.Count < 5);
-		type_1_Parent.SetActive(m_Point.m_MandArray.Count == 5);	
+		type_0_Parent.SetActive(m_Point.m_MandNeedCount < 5);
+		type_1_Parent.SetActive(m_Point.m_MandNeedCount == 5);	
 
-		if (m_Point.m_MandArray.Count < 5)
+		if (m_Point.m_MandNeedCount < 5)
 		{
 			float	initPos = -172.5f + 57.5f * (4 - m_Point.m_MandNeedCount);
 			for (int i = 0; i < 4; ++i)
