@@ -169,6 +169,7 @@ public class view_MapEditor_StoreUnit : MonoBehaviour
 		
 		string filename = query.GetString ("respath") + ".unity3d";
 		string dataname = query.GetString ("respath") + "_SkeletonData";
+		query.Release ();
 		
 		SkeletonAnimation sa = ObjectFinder.Seek(base.gameObject, new string[]{
 			"[group_object]", "spine_obj"
@@ -199,6 +200,7 @@ public class view_MapEditor_StoreUnit : MonoBehaviour
 
 		n1 = int.Parse(query.GetString("ani").Split('_')[0]);
 		n2 = int.Parse(query.GetString("ani").Split('_')[1]);
+		query.Release();
 		
 		filename = string.Format("deco_{0}.unity3d", n1);
 		dataname = string.Format("{0}_obj_{1}_SkeletonData", n1, n2);
