@@ -66,7 +66,11 @@ public class LoadingMonitor : MonoBehaviour {
         m_img_Background.mainTexture = null;
         DestroyImmediate(m_img_Background.mainTexture, true);
         Resources.UnloadUnusedAssets();
-        m_CashingAsset.Unload(true);
+        if (m_CashingAsset != null)
+        {
+            m_CashingAsset.Unload(true);
+            m_CashingAsset = null;
+        }
         m_go_LoadingMonitor.SetActive(false);
         LoadingIndicator.UnblockScene();
     }
