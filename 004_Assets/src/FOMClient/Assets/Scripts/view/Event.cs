@@ -31,6 +31,8 @@ public sealed class view_Event : MonoBehaviour
 
     bool m_Init = false;
 
+    bool m_TextureLoading = false;
+
     int m_SinkNum;
     GameObject m_ArrowR;
     GameObject m_ArrowL;
@@ -57,6 +59,7 @@ public sealed class view_Event : MonoBehaviour
             return;
         }
         m_lbl_EventSink.gameObject.SetActive(true);
+        m_TextureLoading = false;
 
         //前回分画像リセット
         m_RefTexture = ObjectFinder.Seek(m_Product, "image").GetComponent<UITexture>();
@@ -171,10 +174,24 @@ public sealed class view_Event : MonoBehaviour
                 }
             }
         }
+        if (!m_TextureLoading)
+        {
+            CloseLoading();
+        }
+    }
+
+    private void CloseLoading()
+    {
+        GameObject loadingview = ObjectFinder.Seek(GameObject.Find("UI"), "rootview_Loading");
+        if(loadingview.activeSelf)
+        {
+            loadingview.SetActive(false);
+        }
     }
 
     IEnumerator SetTexture(string path)
     {
+        m_TextureLoading = true;
         WWW www = new WWW("file:///" + path);
         yield return www;
         if (www.isDone && www.error == null)
@@ -190,14 +207,10 @@ public sealed class view_Event : MonoBehaviour
                 DestroyImmediate(www.texture, true);
                 Resources.UnloadUnusedAssets() ;
             }
-
-            //ローディングを閉じる
-            GameObject loadingview = ObjectFinder.Seek(GameObject.Find("UI"), "rootview_Loading");
-            if(loadingview.activeSelf)
-            {
-                loadingview.SetActive(false);
-            }
         }
+
+        //ローディングを閉じる
+        CloseLoading();
         www = null;
     }
 
