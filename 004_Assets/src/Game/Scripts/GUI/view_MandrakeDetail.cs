@@ -270,6 +270,7 @@ public class view_MandrakeDetail : MonoBehaviour
     public void Close()
     {
         ESCWindowCloser.Remove(Close);
+        m_Ani.state.Complete -= ChangeAnimation;
         ObjectFinder.Seek(GameObject.Find("UI"), new string[] { "rootview_PlantBook(Clone)", "Root" }).SetActive(true);
         m_Mandrake.SetActive(false);
         GameObject gobj = ObjectFinder.Seek(m_Mandrake, new string[] { "aniclip_Front" });
