@@ -229,9 +229,11 @@ public class AssetResourcePool : MonoBehaviour
         }
         else
         {
+            m_Busy = true;
             AssetBundleManager.GetSingleAssetBundle(assetName,
                 delegate(AssetBundle arg_AssetBundle, object obj)
                 {
+                    m_Busy = false;
                     Texture2D texture = (Texture2D)arg_AssetBundle.LoadAsset(arg_IllustName);
                     AddTargetList(assetName, arg_Target);
                     var memSize = texture.width * texture.height * 4;
