@@ -98,7 +98,11 @@ namespace FOMClient.Tests
 				if (i < 4)
 					Scene.Labels(popup, "[btn_confirm]/lbl_value");
 				if (i == 2 || i == 3)
-					Scene.Make(popup, "[group_list]/item0");
+					foreach (string item in new[] { "list_00", "list_01" })
+					{
+						Scene.Make(popup, "[group_list]/" + item + "/icon_check");
+						Scene.Make(popup, "[group_list]/" + item + "/bg");
+					}
 				if (i < 2 || i == 4)
 				{
 					Scene.Make(popup, "[group_input]/icon_status");
@@ -148,6 +152,23 @@ namespace FOMClient.Tests
 				Assert.Equal(100, sent.CurrentCash);
 				Assert.Equal(90, UserInfoManager.prop_Cash);
 				Assert.Equal("Newname", Scene.Text(GameObject.Find("rootview_UserInfo"), "[group_user_info]", "lbl_name"));
+			}
+		}
+
+		[Fact]
+		public void ConfirmingMyOwnPersonalityAgainSendsNoPaidChange()
+		{
+			using (var world = new GameWorld())
+			{
+				Scene.Town();
+				Scene.Hud();
+				rootview_UserWindow window = UserWindow();
+				window.OpenPersonality();
+				window.OnClick_Personality();
+				// the requests go out in order: the introduction after any change
+				window.OnClick_Introduce();
+				GameWorld.Step(() => world.Server.Received.OfType<ChangeSelfIntroductionRequest>().Any());
+				Assert.Empty(world.Server.Received.OfType<ChangePersonalityRequest>());
 			}
 		}
 

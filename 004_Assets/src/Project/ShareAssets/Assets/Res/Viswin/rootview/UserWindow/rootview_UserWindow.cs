@@ -666,6 +666,7 @@ public class rootview_UserWindow : View
 			ObjectFinder.Seek(m_GenderList[0], "bg").SetActive(true);
 			ObjectFinder.Seek(m_GenderList[1], "icon_check").SetActive(false);
 			ObjectFinder.Seek(m_GenderList[1], "bg").SetActive(false);
+			m_GenderValue = CharacterGender.FEMALE;
 		}
 		else
 		{
@@ -673,6 +674,7 @@ public class rootview_UserWindow : View
 			ObjectFinder.Seek(m_GenderList[0], "bg").SetActive(false);
 			ObjectFinder.Seek(m_GenderList[1], "icon_check").SetActive(true);
 			ObjectFinder.Seek(m_GenderList[1], "bg").SetActive(true);
+			m_GenderValue = CharacterGender.MALE;
 		}
 	}
 
@@ -701,6 +703,7 @@ public class rootview_UserWindow : View
 		// 기존 성향 체크.
 		ObjectFinder.Seek(m_PersonalityList[UserInfoManager.m_CharacterIdentity.m_Personality], "icon_check").SetActive(true);
 		ObjectFinder.Seek(m_PersonalityList[UserInfoManager.m_CharacterIdentity.m_Personality], "bg").SetActive(true);
+		m_PersonalityValue = UserInfoManager.m_CharacterIdentity.m_Personality;
 	}
 
 	public void OpenUserName()
