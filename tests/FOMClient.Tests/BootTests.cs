@@ -122,15 +122,25 @@ namespace FOMClient.Tests
 		[Fact]
 		public void NewerServerVersionAsksForTheUpdateAndStops()
 		{
-			using (var world = new GameWorld(false))
+			// the versions compare part by part: client 1.0.10 is older than 1.1.0
+			try
 			{
-				world.Server.Version = "1.0.1";
-				BuildUpdateScene(world);
-				GameWorld.Step(() => world.ConfirmBox != null);
+				foreach (string[] versions in new[] { new[] { "1.0.1", "1.0.0" }, new[] { "1.1.0", "1.0.10" } })
+					using (var world = new GameWorld(false))
+					{
+						world.Server.Version = versions[0];
+						PlayerLoopStandIn.Version = versions[1];
+						BuildUpdateScene(world);
+						GameWorld.Step(() => world.ConfirmBox != null);
 
-				Assert.Equal(StringBeforeDownloadingAssets.GetMessage((int)StringBeforeDownloadingAssets.EResult.VALIDATION_VERSION), BoxText(world.ConfirmBox));
-				Assert.False(GameObject.Find("AssetBundleManager").GetComponent<AssetBundleManager>().m_Init);
-				world.ConfirmBox.Confirm();
+						Assert.Equal(StringBeforeDownloadingAssets.GetMessage((int)StringBeforeDownloadingAssets.EResult.VALIDATION_VERSION), BoxText(world.ConfirmBox));
+						Assert.False(GameObject.Find("AssetBundleManager").GetComponent<AssetBundleManager>().m_Init);
+						world.ConfirmBox.Confirm();
+					}
+			}
+			finally
+			{
+				PlayerLoopStandIn.Version = "1.0.0";
 			}
 		}
 

@@ -172,10 +172,10 @@ public class SceneManager_Update : MonoBehaviour
 			/* Parse JSON */
 			SimpleJSON.JSONNode JN_Root = SimpleJSON.JSON.Parse (Contents);
 
-			string str_Version_Server = Regex.Replace(JN_Root["Version"].Value, @"\D", string.Empty);
-			string str_Version_Client = Regex.Replace(Application.version, @"\D", string.Empty);
+			string str_Version_Server = Regex.Replace(JN_Root["Version"].Value, @"\D+", ".");
+			string str_Version_Client = Regex.Replace(Application.version, @"\D+", ".");
 
-			if (float.Parse(str_Version_Server) <= float.Parse(str_Version_Client))
+			if (CompareVersion(str_Version_Server, str_Version_Client) <= 0)
 			{
 				DebugHelper.Log("[SceneManager_Update] ValidateVersion : OK");
 				m_Executor.ExecuteNext();
@@ -399,6 +399,22 @@ public class SceneManager_Update : MonoBehaviour
 	
 	private void LoadAssetBundles()
 	{
+	}
+
+	private static int CompareVersion(string arg_A, string arg_B)
+	{
+		string[] parts_A = arg_A.Split(new char[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries);
+		string[] parts_B = arg_B.Split(new char[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries);
+		int count = Mathf.Max(parts_A.Length, parts_B.Length);
+		for (int i = 0; i < count; i++)
+		{
+			long value_A = 0;
+			long value_B = 0;
+			if (i < parts_A.Length) long.TryParse(parts_A[i], out value_A);
+			if (i < parts_B.Length) long.TryParse(parts_B[i], out value_B);
+			if (value_A != value_B) return value_A.CompareTo(value_B);
+		}
+		return 0;
 	}
 
 	private void Animate()
