@@ -165,7 +165,6 @@ public class rootview_Bag : View
 		}
 		SQLiteQuery queryResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "Resources", $"uid='{m_Uid}'", RequireCache: false, "*");
 		queryResult.Step();
-		pricetime = TimeSpan.Parse(queryResult.GetString("selltime"));
 		m_ResourcePool.SetSprite(m_DeskResourceImg, AssetResourcePool.AtlasType.RESOURCE, m_Uid, false);
 		m_DeskResourceDesc.text = queryResult.GetString("description");
 		m_DeskResourceTitle.text = queryResult.GetString("name");
