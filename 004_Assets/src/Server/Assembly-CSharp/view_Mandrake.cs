@@ -140,6 +140,7 @@ public class view_Mandrake : MonoBehaviour
 						this.img_Icon.SetActive(false);
 					}
 				}
+				queryResult.Release();
 			}
 			else
 			{
