@@ -1775,6 +1775,7 @@ public class rootview_Gacha : View
                         ObjectFinder.Seek(gachaInfo, "lbl_value").GetComponent<UILabel>().text = TextConvertor.Load(4011);
                         ObjectFinder.Seek(Ticket.transform.parent.gameObject, "lbl_value").GetComponent<UILabel>().text = TextConvertor.Load(4014);
                         ObjectFinder.Seek(Ticket, "[value]", "lbl_value").GetComponent<UILabel>().text = InventoryManager.m_list_Consumable[j].Count.ToString();
+                        break;
                     }
                     else
                     {
