@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class GameSettings
 {
@@ -100,14 +101,14 @@ public class GameSettings
 		var shop_setimg_change_timeResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "shop_setimg_change_time"), false, "value");
 		shop_setimg_change_timeResult.Step();
 		{
-			shop_setimg_change_time = float.Parse(shop_setimg_change_timeResult.GetString("value"));
+			shop_setimg_change_time = float.Parse(shop_setimg_change_timeResult.GetString("value"), CultureInfo.InvariantCulture);
 		}
 		shop_setimg_change_timeResult.Release();
 		
 		var house_ecoimg_change_timeResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "house_ecoimg_change_time"), false, "value");
 		house_ecoimg_change_timeResult.Step();
 		{
-			house_ecoimg_change_time = float.Parse(house_ecoimg_change_timeResult.GetString("value"));
+			house_ecoimg_change_time = float.Parse(house_ecoimg_change_timeResult.GetString("value"), CultureInfo.InvariantCulture);
 		}
 		house_ecoimg_change_timeResult.Release();
 		
@@ -128,14 +129,14 @@ public class GameSettings
 		var user_walk_speedResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "user_walk_speed"), false, "value");
 		user_walk_speedResult.Step();
 		{
-			user_walk_speed = float.Parse(user_walk_speedResult.GetString("value"));
+			user_walk_speed = float.Parse(user_walk_speedResult.GetString("value"), CultureInfo.InvariantCulture);
 		}
 		user_walk_speedResult.Release();
 		
 		var user_run_speedResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "user_run_speed"), false, "value");
 		user_run_speedResult.Step();
 		{
-			user_run_speed = float.Parse(user_run_speedResult.GetString("value"));
+			user_run_speed = float.Parse(user_run_speedResult.GetString("value"), CultureInfo.InvariantCulture);
 		}
 		user_run_speedResult.Release();
 
@@ -145,21 +146,21 @@ public class GameSettings
 		var desirability_quest_coin_value_per_secondResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "desirability_quest_coin_value_per_second"), false, "value");
 		desirability_quest_coin_value_per_secondResult.Step();
 		{
-			desirability_quest_coin_value_per_second = double.Parse(desirability_quest_coin_value_per_secondResult.GetString("value"));
+			desirability_quest_coin_value_per_second = double.Parse(desirability_quest_coin_value_per_secondResult.GetString("value"), CultureInfo.InvariantCulture);
 		}
 		desirability_quest_coin_value_per_secondResult.Release();
 		
 		var desirability_quest_exp_value_per_secondResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "desirability_quest_exp_value_per_second"), false, "value");
 		desirability_quest_exp_value_per_secondResult.Step();
 		{
-			desirability_quest_exp_value_per_second = double.Parse(desirability_quest_exp_value_per_secondResult.GetString("value"));
+			desirability_quest_exp_value_per_second = double.Parse(desirability_quest_exp_value_per_secondResult.GetString("value"), CultureInfo.InvariantCulture);
 		}
 		desirability_quest_exp_value_per_secondResult.Release();
 		
 		var desirability_quest_desire_value_per_secondResult = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "gamesettings", string.Format("name = '{0}'", "desirability_quest_desire_value_per_second"), false, "value");
 		desirability_quest_desire_value_per_secondResult.Step();
 		{
-			desirability_quest_desire_value_per_second = double.Parse(desirability_quest_desire_value_per_secondResult.GetString("value"));
+			desirability_quest_desire_value_per_second = double.Parse(desirability_quest_desire_value_per_secondResult.GetString("value"), CultureInfo.InvariantCulture);
 		}
 		desirability_quest_desire_value_per_secondResult.Release();
 
