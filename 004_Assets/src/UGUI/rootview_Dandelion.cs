@@ -191,6 +191,7 @@ public class rootview_Dandelion : View
             else
             {
                 DebugHelper.Log( packet.Data.ResultNumber.ToString() );
+                m_Touched = false;
 
                 if( packet.Data.ResultNumber == 7100 )
                 {
