@@ -145,11 +145,13 @@ public class rootview_Dialog : View
         SQLiteQuery _countQuery = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, string.Format("Dialog_String{0}", m_Group), string.Format("key={0}",key), false, "count(uid) count");
         _countQuery.Step();
         m_MaxCount = _countQuery.GetInteger("count");
+        _countQuery.Release();
 
         // 해당 테이블에서 선택된 key값에 맞는 uid의 select_text이 N인 모든 uid 카운팅
         _countQuery = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, string.Format("Dialog_String{0}", m_Group), string.Format("key={0} and select_text='N'", key), false, "count(uid) count");
         _countQuery.Step();
         m_NormalCount = _countQuery.GetInteger("count");
+        _countQuery.Release();
 
         foreach (UITexture tex in m_CharTexture)
         {
@@ -169,6 +171,8 @@ public class rootview_Dialog : View
             SetPosition(_query.GetString(string.Format("char{0}_position",i + 1) ), m_CharTexture[i].transform.parent.gameObject);
             
             SetFxAndAnimation(_query.GetString(string.Format("char{0}_fx",i + 1)), m_CharFx[i], m_CharTexture[i]);
+
+            m_CharTexture[i].gameObject.SetActive(true);
 
             if (_query.IsNULL("highlight") == false)
             {
