@@ -352,8 +352,8 @@ public class Map : MonoBehaviour
 
       public UnityEngine.Vector2 GetRandomPos()
       {
-        float x = UnityEngine.Random.Range(-(m_AvailableFieldSizeX * .5f) , m_AvailableFieldSizeY * .5f);
-        float y = UnityEngine.Random.Range(-(m_AvailableFieldSizeX * .5f) , m_AvailableFieldSizeY * .5f);
+        float x = UnityEngine.Random.Range(-(m_AvailableFieldSizeY * .5f) , m_AvailableFieldSizeY * .5f);
+        float y = UnityEngine.Random.Range(-(m_AvailableFieldSizeX * .5f) , m_AvailableFieldSizeX * .5f);
 
         ObjectFinder.Seek( LandCollider_Map , new [] { "RandomIndicator" } ).transform.localPosition = new Vector2( x, y);
 
