@@ -182,6 +182,19 @@ namespace FOMClient.Tests
 				menu.OnClick_Mail();
 				GameWorld.Step(() => Scene.Text(Cell(0), "view_Message", "lbl_Normal") == "Gift 2");
 				Assert.False(ObjectFinder.Seek(Cell(0), "img_New").activeSelf);
+
+				// a claim the server refuses lifts the loading block and adds nothing
+				world.Server.On<SystemGiftGetItemRequest>((request, paired) =>
+				{
+					var answer = (SystemGiftGetItemResponse)paired;
+					answer.ResultNumber = 1;
+					return answer;
+				});
+				GameObject indicator = ObjectFinder.Seek(GameObject.Find("Undisposables"), "LoadingIndicator");
+				Cell(0).GetComponent<view_MailListUnit>().Onclick_Acquire();
+				Assert.True(indicator.activeSelf);
+				GameWorld.Step(() => !indicator.activeSelf);
+				Assert.Equal(150, UserInfoManager.prop_Coin);
 			}
 		}
 

@@ -86,6 +86,7 @@ public class view_MailListUnit : MonoBehaviour
 		else
 		{
 			Debug.Log("SystemGiftGetItemResponse " + (SystemGiftGetItemResponse.Result)packet.Data.ResultNumber);
+			LoadingIndicator.UnblockScene();
 		}
 	}
 
