@@ -181,7 +181,7 @@ namespace ShareLogic
 
         public void Update(double deltaTime)
         {
-            lock (lockObj)
+            lock (lockAddObj)
             {
                 if (actionList.Count > 0)
                 {
