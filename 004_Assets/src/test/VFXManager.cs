@@ -175,7 +175,7 @@ public class VFXManager
 			ChangeLayersRecursively(T_Object.transform, T_Query.GetString("position").Equals("local") ? "Movable" : "Char");
 
 			T_Object.AddComponent(typeof(VFX));
-			T_Object.GetComponent<VFX>().m_Time = float.Parse(T_Query.GetString("time"));
+			T_Object.GetComponent<VFX>().m_Time = float.Parse(T_Query.GetString("time"), System.Globalization.CultureInfo.InvariantCulture);
 			T_Object.GetComponent<VFX>().Initialize();
 
             T_Object.name = T_Query.GetString("type");
@@ -221,7 +221,7 @@ public class VFXManager
 		ChangeLayersRecursively(T_Object.transform, T_Query.GetString("position").Equals("local") ? "Movable" : "Char");
 
 		T_Object.AddComponent(typeof(VFX));
-		T_Object.GetComponent<VFX>().m_Time = float.Parse(T_Query.GetString("time"));
+		T_Object.GetComponent<VFX>().m_Time = float.Parse(T_Query.GetString("time"), System.Globalization.CultureInfo.InvariantCulture);
 		T_Object.GetComponent<VFX>().Initialize();
 
 		T_Object.name = T_Query.GetString("type");

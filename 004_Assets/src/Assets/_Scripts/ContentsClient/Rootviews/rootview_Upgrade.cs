@@ -471,7 +471,7 @@ public class rootview_Upgrade : View
 		query.Step();
 
 		int l_Second = TimeToString.StringToSec(query.GetString("house_quest_interval"));
-		double l_Factor = double.Parse(query.GetString("desirability_reward_factor"));
+		double l_Factor = double.Parse(query.GetString("desirability_reward_factor"), System.Globalization.CultureInfo.InvariantCulture);
 
 		query.Release();
 

@@ -109,12 +109,12 @@ public class view_CostumeListUnit : MonoBehaviour
 
             if (m_Part == SpineHelper.AvatarPart.WEAPON)
             {
-                float x = float.Parse(query.GetString("position").Split(',')[0]);
-                float y = float.Parse(query.GetString("position").Split(',')[1]);
+                float x = float.Parse(query.GetString("position").Split(',')[0], System.Globalization.CultureInfo.InvariantCulture);
+                float y = float.Parse(query.GetString("position").Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
                 
                 m_Renderer.transform.localPosition = Vector2.zero + new Vector2(x, y);
-                m_Renderer.transform.localScale = Vector2.one * float.Parse(query.GetString("scale"));
-                m_Renderer.transform.localEulerAngles = new Vector3(0, 0, float.Parse(query.GetString("rotation")));
+                m_Renderer.transform.localScale = Vector2.one * float.Parse(query.GetString("scale"), System.Globalization.CultureInfo.InvariantCulture);
+                m_Renderer.transform.localEulerAngles = new Vector3(0, 0, float.Parse(query.GetString("rotation"), System.Globalization.CultureInfo.InvariantCulture));
             }
             
             query.Release();

@@ -98,8 +98,8 @@ public class view_game : MonoBehaviour
 		var query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "HotdogGameInfo", "score = (select max(score) from HotdogGameInfo where score <= " + score + ")", false, "speed", "fake", "point");
 		if (query.Step())
 		{
-			timeScale = float.Parse(query.GetString("speed"));
-			eventRate = float.Parse(query.GetString("fake"));
+			timeScale = float.Parse(query.GetString("speed"), System.Globalization.CultureInfo.InvariantCulture);
+			eventRate = float.Parse(query.GetString("fake"), System.Globalization.CultureInfo.InvariantCulture);
 			point = query.GetInteger("point");
 			query.Release();
 		}

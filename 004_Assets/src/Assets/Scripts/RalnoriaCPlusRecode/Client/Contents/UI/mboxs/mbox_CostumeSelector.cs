@@ -79,11 +79,11 @@ public class mbox_CostumeSelector : MonoBehaviour
 		
 		if(arg_Part == SpineHelper.AvatarPart.WEAPON)
 		{
-			float posX = float.Parse(lqr_Costume.GetString("position").Split(',')[0]);
-			float posY = float.Parse(lqr_Costume.GetString("position").Split(',')[1]);
+			float posX = float.Parse(lqr_Costume.GetString("position").Split(',')[0], System.Globalization.CultureInfo.InvariantCulture);
+			float posY = float.Parse(lqr_Costume.GetString("position").Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
 			skel_Obj.transform.localPosition = Vector2.zero + new Vector2(posX, posY);
-			skel_Obj.transform.localScale = Vector2.one * float.Parse(lqr_Costume.GetString("scale"));
-			skel_Obj.transform.localEulerAngles = new Vector3(0, 0, float.Parse(lqr_Costume.GetString("rotation")));
+			skel_Obj.transform.localScale = Vector2.one * float.Parse(lqr_Costume.GetString("scale"), System.Globalization.CultureInfo.InvariantCulture);
+			skel_Obj.transform.localEulerAngles = new Vector3(0, 0, float.Parse(lqr_Costume.GetString("rotation"), System.Globalization.CultureInfo.InvariantCulture));
 		}
 		else
 		{
