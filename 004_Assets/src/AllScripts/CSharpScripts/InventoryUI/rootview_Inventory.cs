@@ -270,11 +270,8 @@ public class rootview_Inventory : View
 		case Category.TILE   : _toggleName = "view_toggle_Tile"; break;
 		}
 		GameObject _container = ObjectFinder.Seek(gameObject, new string[]{"Root", "view_Tabs"});
-		if(_toggleName != "view_toggle_House")
-		{
-			ObjectFinder.Seek(_container, new string[]{"view_toggle_House", "toggle_Normal"}).GetComponent<UIToggle>().Set(false);
-			ObjectFinder.Seek(_container, new string[]{_toggleName, "toggle_Normal"}).GetComponent<UIToggle>().Set(true);
-		}
+		ObjectFinder.Seek(_container, new string[]{"view_toggle_House", "toggle_Normal"}).GetComponent<UIToggle>().Set(false);
+		ObjectFinder.Seek(_container, new string[]{_toggleName, "toggle_Normal"}).GetComponent<UIToggle>().Set(true);
 
 		this.ChangeTab(arg_Category);
 	}
