@@ -153,5 +153,22 @@ namespace FOMClient.Tests
 				Assert.Equal("momo", answer.Value.NickName);
 			}
 		}
+
+		[Fact]
+		public void CustomCertificateCallbackAcceptsOnlyACertificateWithoutErrors()
+		{
+			HttpsCertificateSupport.IsUseCustomCertificateValidationCallback = true;
+			try
+			{
+				var check = ServicePointManager.ServerCertificateValidationCallback.GetInvocationList().Cast<System.Net.Security.RemoteCertificateValidationCallback>()
+					.Single(callback => callback.Method.DeclaringType == typeof(HttpsCertificateSupport));
+				Assert.True(check(null, null, null, System.Net.Security.SslPolicyErrors.None));
+				Assert.False(check(null, null, null, System.Net.Security.SslPolicyErrors.RemoteCertificateChainErrors));
+			}
+			finally
+			{
+				HttpsCertificateSupport.IsUseCustomCertificateValidationCallback = false;
+			}
+		}
 	}
 }

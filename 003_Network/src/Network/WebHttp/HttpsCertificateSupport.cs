@@ -13,7 +13,7 @@ namespace SyleRen.Network.Http
             {
                 if (value == true)
                 {
-                    // 인증이 필요없을 경우 http request 할 때마다 ServicePointManager에 delegate 등록
+                    // 오류 없는 인증서만 통과시키는 delegate를 ServicePointManager에 등록
                     // The net/https implementation for Android doesn't seem to properly callback customer certificate
                     // validation callbacks, so we need to remove any when this happens.
                     // From: http://answers.unity3d.com/questions/801716/unitywebrequest-how-to-handle-https-request-for-an.html
@@ -43,12 +43,12 @@ namespace SyleRen.Network.Http
             {
                 case SslPolicyErrors.RemoteCertificateNotAvailable:
                 case SslPolicyErrors.RemoteCertificateNameMismatch:
+                case SslPolicyErrors.RemoteCertificateChainErrors:
                     // ensure that certificate was actually received
                     isOk = false;
                     break;
 
                 case SslPolicyErrors.None:
-                case SslPolicyErrors.RemoteCertificateChainErrors:
                     {
                         isOk = true;
                     }
