@@ -97,8 +97,8 @@ public class dbwrapper_House
         if (qr_dbHouse.Step())
         {
             maxDesire = qr_dbHouse.GetInteger("required_desirability");
-            qr_dbHouse.Release();
         }
+        qr_dbHouse.Release();
         return maxDesire;
     }
 

@@ -624,6 +624,7 @@ public class rootview_Upgrade : View
 			}
 			else
 			{
+				l_QR_LevelGroup.Release();
 				l_QR_LevelGroup = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "HouseLevelTables",
 					string.Format("house_level_group_id = (select house_level_group_id from houses where uid = {0}) and level = {1}", m_SelectedHouse.m_Info.HouseId, m_SelectedHouse.m_Info.Level), false, new string[] { "required_desirability" });
 				l_QR_LevelGroup.Step();

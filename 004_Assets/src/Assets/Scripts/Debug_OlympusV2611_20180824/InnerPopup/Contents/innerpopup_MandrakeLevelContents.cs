@@ -271,6 +271,7 @@ public class innerpopup_MandrakeLevelContents : MonoBehaviour
         }
         else
         {
+            query.Release();
             query = LocalDBManager.GetQueryResult(QueryBuilder.Style.SELECT, "HouseLevelTables", string.Format("house_level_group_id = (select house_level_group_id from houses where uid = {0}) and level ={1}", m_Info.HouseId, m_Info.Level), false, "*");
             query.Step();
             max = query.GetInteger("required_desirability");

@@ -534,8 +534,8 @@ public class House : MonoBehaviour {
         if(qr.Step())
         {
             m_RequiredExp = qr.GetInteger("required_desirability");
-            qr.Release();
         }
+        qr.Release();
 
 		///GET MAXLEVEL
 		qr = LocalDBManager.GetQueryResult(
